@@ -1,10 +1,10 @@
 using O4W.DataViewLayer;
 using Dml;
-using ALDERELToolBox;
+using SPTToolBox;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ALDERELToolBox.DataViewLayer;
+using SPTToolBox.DataViewLayer;
 
 namespace O4W
 {

@@ -2,8 +2,8 @@ using System;
 using System.Windows.Forms;
 using UnitConversion;
 using O4W.DataViewLayer;
-using ALDERELToolBox;
-using PropertyResolver = ALDERELToolBox.PropertyResolver;
+using SPTToolBox;
+using PropertyResolver = SPTToolBox.PropertyResolver;
 
 namespace O4W
 {

@@ -5,9 +5,9 @@ using System.Linq;
 using System.Windows.Forms;
 using UnitConversion;
 using O4W.DataViewLayer;
-using ALDERELToolBox;
-using ALDERELToolBox.DataGridViewSupport;
-using ALDERELToolBox.DataViewLayer;
+using SPTToolBox;
+using SPTToolBox.DataGridViewSupport;
+using SPTToolBox.DataViewLayer;
 using O4W.DataGridViewExtensions;
 
 namespace O4W

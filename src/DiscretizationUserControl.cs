@@ -1,8 +1,6 @@
-using CustomProperty;
 using Dml;
 using DmlWellSchematic;
 using O4W.ControlExtensions;
-using O4W.Controller;
 using O4W.DataGridViewExtensions;
 using O4W.DataViewLayer;
 using O4W.DmlToOlga;
@@ -13,7 +11,6 @@ using SPT.Olga.PluginUtils;
 using SPTToolBox;
 using SPTToolBox.DataGridViewSupport;
 using SPTToolBox.DataViewLayer;
-using SPTToolBox.ExceptionHandling;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -96,7 +96,7 @@ namespace O4W
         /// folder is preferred, and the embedded resource is used when there is no callback or the
         /// file cannot be loaded.
         /// </summary>
-        internal Repository Repository
+        internal Dml.Repository Repository
         {
             get
             {

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Dml;
 using O4W.DataViewLayer;
-using ALDERELToolBox;
+using SPTToolBox;
 using Telerik.WinControls.UI;
 
 namespace O4W

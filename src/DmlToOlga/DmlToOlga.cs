@@ -1,24 +1,14 @@
 using Dml;
-using HSEquations;
 using OLGACustomProperty.Command;
 using OLGACustomProperty.Section;
-using Prosper;
-using PumpEquipment;
 using SPT.Olga.PipeDiscretization;
 using SPTToolBox;
-using SPTToolBox.IO;
-using SPTToolBox.PhaseProperties;
-using SPTToolBox.Tags;
-using SPTToolBox.Trend;
-using SPTToolBox.Validation;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing.Imaging;
 using System.Linq;
 using UnitConversion;
-using SplineCalculation;
-using O4W.Source.Classes.WellStructures;
 
 namespace O4W.DmlToOlga
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Dml;
 using Dml.Extensions;
-using OLGACustomProperty.BlockHelper;
 using OLGACustomProperty.Command;
 using SPT.Olga.PipeDiscretization;
 using SPTToolBox;

@@ -1,6 +1,5 @@
 using Dml;
 using SPTToolBox;
-using O4W.DmlToOlga.Extensions;
 
 namespace O4W.DmlToOlga
 {

@@ -1,5 +1,4 @@
 using Dml;
-using O4W.DmlToOlga.Extensions;
 using OLGACustomProperty.Command;
 using SPTToolBox;
 using UnitConversion;

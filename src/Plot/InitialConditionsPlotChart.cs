@@ -7,8 +7,8 @@ using Steema.TeeChart;
 using Steema.TeeChart.Drawing;
 using Steema.TeeChart.Styles;
 using Steema.TeeChart.Themes;
-using ALDERELToolBox;
-using ALDERELToolBox.DataViewLayer;
+using SPTToolBox;
+using SPTToolBox.DataViewLayer;
 using O4W.DataViewLayer;
 
 namespace O4W.Plot

@@ -1,6 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
-using JalbeVio.SplitterPanel;
+using static JalbeVio.SplitterPanel;
 
 namespace O4W.Plot
 {

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using JalbeVio;
 using SptToolBox = SPTToolBox;
+using SplitterPanel = JalbeVio.SplitterPanel;
 
 namespace O4W.Plot
 {

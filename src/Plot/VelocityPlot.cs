@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Windows.Controls;
 using O4W.DataViewLayer;
 using Steema.TeeChart;
 using Steema.TeeChart.Styles;

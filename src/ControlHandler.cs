@@ -1,0 +1,270 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using O4W.Properties;
+
+namespace O4W
+{
+    /// <summary>
+    /// Creates the editor pages, lays them out as tabs of the plug-in's UI, switches between them
+    /// and gives the host's clipboard commands to the focused grid or text box of the shown page.
+    /// </summary>
+    internal class ControlHandler : IDisposable
+    {
+        private readonly Dictionary<string, TabPage> _pagesByHostType = new Dictionary<string, TabPage>();
+
+        /// <summary>
+        /// Every page is built here, before the manager's first project exists; pages take their
+        /// data from the ProjectChanged event.
+        /// </summary>
+        public ControlHandler(Manager manager)
+        {
+            Manager = manager;
+            TabControlContainer = new TabControlContainer();
+            AddPage(new Repository(this), "Material library", null, "MATERIAL");
+            TabControlContainer.TabControl.SelectedIndexChanged += OnSelectedIndexChanged;
+        }
+
+        public Manager Manager { get; private set; }
+
+        public TabControlContainer TabControlContainer { get; private set; }
+
+        public event EventHandler SelectedControlChanged;
+
+        /// <summary>
+        /// The editor page now shown.
+        /// </summary>
+        public Control SelectedControl
+        {
+            get
+            {
+                var tabPage = TabControlContainer.TabControl.SelectedTab;
+                return tabPage != null && tabPage.Controls.Count > 0 ? tabPage.Controls[0] : null;
+            }
+        }
+
+        /// <summary>
+        /// Adds a page as a tab. The host types are the keyword or network component types whose
+        /// objects the page edits, so that Navigate can show it.
+        /// </summary>
+        private TabPage AddPage(Control page, string title, Icon icon, params string[] hostTypes)
+        {
+            var tabPage = TabControlContainer.AddPage(page, title, icon);
+            foreach (var hostType in hostTypes)
+                _pagesByHostType[hostType.ToUpperInvariant()] = tabPage;
+            return tabPage;
+        }
+
+        private void OnSelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (SelectedControlChanged != null)
+                SelectedControlChanged(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Shows the page that edits objects of the given host type; unknown types are ignored.
+        /// </summary>
+        public void Navigate(string type)
+        {
+            TabPage tabPage;
+            if (type != null && _pagesByHostType.TryGetValue(type.Trim().ToUpperInvariant(), out tabPage))
+                TabControlContainer.TabControl.SelectedTab = tabPage;
+        }
+
+        public static void ForceControlValidate(ContainerControl control)
+        {
+            if (control != null)
+                control.Validate();
+        }
+
+        private Control FocusedControl
+        {
+            get
+            {
+                Control control = SelectedControl;
+                var container = control as ContainerControl;
+                while (container != null && container.ActiveControl != null)
+                {
+                    control = container.ActiveControl;
+                    container = control as ContainerControl;
+                }
+                var grid = control as DataGridView ?? (control != null ? control.Parent as DataGridView : null);
+                return grid != null && grid.EditingControl == null ? grid : control;
+            }
+        }
+
+        public bool CanCopy()
+        {
+            var focused = FocusedControl;
+            var textBox = focused as TextBoxBase;
+            if (textBox != null)
+                return textBox.SelectionLength > 0;
+            var grid = focused as DataGridView;
+            return grid != null && grid.SelectedCells.Count > 0;
+        }
+
+        public void Copy()
+        {
+            var focused = FocusedControl;
+            var textBox = focused as TextBoxBase;
+            if (textBox != null)
+                textBox.Copy();
+            var grid = focused as DataGridView;
+            if (grid != null && grid.SelectedCells.Count > 0)
+                Clipboard.SetDataObject(grid.GetClipboardContent());
+        }
+
+        public bool CanCut()
+        {
+            var textBox = FocusedControl as TextBoxBase;
+            return textBox != null && !textBox.ReadOnly && textBox.SelectionLength > 0;
+        }
+
+        public void Cut()
+        {
+            var textBox = FocusedControl as TextBoxBase;
+            if (textBox != null)
+                textBox.Cut();
+        }
+
+        public bool CanPaste()
+        {
+            var focused = FocusedControl;
+            var textBox = focused as TextBoxBase;
+            if (textBox != null)
+                return !textBox.ReadOnly && Clipboard.ContainsText();
+            var grid = focused as DataGridView;
+            return grid != null && !grid.ReadOnly && grid.CurrentCell != null && Clipboard.ContainsText();
+        }
+
+        /// <summary>
+        /// Text boxes paste as usual; a grid takes tab-separated rows from its current cell on,
+        /// skipping read-only cells.
+        /// </summary>
+        public void Paste()
+        {
+            var focused = FocusedControl;
+            var textBox = focused as TextBoxBase;
+            if (textBox != null)
+            {
+                textBox.Paste();
+                return;
+            }
+            var grid = focused as DataGridView;
+            if (grid == null || grid.CurrentCell == null)
+                return;
+            var lines = Clipboard.GetText().Replace("\r\n", "\n").TrimEnd('\n').Split('\n');
+            var row = grid.CurrentCell.RowIndex;
+            foreach (var line in lines)
+            {
+                if (row >= grid.RowCount || grid.Rows[row].IsNewRow)
+                    break;
+                var column = grid.CurrentCell.ColumnIndex;
+                foreach (var value in line.Split('\t'))
+                {
+                    if (column >= grid.ColumnCount)
+                        break;
+                    var cell = grid.Rows[row].Cells[column++];
+                    if (!cell.ReadOnly && cell.Visible)
+                        cell.Value = cell.ParseFormattedValue(value, cell.InheritedStyle, null, null);
+                }
+                row++;
+            }
+            grid.Refresh();
+        }
+
+        public void Dispose()
+        {
+            TabControlContainer.Dispose();
+        }
+
+        /// <summary>
+        /// The look and behaviour shared by every grid of the plug-in.
+        /// </summary>
+        public static void SetCommonProperties(DataGridView grid)
+        {
+            grid.AutoGenerateColumns = false;
+            grid.AllowUserToAddRows = false;
+            grid.AllowUserToDeleteRows = false;
+            grid.AllowUserToResizeRows = false;
+            grid.BackgroundColor = SystemColors.Window;
+            grid.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithoutHeaderText;
+            grid.EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
+            grid.SelectionMode = DataGridViewSelectionMode.CellSelect;
+            grid.RowHeadersWidth = 30;
+        }
+
+        private static IList BoundList(DataGridView grid)
+        {
+            var bindingSource = grid.DataSource as BindingSource;
+            return bindingSource != null ? bindingSource.List : grid.DataSource as IList;
+        }
+
+        private static IEnumerable<int> SelectedRowIndices(DataGridView grid)
+        {
+            return grid.SelectedCells.Cast<DataGridViewCell>().Select(c => c.RowIndex)
+                .Where(i => i >= 0 && !grid.Rows[i].IsNewRow).Distinct();
+        }
+
+        public static bool IsInsertEnabled(DataGridView grid)
+        {
+            var list = BoundList(grid);
+            return grid.Enabled && !grid.ReadOnly && list != null && !list.IsFixedSize && grid.CurrentCell != null;
+        }
+
+        public static bool IsDeleteEnabled(DataGridView grid)
+        {
+            var list = BoundList(grid);
+            return grid.Enabled && !grid.ReadOnly && list != null && !list.IsFixedSize && SelectedRowIndices(grid).Any();
+        }
+
+        /// <summary>
+        /// Inserts a new item of the bound list above the current row.
+        /// </summary>
+        public static void InsertRow(DataGridView grid)
+        {
+            var list = BoundList(grid);
+            if (list == null)
+                return;
+            var index = grid.CurrentCell != null ? Math.Min(grid.CurrentCell.RowIndex, list.Count) : list.Count;
+            var bindingSource = grid.DataSource as BindingSource;
+            object item;
+            if (bindingSource != null)
+            {
+                item = bindingSource.AddNew();
+                bindingSource.EndEdit();
+            }
+            else
+            {
+                item = ((IBindingList)list).AddNew();
+            }
+            var at = list.IndexOf(item);
+            if (at >= 0 && at != index)
+            {
+                list.RemoveAt(at);
+                list.Insert(index, item);
+            }
+            if (index < grid.RowCount && grid.CurrentCell != null)
+                grid.CurrentCell = grid.Rows[index].Cells[grid.CurrentCell.ColumnIndex];
+        }
+
+        /// <summary>
+        /// Deletes the rows that hold selected cells.
+        /// </summary>
+        public static void DeleteRow(DataGridView grid)
+        {
+            var list = BoundList(grid);
+            if (list == null)
+                return;
+            grid.EndEdit();
+            foreach (var index in SelectedRowIndices(grid).OrderByDescending(i => i).ToList())
+            {
+                if (index < list.Count)
+                    list.RemoveAt(index);
+            }
+        }
+    }
+}
