@@ -29,6 +29,12 @@ namespace SPTToolBox
         IEnumerable<string> GetNCTags(string ncType);
 
         string GetForeignOwnerIDForNC(string ncTag);
+
+        /// <summary>The LABEL of a keyword or network component.</summary>
+        string GetLabel(string tag);
+
+        /// <summary>The nodes a flow path's inlet and outlet are connected to.</summary>
+        IEnumerable<KeyValuePair<OLGACustomProperty.Command.FlowTermName_e, string>> GetFlowConnections(string flowpathTag);
     }
 
     public interface IOlgaDataReaderFactory

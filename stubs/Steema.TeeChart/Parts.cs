@@ -58,6 +58,9 @@ namespace Steema.TeeChart
         internal TChart Owner;
 
         public bool Automatic { get; set; } = true;
+        /// <summary>The fixed range used while Automatic is off.</summary>
+        public double Minimum { get; set; }
+        public double Maximum { get; set; }
         public AxisGrid Grid { get; } = new AxisGrid();
         public int MaximumOffset { get; set; }
         public int MinimumOffset { get; set; }
