@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Dml;
+using O4W.DmlToOlga;
+using OLGACustomProperty;
+using OLGACustomProperty.Command;
+using SPTToolBox;
+using UnitConversion;
+
+namespace O4W.Tests
+{
+    /// <summary>
+    /// The embedded default well, and model generation as OlgaModelGenerator.BuildCommands runs it.
+    /// </summary>
+    internal static class TestModel
+    {
+        public static Case DefaultCase()
+        {
+            using (var stream = typeof(Manager).Assembly.GetManifestResourceStream("O4W.Resources.O4WDeafultWell.xml"))
+            using (var reader = new StreamReader(stream))
+                return Project.FromXml(reader.ReadToEnd(), null).Case[0];
+        }
+
+        public static Commands Generate(Case dmlCase, IUnitHandler units, List<string> messages = null)
+        {
+            var commands = new Commands(Guid.NewGuid());
+            var options = new Options();
+            Manager.Reporter feedback = (type, id, message) => { if (messages != null) messages.Add(message); };
+            using (var converter = new DmlToOlgaConverter(new Version(), options, units, dmlCase,
+                new ReportMessage(units, feedback), "Well1"))
+            {
+                var tag = new Tag { TagDictionary = new Dictionary<string, string>() };
+                foreach (ICommandBuilder builder in converter.Convert())
+                    builder.BuildCommands(units, tag, true, commands);
+            }
+            return commands;
+        }
+
+        /// <summary>
+        /// The tags of the keywords or network components of a type, in creation order.
+        /// </summary>
+        public static List<string> TagsOf(Commands commands, string type)
+        {
+            return commands.Items.Where(i => (i.Kind == CommandKind.AddKeyword || i.Kind == CommandKind.AddNC) && i.Type == type)
+                .Select(i => i.Tag).ToList();
+        }
+
+        /// <summary>
+        /// The last value set for a key of an object, or null.
+        /// </summary>
+        public static CommandItem KeyOf(Commands commands, string tag, string key)
+        {
+            return commands.Items.LastOrDefault(i => i.Kind == CommandKind.SetKey && i.Tag == tag && i.Key == key);
+        }
+
+        public static string ValueOf(Commands commands, string tag, string key)
+        {
+            var item = KeyOf(commands, tag, key);
+            return item == null ? null : string.Join(",", item.Values);
+        }
+    }
+}
