@@ -66,13 +66,31 @@ namespace O4W
             HookEvents();
 
             if ( _bcDataViewItem != null ) {
+                // Mono drops the designer's chained DataMembers and fails when a chained list
+                // follows a new item: the lists are given directly, with no current row left.
+                bcTimeSeriesDataGridView.CurrentCell = null;
+                itemsBindingSource.DataMember = ""; itemsBindingSource.DataSource = _bcDataViewItem.Items;
+                fluidTagsBindingSource.DataMember = ""; fluidTagsBindingSource.DataSource = _bcDataViewItem.FluidTags;
+                drillingFluidTagsBindingSource.DataMember = ""; drillingFluidTagsBindingSource.DataSource = _bcDataViewItem.DrillingFluidTags;
                 BcDataViewItemBindingSource.DataSource = _bcDataViewItem;
+                // Mono never binds the controls of a tab page taken out before it was shown (the
+                // second tubing tab); adding the bindings again binds them.
+                AddBindingsAgain( this );
                 _bcDataViewItem.Items.ResetBindings();
                 UpdateVisibility();
             }
 
             // This also runs for a null item, but UpdateColumnHeader then changes nothing.
             UpdateColumnHeaders();
+        }
+
+        private static void AddBindingsAgain( Control control )
+        {
+            var bindings = new Binding[control.DataBindings.Count];
+            control.DataBindings.CopyTo( bindings, 0 );
+            control.DataBindings.Clear();
+            foreach ( var binding in bindings ) control.DataBindings.Add( binding );
+            foreach ( Control child in control.Controls ) AddBindingsAgain( child );
         }
 
         private void HookEvents()

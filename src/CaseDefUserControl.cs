@@ -124,6 +124,7 @@ namespace O4W
                 _dataView.Dispose();
             }
             _dataView = new CaseDefDataView(manager.UnitHandler, manager.UserSettings, manager.WellIdHandler);
+            _dataView.WellXml = () => manager.PersistantXML;
             // Load runs before the handlers are hooked, so WellId changes during loading don't
             // sync the label. Manager_ProjectChanged syncs it once afterwards.
             _dataView.Load(manager.Case);

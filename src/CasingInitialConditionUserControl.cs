@@ -59,6 +59,9 @@ namespace O4W
                 // FluidLabelItems), which is the drilling fluid combo box's DataSource. Without it
                 // the drop-down has no labels.
                 _parentDataViewBindingSource.DataSource = _initialConditionCasingDataView.Parent;
+                // Mono drops the designer's chained DataMembers (set before their parents had a source).
+                initialConditionCasingDataBindingSource.DataMember = "InitialConditionCasingItems";
+                fluidNameItemsCasingBindingSource.DataMember = "FluidLabelItems";
 
             }
             else // _initialState can be null, binding must be set

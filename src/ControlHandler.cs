@@ -25,8 +25,60 @@ namespace O4W
         {
             Manager = manager;
             TabControlContainer = new TabControlContainer();
+            AddPage(new CaseDefUserControl(this), "Case definition", Resources.Case_info, "OPTIONS", "FILES", "FEED");
+            AddPage(new SurveyUserControl(Manager), "Survey", Resources.Profile_survey, "FLOWPATH", "BRANCH", "GEOMETRY", "PIPE", "POSITION");
+            AddPage(new TubingUserControl(Manager), "Tubing", Resources.Tubing, "ANNULUS", "WALL");
+            AddPage(new ReserviorUserControl(Manager), "Reservoir", Resources.reservoir, "RESERVOIRCONTACT", "PI", "BLACKOIL", "MULTICOMPONENT", "BACKPRESSURE", "VOGELHORIZONTAL", "DEGASHORIZONTAL", "INJECTIONDP");
+            AddPage(new InitialConditionsUserControl(Manager), "Initial conditions", Resources.Initial_conditions, "INITIALCONDITIONS", "DRILLINGFLUID");
+            AddPage(new HeatTransferUserControl(Manager), "Heat transfer", Resources.Heat_transfer, "HEATTRANSFER");
+            AddPage(new BCContainerUserControl(this), "Boundary conditions", Resources.Boundary_conditions, "NODE");
+            AddPage(new DiscretizationUserControl(Manager), "Discretization", Resources.OLGA_parameters);
+            AddPage(new SimulationUserControl(this), "Simulation", Resources.simulation, "OUTPUTDATA", "PROFILEDATA", "RESTART");
+            var plot = new O4W.Plot.PlotUserControl(Manager);
+            AddPage(plot, "Output & reporting", Resources.Output_reporting);
+            TabControlContainer.PlotControl = plot;
             AddPage(new Repository(this), "Material library", null, "MATERIAL");
             TabControlContainer.TabControl.SelectedIndexChanged += OnSelectedIndexChanged;
+            WatchBindings(TabControlContainer);
+        }
+
+        /// <summary>
+        /// Controls bound through a BindingSource to one data view object must show that object's
+        /// property changes; the Windows Forms runtime under Mono does not pass them on by itself,
+        /// so every such binding source is reset when its object raises PropertyChanged. Controls
+        /// added later are watched too.
+        /// </summary>
+        private void WatchBindings(Control control)
+        {
+            foreach (Binding binding in control.DataBindings)
+                WatchBindingSource(binding.DataSource as BindingSource);
+            var grid = control as DataGridView;
+            if (grid != null)
+                WatchBindingSource(grid.DataSource as BindingSource);
+            foreach (Control child in control.Controls)
+                WatchBindings(child);
+            control.ControlAdded += (sender, e) => WatchBindings(e.Control);
+        }
+
+        private readonly HashSet<BindingSource> _watchedBindingSources = new HashSet<BindingSource>();
+
+        private void WatchBindingSource(BindingSource bindingSource)
+        {
+            if (bindingSource == null || !_watchedBindingSources.Add(bindingSource))
+                return;
+            INotifyPropertyChanged watched = null;
+            PropertyChangedEventHandler onPropertyChanged = (sender, e) => bindingSource.ResetCurrentItem();
+            EventHandler onDataSourceChanged = (sender, e) =>
+            {
+                if (watched != null)
+                    watched.PropertyChanged -= onPropertyChanged;
+                watched = bindingSource.DataSource as INotifyPropertyChanged;
+                if (watched != null)
+                    watched.PropertyChanged += onPropertyChanged;
+                WatchBindingSource(bindingSource.DataSource as BindingSource);
+            };
+            bindingSource.DataSourceChanged += onDataSourceChanged;
+            onDataSourceChanged(bindingSource, EventArgs.Empty);
         }
 
         public Manager Manager { get; private set; }
@@ -188,7 +240,6 @@ namespace O4W
         public static void SetCommonProperties(DataGridView grid)
         {
             grid.AutoGenerateColumns = false;
-            grid.AllowUserToAddRows = false;
             grid.AllowUserToDeleteRows = false;
             grid.AllowUserToResizeRows = false;
             grid.BackgroundColor = SystemColors.Window;
@@ -231,6 +282,16 @@ namespace O4W
             if (list == null)
                 return;
             var index = grid.CurrentCell != null ? Math.Min(grid.CurrentCell.RowIndex, list.Count) : list.Count;
+            AddRow(grid, list, index, grid.CurrentCell != null ? grid.CurrentCell.ColumnIndex : 0);
+        }
+
+        private static void AddRow(DataGridView grid, IList list, int index, int column)
+        {
+            // No current cell and no new-row placeholder while the list changes, so row events
+            // see a consistent grid.
+            grid.CurrentCell = null;
+            var allowUserToAddRows = grid.AllowUserToAddRows;
+            grid.AllowUserToAddRows = false;
             var bindingSource = grid.DataSource as BindingSource;
             object item;
             if (bindingSource != null)
@@ -248,8 +309,9 @@ namespace O4W
                 list.RemoveAt(at);
                 list.Insert(index, item);
             }
-            if (index < grid.RowCount && grid.CurrentCell != null)
-                grid.CurrentCell = grid.Rows[index].Cells[grid.CurrentCell.ColumnIndex];
+            grid.AllowUserToAddRows = allowUserToAddRows;
+            if (index < grid.RowCount)
+                grid.CurrentCell = grid.Rows[index].Cells[column];
         }
 
         /// <summary>
@@ -261,11 +323,16 @@ namespace O4W
             if (list == null)
                 return;
             grid.EndEdit();
-            foreach (var index in SelectedRowIndices(grid).OrderByDescending(i => i).ToList())
+            var indices = SelectedRowIndices(grid).OrderByDescending(i => i).ToList();
+            grid.CurrentCell = null;
+            var allowUserToAddRows = grid.AllowUserToAddRows;
+            grid.AllowUserToAddRows = false;
+            foreach (var index in indices)
             {
                 if (index < list.Count)
                     list.RemoveAt(index);
             }
+            grid.AllowUserToAddRows = allowUserToAddRows;
         }
     }
 }

@@ -127,6 +127,9 @@ namespace O4W
             _dataView = new DiscretizationDataView(_manager.UnitHandler, _manager.WellIdHandler);
             _dataView.Load(_manager.Case);
             _dataViewBindingSource.DataSource = _dataView;
+            // Mono drops the designer's chained DataMember (set before its parent had a source).
+            itemsBindingSource.DataMember = "Items";
+            discretizationParamsDataGridView.DataSource = null; discretizationParamsDataGridView.DataSource = itemsBindingSource;
             _wellSchematic.Project = _manager.Project;
 
             var unit = _dataView.UnitHandler.GetSelectedUnit(O4WConversionToken.LengthUnitToken);

@@ -7,6 +7,7 @@ namespace O4W
             InitializeComponent();
             // Must follow InitializeComponent, which creates repositoryView.
             ControlHandler.SetCommonProperties(this.repositoryView);
+            this.tubularComponentTypeBindingSource.DataSource = controlHandler.Manager.Repository.TubularComponents;
             Manager.SetHelpPage(this, @"How_to_use/Casing/Material_Libraries.htm");
         }
 

@@ -97,7 +97,11 @@ namespace O4W
             this()
         {
             m_data = new SourceInputData(ref i_orgSI, unitHandler, dmlCase);
+            // Mono drops the designer's chained DataMembers, and its grid fails to move from one
+            // list to another: the rows' list is set directly before the parent gets its source.
+            m_bsItems.DataSource = m_data.Items;
             m_bsSourceInputData.DataSource = m_data;
+            m_bsPhase.DataMember = "PhaseNames"; m_bsMud.DataMember = "MudNames";
             m_data.PropertyChanged += FlowRateOptionsChanged;
 
             ControlHandler.SetCommonProperties(dgFlowrate);

@@ -60,7 +60,7 @@ namespace O4W
                 textBounds.Width -= 19;
             }
             TextRenderer.DrawText(e.Graphics, tabPage.Text, Font, textBounds, SystemColors.ControlText,
-                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
         }
     }
 }

@@ -57,6 +57,9 @@ namespace O4W
                 // The parent source feeds fluidNameItemsTubingBindingSource, which supplies the
                 // drilling fluid combo box list.
                 _parentDataViewBindingSource.DataSource = _initialConditionTubingDataView.Parent;
+                // Mono drops the designer's chained DataMembers (set before their parents had a source).
+                initialConditionTubingDataBindingSource.DataMember = "InitialConditionTubingItems";
+                fluidNameItemsTubingBindingSource.DataMember = "FluidLabelItems";
             }
             else
             {

@@ -53,6 +53,10 @@ namespace O4W
             
             _manager.ClientUnits.VarUnitChanged += OnUnitChanged;
             
+            // Mono follows neither the designer's chained DataMember nor a later change of the row
+            // type, so the rows' list is typed here and set directly in Initialize(item).
+            _tubingTubularItemsBindingSource.DataMember = "";
+            _tubingTubularItemsBindingSource.DataSource = typeof(TubularDataViewItem);
             _tubularDataGridView.DataSource = _tubingTubularItemsBindingSource;
             // Headers stay unchanged until a data view item is set, because UpdateColumnHeader
             // skips a null item.
@@ -71,12 +75,14 @@ namespace O4W
             {
                 _tubingstringDataViewItemBindingSource.DataSource = tubingstringDataViewItem;
                 _tubingDataViewBindingSource.DataSource = tubingstringDataViewItem.Parent;
+                _tubingTubularItemsBindingSource.DataSource = tubingstringDataViewItem.TubularItems;
             }
             else
             {
                 // Binding to the type keeps the columns' schema while showing no rows.
                 _tubingstringDataViewItemBindingSource.DataSource = typeof(TubingstringDataViewItem);
                 _tubingDataViewBindingSource.DataSource = typeof(TubingDataView);
+                _tubingTubularItemsBindingSource.DataSource = typeof(TubularDataViewItem);
             }
     
             UpdateColumnHeaders();

@@ -57,7 +57,7 @@ namespace JalbeVio
                 AddDirection = direction;
                 Close();
             };
-            button.DragEnter += (sender, e) => e.Effect = direction == AddDir.None ? DragDropEffects.None : DragDropEffects.Copy;
+            button.DragEnter += (sender, e) => e.Effect = direction == AddDir.None ? DragDropEffects.None : e.AllowedEffect & DragDropEffects.Move;
             button.DragDrop += (sender, e) =>
             {
                 if (SplitterPanelCtrl != null && ParentChart != null)

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 using Steema.TeeChart;
 
@@ -25,8 +26,8 @@ namespace JalbeVio
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
             ClientSize = new Size(330, 120);
-            AddAxisRow(0, "Vertical", chart.Axes.Left);
-            AddAxisRow(1, "Horizontal", chart.Axes.Bottom);
+            AddAxisRow(0, "Vertical", chart.Axes.Left, false);
+            AddAxisRow(1, "Horizontal", chart.Axes.Bottom, true);
             var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Bounds = new Rectangle(164, 88, 75, 23) };
             var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Bounds = new Rectangle(245, 88, 75, 23) };
             ok.Click += (sender, e) => Apply();
@@ -35,12 +36,27 @@ namespace JalbeVio
             CancelButton = cancel;
         }
 
-        private void AddAxisRow(int row, string name, Axis axis)
+        /// <summary>
+        /// A fixed axis shows its range; an automatic one shows the range of the plotted data
+        /// (X values for the horizontal axis, Y values for the vertical one) as a starting point.
+        /// </summary>
+        private void AddAxisRow(int row, string name, Axis axis, bool horizontal)
         {
             var y = 10 + row * 36;
+            double minimum = axis.Minimum, maximum = axis.Maximum;
+            if (axis.Automatic)
+            {
+                var values = _chart.Series.SelectMany(s => Enumerable.Range(0, s.XValues.Count)
+                    .Select(i => horizontal ? s.XValues[i] : s.YValues[i])).Where(v => !double.IsNaN(v)).ToList();
+                if (values.Count > 0)
+                {
+                    minimum = values.Min();
+                    maximum = values.Max();
+                }
+            }
             _automatic[row] = new CheckBox { Text = name + " automatic", Checked = axis.Automatic, Bounds = new Rectangle(10, y, 140, 22) };
-            _minimum[row] = new TextBox { Text = axis.Minimum.ToString(CultureInfo.CurrentCulture), Bounds = new Rectangle(155, y, 75, 22) };
-            _maximum[row] = new TextBox { Text = axis.Maximum.ToString(CultureInfo.CurrentCulture), Bounds = new Rectangle(240, y, 75, 22) };
+            _minimum[row] = new TextBox { Text = minimum.ToString("g6", CultureInfo.CurrentCulture), Bounds = new Rectangle(155, y, 75, 22) };
+            _maximum[row] = new TextBox { Text = maximum.ToString("g6", CultureInfo.CurrentCulture), Bounds = new Rectangle(240, y, 75, 22) };
             var index = row;
             _automatic[row].CheckedChanged += (sender, e) => _minimum[index].Enabled = _maximum[index].Enabled = !_automatic[index].Checked;
             _minimum[row].Enabled = _maximum[row].Enabled = !axis.Automatic;

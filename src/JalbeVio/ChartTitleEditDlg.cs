@@ -4,11 +4,13 @@ using System.Windows.Forms;
 namespace JalbeVio
 {
     /// <summary>
-    /// Edits the name of a plot or page.
+    /// Edits the name of a plot or page. Callers read ChartTitle after ShowDialog whatever the
+    /// result, so Cancel gives back the title that was set.
     /// </summary>
     public class ChartTitleEditDlg : Form
     {
         private readonly TextBox _titleTextBox;
+        private string _originalTitle = string.Empty;
 
         public ChartTitleEditDlg()
         {
@@ -33,8 +35,8 @@ namespace JalbeVio
 
         public string ChartTitle
         {
-            get { return _titleTextBox.Text; }
-            set { _titleTextBox.Text = value; }
+            get { return DialogResult == DialogResult.Cancel ? _originalTitle : _titleTextBox.Text; }
+            set { _originalTitle = _titleTextBox.Text = value ?? string.Empty; }
         }
     }
 }

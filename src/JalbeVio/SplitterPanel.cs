@@ -988,6 +988,10 @@ namespace JalbeVio
             // SerializeChartDefToText. A tree with only an empty root is the single line "Empty".
             string str = PlotDefEmpty + "\n";
 
+            // A panel never shown has not applied its initial layout yet; that layout is its content.
+            if (!Created && initialLayout_ != null)
+                return string.Join("\n", initialLayout_);
+
             if (panelList_.Count < 1)
                 return str;
 

@@ -165,6 +165,8 @@ namespace O4W.Plot
                 //Reload saved plots
                 for (int i = 2; i < _plot.PlotLayouts.Count; i++) //First 2 static plot sheets
                     CreateNewCustomTabPageWithSplitter(i, _plot.PlotLayouts[i].Title, _plot.PlotLayouts[i].Layout, true);
+                // Gives the designer custom page its saved layout now, as the pages above get theirs.
+                splitterPanelDefaultCustom_RegisterPlotDefinitions(splitterPanelCustom);
 
                 // Runs after the saved pages exist so they also receive the UPDATE.
                 UpdateTimeTracking(TimeValueIdx);
@@ -203,7 +205,8 @@ namespace O4W.Plot
         private void OnSerialize(object sender, EventArgs e)
         {
             var manager = sender as Manager;
-            if (manager != null && manager.Case.ApplicationData.O4WData != null &&
+            // Until the page is shown its saved pages are not rebuilt, so the case keeps them as read.
+            if (manager != null && Created && manager.Case.ApplicationData.O4WData != null &&
                 manager.Case.ApplicationData.O4WData.Plot != null &&
                 manager.Case.ApplicationData.O4WData.Plot.Units != null &&
                 manager.Case.ApplicationData.O4WData.Plot.PlotLayouts != null)
@@ -778,7 +781,7 @@ namespace O4W.Plot
                                 int headerIdx = bTrend ? 0 : 1; //treeView1.Nodes index for Trend or Profile
                                 treeView1.Nodes[headerIdx].Nodes.Add(posHeader);
                             }
-                            treeNodeHeaderMap.Add(localPosDesc, posHeader);
+                            treeNodeHeaderMap.Add(posDesc, posHeader);
                         }
                     }
 

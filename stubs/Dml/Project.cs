@@ -445,12 +445,26 @@ namespace Dml
     public partial class CaseDescription : DmlObject
     {
         private string _wellName = string.Empty;
+        private string _fieldName = string.Empty;
+        private string _creatorName = string.Empty;
         private string _description = string.Empty;
 
         public string WellName
         {
             get { return _wellName; }
             set { Set(ref _wellName, value); }
+        }
+
+        public string FieldName
+        {
+            get { return _fieldName; }
+            set { Set(ref _fieldName, value); }
+        }
+
+        public string CreatorName
+        {
+            get { return _creatorName; }
+            set { Set(ref _creatorName, value); }
         }
 
         public string Description

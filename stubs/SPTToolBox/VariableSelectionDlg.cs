@@ -38,7 +38,7 @@ namespace SPTToolBox
 
             var okButton = new Button { Text = "OK", DialogResult = DialogResult.OK, Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
             var cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
-            var buttonPanel = new Panel { Dock = DockStyle.Bottom, Height = 40 };
+            var buttonPanel = new Panel { Dock = DockStyle.Bottom, Height = 40, Width = ClientSize.Width };
             okButton.Location = new Point(ClientSize.Width - 170, 8);
             cancelButton.Location = new Point(ClientSize.Width - 88, 8);
             buttonPanel.Controls.Add(okButton);

@@ -22,6 +22,7 @@ namespace Steema.TeeChart.Drawing
         public bool Visible { get; set; } = true;
         public LineCap EndCap { get; set; } = LineCap.Flat;
         public int Transparency { get; set; }
+        public DashStyle Style { get; set; } = DashStyle.Solid;
     }
 
     public class ChartBrush

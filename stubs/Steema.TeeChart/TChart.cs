@@ -243,7 +243,7 @@ namespace Steema.TeeChart
             }
         }
 
-        /// <summary>Y of every visible series on the left axis; X per horizontal axis (Top, Bottom, each custom axis).</summary>
+        /// <summary>Y of every visible series on the left axis; X per horizontal axis (Top, Bottom, each custom axis); fixed range when not Automatic.</summary>
         private void ComputeScales(ChartLayout layout)
         {
             foreach (Series series in Series)
@@ -263,6 +263,11 @@ namespace Steema.TeeChart
             foreach (KeyValuePair<Axis, AxisScale> pair in layout.Scales)
             {
                 pair.Value.Inverted = pair.Key.Inverted;
+                if (!pair.Key.Automatic)
+                {
+                    pair.Value.Min = pair.Key.Minimum;
+                    pair.Value.Max = pair.Key.Maximum;
+                }
                 if (pair.Value.Max <= pair.Value.Min)
                 {
                     double pad = Math.Abs(pair.Value.Min) > 0 ? Math.Abs(pair.Value.Min) * 0.1 : 1;
@@ -390,6 +395,7 @@ namespace Steema.TeeChart
                 {
                     pen.StartCap = series.LinePen.EndCap;
                     pen.EndCap = series.LinePen.EndCap;
+                    pen.DashStyle = series.LinePen.Style;
                     var run = new List<PointF>();
                     for (int i = 0; i < count; i++)
                     {

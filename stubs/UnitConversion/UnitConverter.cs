@@ -118,6 +118,15 @@ namespace UnitConversion
             return variable;
         }
 
+        /// <summary>
+        /// The unit names of the quantity of a token (or of a quantity named directly); empty when unknown.
+        /// </summary>
+        public IEnumerable<string> GetUnits(string token)
+        {
+            Quantity quantity = FindQuantity(token);
+            return quantity == null ? Enumerable.Empty<string>() : quantity.Units.Select(u => u.Name).ToList();
+        }
+
         internal bool IsUnitOf(string token, string unit)
         {
             Quantity quantity = FindQuantity(token);

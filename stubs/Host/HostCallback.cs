@@ -1,0 +1,206 @@
+// Host stand-in: the host services (ICallback) the plug-in calls; prints what it is asked and keeps the applied model.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using O4W;
+using OLGACustomProperty;
+using OLGACustomProperty.Command;
+
+namespace Host
+{
+    public class HostCallback : ICallback
+    {
+        private readonly HostModel _model;
+        private readonly ResultFiles _results;
+
+        public HostCallback(string caseFolder, HostModel model)
+        {
+            _model = model;
+            string folder = Path.GetFullPath(caseFolder).TrimEnd(Path.DirectorySeparatorChar);
+            OLGACasePath = folder + Path.DirectorySeparatorChar;
+            OLGACaseName = string.IsNullOrEmpty(Path.GetFileName(folder)) ? "case" : Path.GetFileName(folder);
+            UserAppDataPath = Path.Combine(folder, "userdata");
+            Directory.CreateDirectory(UserAppDataPath);
+            OlgaOptions = new System.Xml.Linq.XElement("Options",
+                new System.Xml.Linq.XElement("OPUSSimulator",
+                    new System.Xml.Linq.XElement("File",
+                        new System.Xml.Linq.XAttribute("Default", "-1"),
+                        new System.Xml.Linq.XAttribute("Path", Path.Combine(folder, "simulator", "opi.exe"))))).ToString();
+            DefaultUnitSet = Environment.GetEnvironmentVariable("O4W_UNITSET") == "OilField"
+                ? DefaultUnitSet_e.OilField
+                : DefaultUnitSet_e.SI;
+            _results = new ResultFiles(Path.Combine(OLGACasePath, OLGACaseName + ".tpl"),
+                Path.Combine(OLGACasePath, OLGACaseName + ".ppl"));
+        }
+
+        /// <summary>The one plug-in instance of this case.</summary>
+        public Manager Plugin { get; set; }
+
+        /// <summary>Other composite objects of the case, beside the plug-in.</summary>
+        public List<IComposite> OtherPlugins { get; } = new List<IComposite>();
+
+        /// <summary>Raised when the plug-in asks the host to re-read its label.</summary>
+        public event EventHandler LabelFlagged;
+
+        public string UserAppDataPath { get; }
+
+        public string OLGACasePath { get; }
+
+        public string OLGACaseName { get; }
+
+        public string OLGACaseRulesId
+        {
+            get { return "rules-1"; }
+        }
+
+        public string OlgaOptions { get; }
+
+        public DefaultUnitSet_e DefaultUnitSet { get; }
+
+        public string WellFile
+        {
+            get { return Path.Combine(OLGACasePath, OLGACaseName + ".well.xml"); }
+        }
+
+        public string ModelFile
+        {
+            get { return Path.Combine(OLGACasePath, OLGACaseName + ".model.txt"); }
+        }
+
+        /// <summary>The file beside a saved well that holds the plug-in's instance id.</summary>
+        public static string InstanceIdFile(string wellFile)
+        {
+            return wellFile + ".guid";
+        }
+
+        public IEnumerable<string> TrendPlotOutputVariables
+        {
+            get { return _results.TrendVariables(); }
+        }
+
+        public IEnumerable<string> ProfilePlotOutputVariables
+        {
+            get { return _results.ProfileVariables(); }
+        }
+
+        public IEnumerable<double> ProfileTimeValues
+        {
+            get { return _results.ProfileTimes(); }
+        }
+
+        public IEnumerable<string> TimeUnits
+        {
+            get { return new[] { "s", "min", "h", "d" }; }
+        }
+
+        public IEnumerable<string> DepthUnits
+        {
+            get { return new[] { "m", "ft" }; }
+        }
+
+        public void FlagDirty(Tag_e what)
+        {
+            Console.WriteLine("FlagDirty " + what);
+            if (what == Tag_e.OLGA_TAG_TREE_LABEL && LabelFlagged != null)
+                LabelFlagged(this, EventArgs.Empty);
+        }
+
+        public bool OlgaCommand(OlgaCmd_e cmd)
+        {
+            Console.WriteLine("OlgaCommand " + cmd);
+            if (cmd == OlgaCmd_e.OLGA_CMD_SAVE || cmd == OlgaCmd_e.OLGA_CMD_SAVEAS)
+            {
+                File.WriteAllText(WellFile, Plugin.PersistantXML);
+                File.WriteAllText(InstanceIdFile(WellFile), Plugin.InstanceID.ToString());
+                Console.WriteLine("Saved " + WellFile);
+            }
+            return true;
+        }
+
+        public bool GetProfileData(string name, double time, bool useMeasuredDepth, ref List<float> x, ref List<float> y)
+        {
+            bool found = _results.ProfileData(name, time, useMeasuredDepth, x, y);
+            Console.WriteLine("GetProfileData " + name + " at " + time + ": " + (found ? x.Count + " points" : "no data"));
+            return found;
+        }
+
+        public bool GetTrendData(string name, ref List<float> x, ref List<float> y)
+        {
+            bool found = _results.TrendData(name, x, y);
+            Console.WriteLine("GetTrendData " + name + ": " + (found ? x.Count + " points" : "no data"));
+            return found;
+        }
+
+        public IEnumerable<IComposite> GetAllCompositePlugins()
+        {
+            return new IComposite[] { Plugin }.Concat(OtherPlugins);
+        }
+
+        public void RemoveObjects(Guid ownerId)
+        {
+            Console.WriteLine("RemoveObjects " + ownerId);
+            _model.Remove(ownerId);
+        }
+
+        /// <summary>Keeps the batch as the owner's part of the model and writes the whole model as text.</summary>
+        public bool Apply(Commands cmds)
+        {
+            Console.WriteLine("Apply " + cmds.Items.Count + " commands of " + cmds.OwnerId);
+            _model.Remove(cmds.OwnerId);
+            _model.Add(cmds);
+            string text = string.Concat(_model.Batches.Select(b => b.ToText()));
+            File.WriteAllText(ModelFile, text);
+            Console.Write(text);
+            Console.WriteLine("Model written to " + ModelFile);
+            return true;
+        }
+
+        public void ClearUndoRedoBuffer()
+        {
+            Console.WriteLine("ClearUndoRedoBuffer");
+        }
+
+        public void Report(Report_e type, int id, string message)
+        {
+            Console.WriteLine("Report " + type + " " + id + " " + message);
+        }
+
+        public event EventHandler FocusLost;
+
+        public event EventHandler<FocusEventArgs> FocusObject;
+
+        public event EventHandler IsClosing;
+
+        public event EventHandler Destroy;
+
+        public event EventHandler SimulationFinishedEvent;
+
+        public event EventHandler CaseDocLoadedEvent;
+
+        public event EventHandler Focus;
+
+        public event EventHandler DefaultUnitSetChanged;
+
+        public void RaiseFocus()
+        {
+            Console.WriteLine("Raise Focus");
+            if (Focus != null)
+                Focus(this, EventArgs.Empty);
+        }
+
+        public void RaiseIsClosing()
+        {
+            Console.WriteLine("Raise IsClosing");
+            if (IsClosing != null)
+                IsClosing(this, EventArgs.Empty);
+        }
+
+        public void RaiseSimulationFinished()
+        {
+            Console.WriteLine("Raise SimulationFinishedEvent");
+            if (SimulationFinishedEvent != null)
+                SimulationFinishedEvent(this, EventArgs.Empty);
+        }
+    }
+}

@@ -1,0 +1,290 @@
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Dml;
+using O4W.DataViewLayer;
+using OLGACustomProperty.Command;
+using SPTToolBox.DataViewLayer;
+using UnitConversion;
+using Xunit;
+
+namespace O4W.Tests
+{
+    public class BoundaryConditionTests
+    {
+        private const double PaPerPsi = 6894.757293168;
+
+        private static BCDataView LoadView(Case dmlCase, IUnitHandler units)
+        {
+            var view = new BCDataView(dmlCase, dmlCase.Production);
+            view.Load(units);
+            return view;
+        }
+
+        /// <summary>
+        /// Adds a row as the grid's insert command does and types its values in client units.
+        /// </summary>
+        private static void AddRow(BCDataViewItem item, double time, double pressure, double gasFraction)
+        {
+            var row = (BCTimeSeriesItem)((System.ComponentModel.IBindingList)item.Items).AddNew();
+            row.Time = time;
+            row.Pressure = pressure;
+            row.GasFraction = gasFraction;
+        }
+
+        /// <summary>
+        /// The node whose label starts with the prefix (TH = tubing head, CH = casing head), or null.
+        /// </summary>
+        private static string NodeTag(Commands commands, string labelPrefix)
+        {
+            return TestModel.TagsOf(commands, "NODE").SingleOrDefault(t => TestModel.ValueOf(commands, t, "LABEL").StartsWith(labelPrefix));
+        }
+
+        [Theory]
+        [InlineData("UseClosedBoundary", "CLOSED")]
+        [InlineData("UsePressureBoundary", "PRESSURE")]
+        [InlineData("UseConnectionPoint", "INTERNAL")]
+        [InlineData("UseNoBoundary", null)]
+        public void EachNodeTypeOfTheAnnulusTabGivesItsNodeInTheModel(string radioButton, string nodeType)
+        {
+            var dmlCase = TestModel.DefaultCase();
+            var units = TestUnits.Create("OilField");
+            var item = LoadView(dmlCase, units).AnnulusBcDataViewItem;
+            // The tab starts on a pressure boundary; go elsewhere first so every case is a change.
+            item.UseClosedBoundary = radioButton != "UseClosedBoundary";
+            item.UseConnectionPoint = radioButton == "UseClosedBoundary";
+            typeof(BCDataViewItem).GetProperty(radioButton).SetValue(item, true);
+            // The radio button being unchecked writes false, which changes nothing.
+            item.UseClosedBoundary = false;
+            item.FluidTag = "GAS (fluid.tab)";
+            AddRow(item, 0, 1000, 0.5);
+            AddRow(item, 3600, 1500, 0.25);
+
+            var checkedButtons = new[] { "UseClosedBoundary", "UsePressureBoundary", "UseConnectionPoint", "UseNoBoundary" }
+                .Where(n => (bool)typeof(BCDataViewItem).GetProperty(n).GetValue(item)).ToArray();
+            Assert.Equal(new[] { radioButton }, checkedButtons);
+            Assert.Equal(new[] { 1000 * PaPerPsi, 1500 * PaPerPsi },
+                dmlCase.Production.AnnulusBoundaryCondition.BoundaryConditionTimeSerie.Select(t => t.Pressure), new ToleranceComparer(1e-3));
+
+            var commands = TestModel.Generate(dmlCase, units);
+            var node = NodeTag(commands, "Well1_CH_");
+            if (nodeType == null)
+            {
+                Assert.Null(node);
+                return;
+            }
+            Assert.Equal(nodeType, TestModel.ValueOf(commands, node, "TYPE"));
+            Assert.Equal(nodeType == "CLOSED" ? null : "GAS", TestModel.ValueOf(commands, node, "FLUID"));
+            var pressure = TestModel.KeyOf(commands, node, "PRESSURE");
+            if (nodeType == "PRESSURE")
+            {
+                Assert.Equal(new[] { 1000.0, 1500.0 }, pressure.Values.Select(v => double.Parse(v, CultureInfo.InvariantCulture)), new ToleranceComparer(1e-6));
+                Assert.Equal("psia", pressure.Unit);
+                Assert.Equal("0,3600", TestModel.ValueOf(commands, node, "TIME"));
+                Assert.Equal("0.5,0.25", TestModel.ValueOf(commands, node, "GASFRACTION"));
+            }
+            else
+            {
+                Assert.Null(pressure);
+            }
+        }
+
+        [Theory]
+        [InlineData(true, false, false, "TOTALWATERFRACTION", "WATERFRACTION")]
+        [InlineData(false, false, false, "WATERFRACTION", "TOTALWATERFRACTION")]
+        [InlineData(false, false, true, "WATERFRACTION", "DRILLINGFLUID")]
+        [InlineData(false, true, true, "DRILLINGFLUID", "WATERFRACTION")]
+        public void FractionAndDrillingFluidChoicesDecideTheNodeKeys(bool totalFractions, bool caseDrillingFluid, bool boundaryDrillingFluid,
+            string writtenKey, string clearedKey)
+        {
+            var dmlCase = TestModel.DefaultCase();
+            var units = TestUnits.Create("SI");
+            dmlCase.ApplicationData.O4WData.Conversion.UseDrillingFluid = caseDrillingFluid;
+            var item = LoadView(dmlCase, units).ProductionBcDataViewItems[0];
+            item.UseTotalFractions = totalFractions;
+            item.DontUseTotalFractions = !totalFractions;
+            item.UseDrillingFluid = boundaryDrillingFluid;
+            item.DrillingFluidTag = "MUD (mud.tab)";
+            Assert.Equal(caseDrillingFluid, item.UseDrillingFluidVisible);
+            Assert.Equal(!boundaryDrillingFluid, item.NotUseDrillingFluid);
+
+            var commands = TestModel.Generate(dmlCase, units);
+            var node = NodeTag(commands, "Well1_TH_");
+            Assert.Equal(CommandKind.SetKey, TestModel.KeyOf(commands, node, writtenKey).Kind);
+            Assert.Contains(commands.Items, i => i.Tag == node && i.Kind == CommandKind.ClearKey && i.Key == clearedKey);
+            Assert.DoesNotContain(commands.Items, i => i.Tag == node && i.Kind == CommandKind.SetKey && i.Key == clearedKey);
+        }
+
+        [Fact]
+        public void UndoAndRedoWalkTheGridEditsBackAndForthInTheCase()
+        {
+            var dmlCase = TestModel.DefaultCase();
+            var units = TestUnits.Create("SI");
+            var item = LoadView(dmlCase, units).AnnulusBcDataViewItem;
+            var series = dmlCase.Production.AnnulusBoundaryCondition.BoundaryConditionTimeSerie;
+            AddRow(item, 0, 2, 0);
+            AddRow(item, 10, 3, 0);
+            item.Items.RemoveAt(0);
+            item.UseTotalFractions = true;
+            // A unit change between edits (bara to psia): the next edit and its undo still act in
+            // the shown unit.
+            units.SetSelectedUnit(O4WConversionToken.PressureUnitToken, "psia");
+            item.Items[0].Pressure = 60;
+
+            item.Undo();
+            Assert.Equal(3e5, series.Single().Pressure, 6);
+            Assert.Equal(3e5 / PaPerPsi, item.Items[0].Pressure, 6);
+            item.Undo();
+            Assert.True(item.DontUseTotalFractions);
+            Assert.False(dmlCase.Production.AnnulusBoundaryCondition.UseTotalFractions);
+            item.Undo();
+            Assert.Equal(new[] { 0.0, 10.0 }, series.Select(t => t.Time));
+            while (item.CanUndo())
+                item.Undo();
+            Assert.Empty(series);
+
+            while (item.CanRedo())
+                item.Redo();
+            Assert.Equal(60 * PaPerPsi, series.Single().Pressure, 6);
+            Assert.Equal(10, series.Single().Time);
+            Assert.True(item.UseTotalFractions);
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        [Fact]
+        public void ThePageShowsTheSecondTubingTabOnlyWithTwoStringsAndEditsTheCaseThroughItsTabs()
+        {
+            using (var host = new TestHost())
+            using (var form = new Form { Width = 1400, Height = 900 })
+            {
+                form.Controls.Add(host.Manager.PluginUI);
+                form.Show();
+                host.Manager.ControlHandler.Navigate("NODE");
+                var page = host.Manager.ControlHandler.SelectedControl;
+                var tabs = ((TabControl)Field(page, "tabControlBC")).TabPages;
+                var dualTab = (TabPage)Field(page, "tabPageDualProdBC");
+                var dmlCase = host.Manager.Case;
+                Assert.False(tabs.Contains(dualTab));
+
+                dmlCase.Well.Tubing.Add(new Tubing { Name = "Tubing 2" });
+                Assert.Equal(1, tabs.IndexOf(dualTab));
+                ((TabControl)Field(page, "tabControlBC")).SelectedTab = dualTab;
+                Application.DoEvents();
+                ((RadioButton)Field(Field(page, "_dualTubingBcUserControl"), "radioButtonUseClosedBoundary")).PerformClick();
+                Assert.Equal(BoundaryTypeDef.Closed, dmlCase.Production.ProductionBoundaryCondition[1].BoundaryType);
+                Assert.Equal(BoundaryTypeDef.ConstantPressure, dmlCase.Production.ProductionBoundaryCondition[0].BoundaryType);
+
+                // The fluid of a tubing top also becomes the tubing's production fluid.
+                var first = Field(page, "_firstTubingBcUserControl");
+                var firstItem = (BCDataViewItem)Field(first, "_bcDataViewItem");
+                firstItem.FluidTag = "OIL (fluid.tab)";
+                Assert.Equal("OIL (fluid.tab)", dmlCase.Production.ProductionFluidTag[0]);
+
+                // Water fraction columns follow the total fractions choice.
+                firstItem.UseTotalFractions = true;
+                Assert.True(((DataGridViewColumn)Field(first, "TotalWaterFractionColumn")).Visible);
+                Assert.False(((DataGridViewColumn)Field(first, "WaterFractionColumn")).Visible);
+                firstItem.DontUseTotalFractions = true;
+                Assert.False(((DataGridViewColumn)Field(first, "TotalWaterFractionColumn")).Visible);
+                Assert.True(((DataGridViewColumn)Field(first, "WaterFractionColumn")).Visible);
+
+                var conversion = dmlCase.ApplicationData.O4WData.Conversion;
+                conversion.FlowInAnnulus = false;
+                Assert.False(tabs.Contains(dualTab));
+                Assert.False(tabs.Contains((TabPage)Field(page, "tabPageAnnulusBC")));
+                conversion.FlowInAnnulus = true;
+                Assert.Equal(1, tabs.IndexOf(dualTab));
+                dmlCase.Well.Tubing.RemoveAt(1);
+                Assert.False(tabs.Contains(dualTab));
+            }
+        }
+
+        private static SourceInflow TwoRowSource()
+        {
+            var source = new SourceInflow { Name = "S1", Depth = 1500 };
+            source.SourceInflowTimeSeries.Add(new SourceInflowTimeSection { Time = 0, Source = new SourceProperties { Massflow = 1 } });
+            source.SourceInflowTimeSeries.Add(new SourceInflowTimeSection { Time = 60, Source = new SourceProperties { Massflow = 2 } });
+            return source;
+        }
+
+        /// <summary>
+        /// Edits two rows and the mass flow unit in the open dialog, then closes it with the given result.
+        /// </summary>
+        private static void EditAndClose(SourceInflow source, Case dmlCase, IUnitHandler units, DialogResult result)
+        {
+            using (var dialog = new SourceInputDlg(ref source, dmlCase, units))
+            {
+                dialog.Show();
+                var data = (SourceInputData)typeof(SourceInputDlg).GetField("m_data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                DataViewBase.ChangeUnit("lb/s", O4WConversionToken.MassFlowUnitToken, data);
+                data.Items[0].MassFlow = 10 / 0.45359237;
+                data.Items[1].MassFlow = 20 / 0.45359237;
+                data.Items[1].Time = 120;
+                data.GiveTotalFraction = true;
+                dialog.DialogResult = result;
+                dialog.Close();
+            }
+        }
+
+        [Fact]
+        public void SourceDialogOkWritesTheEditedRowsToTheSourceAndItsKeyword()
+        {
+            var dmlCase = TestModel.DefaultCase();
+            var units = TestUnits.Create("SI");
+            var source = TwoRowSource();
+            dmlCase.Well.Equipment.ProductionEquipment.Add(source);
+
+            EditAndClose(source, dmlCase, units, DialogResult.OK);
+
+            Assert.Equal(new[] { 10.0, 20.0 }, source.SourceInflowTimeSeries.Select(s => s.Source.Massflow), new ToleranceComparer(1e-9));
+            Assert.Equal(SourceInflowInputOptionTypeDef.SIFVolume, source.FlowrateFractionOption);
+            var commands = TestModel.Generate(dmlCase, units);
+            var keyword = TestModel.TagsOf(commands, "SOURCE").Single();
+            Assert.Equal("0,120", TestModel.ValueOf(commands, keyword, "TIME"));
+            Assert.Equal("lb/s", TestModel.KeyOf(commands, keyword, "MASSFLOW").Unit);
+            Assert.Equal(new[] { 10.0, 20.0 }, TestModel.KeyOf(commands, keyword, "MASSFLOW").Values
+                .Select(v => double.Parse(v, CultureInfo.InvariantCulture) * 0.45359237), new ToleranceComparer(1e-6));
+            Assert.Equal(CommandKind.SetKey, TestModel.KeyOf(commands, keyword, "TOTALWATERFRACTION").Kind);
+        }
+
+        [Fact]
+        public void SourceDialogCancelLeavesTheSourceAndTheUnitsAsTheyWere()
+        {
+            var dmlCase = TestModel.DefaultCase();
+            var units = TestUnits.Create("SI");
+            var source = TwoRowSource();
+
+            EditAndClose(source, dmlCase, units, DialogResult.Cancel);
+
+            Assert.Equal(new[] { 1.0, 2.0 }, source.SourceInflowTimeSeries.Select(s => s.Source.Massflow));
+            Assert.Equal(new[] { 0.0, 60.0 }, source.SourceInflowTimeSeries.Select(s => s.Time));
+            Assert.Equal(SourceInflowInputOptionTypeDef.SIFProporties, source.FlowrateFractionOption);
+            Assert.Equal("kg/s", units.GetSelectedUnit(O4WConversionToken.MassFlowUnitToken));
+        }
+
+        private sealed class ToleranceComparer : System.Collections.Generic.IEqualityComparer<double>
+        {
+            private readonly double _tolerance;
+
+            public ToleranceComparer(double tolerance)
+            {
+                _tolerance = tolerance;
+            }
+
+            public bool Equals(double x, double y)
+            {
+                return System.Math.Abs(x - y) <= _tolerance * System.Math.Max(1, System.Math.Abs(x));
+            }
+
+            public int GetHashCode(double value)
+            {
+                return 0;
+            }
+        }
+    }
+}

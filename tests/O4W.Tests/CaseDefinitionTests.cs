@@ -1,0 +1,286 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Dml;
+using O4W.DataViewLayer;
+using O4W.UserSettings;
+using OLGACustomProperty.Command;
+using SPTToolBox;
+using Xunit;
+
+namespace O4W.Tests
+{
+    public class CaseDefinitionTests
+    {
+        /// <summary>The Case definition page the control handler built, and the data view it made for the current case.</summary>
+        private static CaseDefDataView PageDataView(Manager manager, out CaseDefUserControl page)
+        {
+            page = manager.ControlHandler.TabControlContainer.TabControl.TabPages.Cast<TabPage>()
+                .SelectMany(p => p.Controls.Cast<Control>()).OfType<CaseDefUserControl>().Single();
+            return (CaseDefDataView)typeof(CaseDefUserControl).GetField("_dataView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+        }
+
+        /// <summary>Answers the next modal message box (e.g. Manager's "Overwrite existing well input?") with OK.</summary>
+        private static Timer ConfirmNextMessageBox()
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (box != null)
+                {
+                    timer.Stop();
+                    box.DialogResult = DialogResult.OK;
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static CaseDefDataView CaseDefView(Case dmlCase, Settings settings = null)
+        {
+            var view = new CaseDefDataView(TestUnits.Create("SI"), settings ?? new Settings(), null);
+            view.Load(dmlCase);
+            return view;
+        }
+
+        private static string OptionOf(Commands commands, string key)
+        {
+            return TestModel.ValueOf(commands, TestModel.TagsOf(commands, "OPTIONS").Single(), key);
+        }
+
+        /// <summary>The variables set on the keywords of a type (profile/output data use SetOutputVariables, trends SetKey).</summary>
+        private static List<string> VariablesOf(Commands commands, string type)
+        {
+            var tags = TestModel.TagsOf(commands, type);
+            return commands.Items.Where(i => tags.Contains(i.Tag) && i.Key == "VARIABLE").SelectMany(i => i.Values).Distinct().ToList();
+        }
+
+        private static string NewFolder()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "O4W-library-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        [Fact]
+        public void WellNameEditOnThePageBecomesTheLabelOnlyWhenValid()
+        {
+            using (var other = new TestHost())
+            using (var host = new TestHost())
+            {
+                host.Callback.OtherPlugins.Add(other.Manager);
+                other.Manager.CurrentPluginLabel = "Taken";
+                CaseDefUserControl page;
+                var view = PageDataView(host.Manager, out page);
+
+                view.WellDisplayName = "Producer2";
+                Assert.Equal("Producer2", host.Manager.Label);
+
+                view.WellDisplayName = "Taken";
+                Assert.Equal("Taken", host.Manager.Case.CaseDescription.WellName);
+                Assert.Equal("Producer2", host.Manager.Label);
+                Assert.NotEqual(string.Empty, view["WellDisplayName"]); // the page's error provider marks it
+                view.WellDisplayName = "not a label!";
+                Assert.Equal("Producer2", host.Manager.Label);
+
+                view.Undo();
+                view.Undo();
+                view.Undo();
+                Assert.Equal("Well1", host.Manager.Label);
+            }
+        }
+
+        [Fact]
+        public void LibraryWellImportKeepsTheWellNamePvtFilesAndEmptyTemplateObservations()
+        {
+            using (var source = new TestHost())
+            using (var target = new TestHost())
+            {
+                // The template: added to the library from the first instance's page.
+                CaseDefUserControl page;
+                var sourceView = PageDataView(source.Manager, out page);
+                sourceView.WellDisplayName = "Template1";
+                sourceView.FieldName = "North field";
+                source.Manager.Case.Operation.PvtFilename = new System.ComponentModel.BindingList<string> { "template.tab" };
+                source.Manager.Case.Production.Observations.OutputVariable = new System.ComponentModel.BindingList<string> { "TM" };
+                using (var form = new WellInformationConfirmationForm(sourceView))
+                    form.WriteWellToLibrary();
+
+                var targetCase = target.Manager.Case;
+                targetCase.CaseDescription.WellName = "Producer2";
+                targetCase.Operation.PvtFilename = new System.ComponentModel.BindingList<string> { "own.tab" };
+                targetCase.Production.Observations.ProfileVariable = new System.ComponentModel.BindingList<string> { "PT" };
+                targetCase.Production.Observations.OutputVariable = new System.ComponentModel.BindingList<string> { "GT" };
+                using (var library = new WellLibraryDataView(new WellLibraryParser(), sourceView.WellLibraryLocation))
+                using (ConfirmNextMessageBox())
+                    Assert.True(target.Manager.LoadWellFromLibrary(library.Items.Single(i => i.WellName == "Template1").FileName));
+
+                var loaded = target.Manager.Case;
+                Assert.NotSame(targetCase, loaded);
+                Assert.Equal("Producer2", loaded.CaseDescription.WellName);
+                Assert.Equal("North field", loaded.CaseDescription.FieldName);
+                Assert.Equal(new[] { "own.tab" }, loaded.Operation.PvtFilename);
+                Assert.Equal(new[] { "PT" }, loaded.Production.Observations.ProfileVariable); // template had none
+                Assert.Equal(new[] { "TM" }, loaded.Production.Observations.OutputVariable); // template's list wins
+                Assert.Equal("North field", PageDataView(target.Manager, out page).FieldName);
+            }
+        }
+
+        [Fact]
+        public void DrillingFluidAndInhibitorTicksReachTheGeneratedOptionsAndUndoTakesThemBack()
+        {
+            var dmlCase = TestModel.DefaultCase();
+            var view = CaseDefView(dmlCase);
+            var units = TestUnits.Create("SI");
+
+            view.UseDrillingFluid = true;
+            view.UseInhibitor = true;
+            view.MeOH = true;
+            view.Meg = false; // the radio button being cleared must not change the choice
+            var commands = TestModel.Generate(dmlCase, units);
+            Assert.Equal("ON", OptionOf(commands, "DRILLING"));
+            Assert.Equal("MEOH", OptionOf(commands, "COMPOSITIONAL"));
+            Assert.True(view.MeOH && !view.Meg && !view.EtOH);
+
+            view.Undo(); // MeOH
+            view.Undo(); // inhibitor
+            Assert.False(dmlCase.ApplicationData.O4WData.Conversion.UseInhibitor);
+            Assert.Equal(InhibitorTypeDef.MEG, dmlCase.ApplicationData.O4WData.Conversion.Inhibitor);
+            view.Redo();
+            Assert.True(view.UseInhibitor);
+            Assert.NotEqual("OFF", OptionOf(TestModel.Generate(dmlCase, units), "COMPOSITIONAL"));
+        }
+
+        [Fact]
+        public void DrillingFluidTurnOffAndItsDeclinedConfirmation()
+        {
+            var dmlCase = TestModel.DefaultCase();
+            dmlCase.ApplicationData.O4WData.Conversion.UseDrillingFluid = true;
+            var view = CaseDefView(dmlCase);
+            var changed = new List<string>();
+            view.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+
+            // Declined: the page sets the value back to true; the check box must be told to show it again,
+            // and nothing is recorded for undo.
+            view.UseDrillingFluid = true;
+            Assert.Contains("UseDrillingFluidOneWayBinding", changed);
+            Assert.False(view.CanUndo());
+
+            // Confirmed: drilling fluid is off in the case and in the generated options.
+            view.UseDrillingFluid = false;
+            Assert.False(view.UseDrillingFluidOneWayBinding);
+            Assert.Equal("OFF", OptionOf(TestModel.Generate(dmlCase, TestUnits.Create("SI")), "DRILLING"));
+            view.Undo();
+            Assert.True(dmlCase.ApplicationData.O4WData.Conversion.UseDrillingFluid);
+        }
+
+        [Fact]
+        public void TurningOffFlowInAnnulusDropsTheSecondTubingAndUndoRestoresIt()
+        {
+            var dmlCase = TestModel.DefaultCase();
+            dmlCase.Well.Tubing.Add(new Tubing { Name = "Tubing 2" });
+            var secondBoundary = dmlCase.Production.ProductionBoundaryCondition[1];
+            secondBoundary.UseDrillingFluid = true;
+            var view = CaseDefView(dmlCase);
+            Assert.True(view.IsDualTubing);
+            Assert.True(view.FlowInAnnulusReadOnly);
+            Assert.False(view.NotFlowInAnnulus);
+
+            view.FlowInAnnulus = false;
+            Assert.False(view.IsDualTubing);
+            Assert.Single(dmlCase.Well.Tubing);
+            Assert.Single(dmlCase.Production.ProductionBoundaryCondition);
+            Assert.False(dmlCase.ApplicationData.O4WData.Conversion.FlowInAnnulus);
+            Assert.True(view.NotFlowInAnnulus);
+
+            view.Undo(); // one step: flag and tubing
+            Assert.True(view.FlowInAnnulus);
+            Assert.Equal(2, dmlCase.Well.Tubing.Count);
+            Assert.Same(secondBoundary, dmlCase.Production.ProductionBoundaryCondition[1]);
+            Assert.Equal(2, dmlCase.Operation.StartupConditions.DrillstringConditions.Count);
+
+            // Single tubing: annulus flow goes off and on without touching the tubing.
+            dmlCase.Well.Tubing.RemoveAt(1);
+            view.FlowInAnnulus = false;
+            view.FlowInAnnulus = true;
+            Assert.Single(dmlCase.Well.Tubing);
+            Assert.True(dmlCase.ApplicationData.O4WData.Conversion.FlowInAnnulus);
+        }
+
+        [Fact]
+        public void WellLibraryListsOnlyTheWellsOfItsFolder()
+        {
+            var folder = NewFolder();
+            try
+            {
+                using (var empty = new WellLibraryDataView(new WellLibraryParser(), folder))
+                    Assert.Empty(empty.Items);
+                using (var missing = new WellLibraryDataView(new WellLibraryParser(), Path.Combine(folder, "none")))
+                    Assert.Empty(missing.Items);
+
+                // Add the current well through the confirmation dialog (without showing it), next to a non-well file.
+                var dmlCase = TestModel.DefaultCase();
+                var view = CaseDefView(dmlCase, new Settings { WellLibraryLocation = Path.Combine(folder, "lib") });
+                view.FieldName = "North field";
+                view.CreatorName = "Ann";
+                view.Description = new[] { "first line", "second line" };
+                var project = new Project();
+                project.Case.Add(dmlCase);
+                view.WellXml = project.ToXml;
+                using (var form = new WellInformationConfirmationForm(view))
+                    form.WriteWellToLibrary();
+                File.WriteAllText(Path.Combine(folder, "lib", "notes.xml"), "<notes />");
+
+                using (var library = new WellLibraryDataView(new WellLibraryParser(), view.WellLibraryLocation))
+                {
+                    var item = Assert.Single(library.Items);
+                    Assert.Equal(Path.Combine(folder, "lib", "Well1.o4w"), item.FileName);
+                    Assert.Equal("Well1", item.WellName);
+                    Assert.Equal("North field", item.FieldName);
+                    Assert.Equal("Ann", item.CreatorName);
+                    Assert.Equal(new[] { "first line", "second line" }, item.Description.Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void ChosenVariablesLandInTheObservationsAndTheGeneratedOutputKeywords()
+        {
+            var dmlCase = TestModel.DefaultCase();
+            var view = new SimulationDataView(TestUnits.Create("SI"));
+            view.Load(dmlCase.Production.Observations);
+            var variables = new OutputVariableCollection
+            {
+                new OutputVariable { Name = "PT", Group = "Branch", Flags = OutputVariable.ContainerFlags.Profile | OutputVariable.ContainerFlags.Trend },
+                new OutputVariable { Name = "TM", Group = "Branch", Flags = OutputVariable.ContainerFlags.Profile | OutputVariable.ContainerFlags.OutPoint }
+            };
+            using (var dialog = new VariableSelectionDlg(variables, (ushort)OutputVariable.ContainerFlags.Profile))
+            {
+                dialog.SelectedVariables = "PT TM";
+                view.ProfileVarsString = dialog.SelectedVariables;
+            }
+            view.TrendVarsString = "PT";
+            view.OutputVarsString = "TM;PT, TM";
+
+            Assert.Equal(new[] { "PT", "TM" }, dmlCase.Production.Observations.ProfileVariable);
+            Assert.Equal(new[] { "PT" }, dmlCase.Production.Observations.TrendVariable);
+            Assert.Equal("TM, PT", view.OutputVarsString);
+            var commands = TestModel.Generate(dmlCase, TestUnits.Create("SI"));
+            Assert.Equal(new[] { "PT", "TM" }, VariablesOf(commands, "PROFILEDATA"));
+            Assert.Equal(new[] { "TM", "PT" }, VariablesOf(commands, "OUTPUTDATA"));
+            Assert.Equal(new[] { "PT" }, VariablesOf(commands, "TRENDDATA"));
+
+            view.Undo();
+            Assert.Empty(dmlCase.Production.Observations.OutputVariable);
+            Assert.Empty(VariablesOf(TestModel.Generate(dmlCase, TestUnits.Create("SI")), "OUTPUTDATA"));
+        }
+    }
+}

@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Dml;
+using O4W.DataViewLayer;
+using OLGACustomProperty;
+using OLGACustomProperty.Command;
+using Prism.Events;
+using SPT.Utilities.IO;
+using SPTToolBox;
+using SPTToolBox.DataGridViewSupport;
+using SPTToolBox.DataViewLayer;
+using UnitConversion;
+using Xunit;
+
+namespace O4W.Tests
+{
+    /// <summary>
+    /// The initial conditions page as the started plug-in shows it: the default well with steady
+    /// state turned off, edited through the tubing and casing grids of the page.
+    /// </summary>
+    public class InitialConditionTests : IDisposable
+    {
+        private readonly Manager _manager;
+        private readonly Form _form;
+        private readonly Control _page;
+
+        public InitialConditionTests()
+        {
+            _manager = new Manager(new EventAggregator(), new NoDataReaderFactory(), new TempFolders(), new TempFolders());
+            _manager.Initialize();
+            _manager.LoadDefaultPersistentXml();
+            _form = new Form { Width = 1400, Height = 900 };
+            _form.Controls.Add(_manager.PluginUI);
+            _manager.PluginUI.Dock = DockStyle.Fill;
+            _form.Show();
+            _manager.ControlHandler.Navigate("INITIALCONDITIONS");
+            _page = _manager.ControlHandler.SelectedControl;
+            Conversion.UseSteadyStateCalc = false;
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            _form.Dispose();
+            _manager.Dispose();
+        }
+
+        private O4WDataConversion Conversion
+        {
+            get { return _manager.Case.ApplicationData.O4WData.Conversion; }
+        }
+
+        private Control Part(string field)
+        {
+            return (Control)_page.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_page);
+        }
+
+        private DataGridView TubingGrid
+        {
+            get { return (DataGridView)Field(Part("_firstTubingInitialConditionUserControl"), "_initCondTubingDataGridView"); }
+        }
+
+        private DataGridView CasingGrid
+        {
+            get { return (DataGridView)Field(Part("_casingInitialConditionUserControl"), "_initCondCasingDataGridView"); }
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static DataGridViewCell Cell(DataGridView grid, int row, string property)
+        {
+            return grid.Rows[row].Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == property).Index];
+        }
+
+        private static void Select(DataGridView grid, string property, params int[] rows)
+        {
+            grid.ClearSelection();
+            foreach (var row in rows)
+                Cell(grid, row, property).Selected = true;
+        }
+
+        /// <summary>Inserts a row above the last one as the page's menu does, moves it to md and sets the temperatures of the three rows.</summary>
+        private DataGridView ThreeTubingRows(double md, double top, double middle, double bottom)
+        {
+            var grid = TubingGrid;
+            grid.CurrentCell = Cell(grid, 1, "Temperature");
+            grid.AllowUserToAddRows = true;
+            ControlHandler.InsertRow(grid);
+            grid.AllowUserToAddRows = false;
+            Cell(grid, 1, "Md").Value = md;
+            Cell(grid, 0, "Temperature").Value = top;
+            Cell(grid, 1, "Temperature").Value = middle;
+            Cell(grid, 2, "Temperature").Value = bottom;
+            return grid;
+        }
+
+        [Theory]
+        [InlineData(InterpolationType.MdInterpolation, "Md")]
+        [InlineData(InterpolationType.TvdInterpolation, "Tvd")]
+        public void InterpolatesTheTubingTemperatureLinearlyInMdOrTvd(InterpolationType type, string depth)
+        {
+            var grid = ThreeTubingRows(1200, 10, 0, 80);
+            Select(grid, "Temperature", 0, 1, 2);
+            grid.InterpolateSelectedCellsContinuousInSameColumn(type);
+
+            var x = new[] { 0, 1, 2 }.Select(r => Convert.ToDouble(Cell(grid, r, depth).Value)).ToArray();
+            var expected = 10 + 70 * (x[1] - x[0]) / (x[2] - x[0]);
+            Assert.Equal(expected, Convert.ToDouble(Cell(grid, 1, "Temperature").Value), 6);
+            // The case holds the rows by MD, TVD being the survey's at that MD.
+            var sections = _manager.Case.TemperatureProperties.TubingTemperature[0].TemperatureSection;
+            Assert.Equal(new[] { 0.0, 1200.0, 1750.0 }, sections.Select(s => s.Depth));
+            Assert.Equal(expected, sections[1].Temperature, 6);
+            Assert.Equal(_manager.Case.Well.Survey.GetTvd(1200), Convert.ToDouble(Cell(grid, 1, "Tvd").Value), 6);
+        }
+
+        [Fact]
+        public void InsertedRowLiesMidwayAndSetEqualCopiesTheTopValueDown()
+        {
+            var grid = TubingGrid;
+            Cell(grid, 0, "Pressure").Value = 50.0;
+            Cell(grid, 1, "Pressure").Value = 150.0;
+            grid.CurrentCell = Cell(grid, 1, "Pressure");
+            grid.AllowUserToAddRows = true;
+            ControlHandler.InsertRow(grid);
+            grid.AllowUserToAddRows = false;
+            Assert.Equal(875.0, Convert.ToDouble(Cell(grid, 1, "Md").Value), 6);
+            Assert.Equal(100.0, Convert.ToDouble(Cell(grid, 1, "Pressure").Value), 6);
+
+            Select(grid, "Pressure", 0, 1, 2);
+            grid.SetEqual();
+
+            var native = _manager.UnitHandler.ConvertToNative(O4WConversionToken.PressureUnitToken, 50.0);
+            var pressures = _manager.Case.Operation.StartupConditions.DrillstringConditions[0].DrillstringPressure;
+            Assert.Equal(new[] { 0.0, 875.0, 1750.0 }, pressures.Select(p => p.Property));
+            Assert.All(pressures, p => Assert.Equal(native, p.Value, 6));
+        }
+
+        [Fact]
+        public void LongerTubingAddsABottomRowWithTheDeepestValue()
+        {
+            var grid = ThreeTubingRows(1200, 10, 40, 80);
+            _manager.Case.Well.Tubing[0].Tubular[0].Length = 1900;
+
+            Assert.Equal(new[] { 0.0, 1200.0, 1750.0, 1900.0 }, Enumerable.Range(0, grid.RowCount).Select(r => Convert.ToDouble(Cell(grid, r, "Md").Value)));
+            Assert.Equal(new[] { 10.0, 40.0, 80.0, 80.0 }, Enumerable.Range(0, grid.RowCount).Select(r => Math.Round(Convert.ToDouble(Cell(grid, r, "Temperature").Value), 6)));
+        }
+
+        [Fact]
+        public void SteadyStateAndDrillingFluidDecideTheShownColumns()
+        {
+            var grid = CasingGrid;
+            Func<string, bool> shown = p => grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == p).Visible;
+            Assert.True(new[] { "Md", "Tvd", "Temperature", "Pressure", "Voidfraction", "Watercut", "Massflow" }.All(shown));
+            Assert.False(shown("Drillingfluid"));
+
+            Conversion.UseDrillingFluid = true;
+            _manager.Case.Operation.StartupConditions.UseDrillingFluid = true;
+            Assert.True(shown("Drillingfluid"));
+            Assert.False(shown("Voidfraction"));
+            Assert.False(shown("Watercut"));
+
+            Conversion.UseSteadyStateCalc = true;
+            Assert.DoesNotContain(grid.Columns.Cast<DataGridViewColumn>(), c => c.Visible);
+        }
+
+        [Fact]
+        public void GeneratedModelCarriesThePageValuesInClientUnits()
+        {
+            var view = (InitialConditionDataView)((BindingSource)Field(_page, "_dataViewBindingSource")).DataSource;
+            DataViewBase.ChangeUnit("F", O4WConversionToken.TemperatureUnitToken, view);
+            var grid = TubingGrid;
+            Cell(grid, 0, "Temperature").Value = 100.0;
+            Cell(grid, 1, "Temperature").Value = 100.0;
+            Select(CasingGrid, "Temperature", 0, 1);
+            Cell(CasingGrid, 0, "Temperature").Value = 150.0;
+            CasingGrid.SetEqual();
+
+            var commands = TestModel.Generate(_manager.Case, _manager.UnitHandler);
+            var initials = commands.Items.Where(i => i.Kind == CommandKind.AddKeyword && i.Type == "INITIALCONDITIONS").Select(i => i.Tag).ToList();
+            var temperatures = commands.Items.Where(i => initials.Contains(i.Tag) && i.Key == "TEMPERATURE").ToList();
+            Assert.NotEmpty(temperatures);
+            Assert.All(temperatures, t => Assert.Equal("F", t.Unit));
+            var values = temperatures.SelectMany(t => t.Values).Select(v => Math.Round(double.Parse(v, CultureInfo.InvariantCulture), 6)).Distinct().OrderBy(v => v);
+            Assert.Equal(new[] { 100.0, 150.0 }, values);
+        }
+
+        private sealed class TempFolders : IDirectoryUtils, IEnvironment
+        {
+            public bool Exists(string path)
+            {
+                return System.IO.Directory.Exists(path);
+            }
+
+            public void CreateDirectory(string path)
+            {
+                System.IO.Directory.CreateDirectory(path);
+            }
+
+            public string GetFolderPath(Environment.SpecialFolder folder)
+            {
+                return System.IO.Path.GetTempPath();
+            }
+        }
+
+        private sealed class NoDataReaderFactory : IOlgaDataReaderFactory
+        {
+            public IOlgaDataReader Create(IRulesIdProvider owner, UnitConverter converter)
+            {
+                return null;
+            }
+        }
+    }
+}

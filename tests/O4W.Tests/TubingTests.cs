@@ -1,0 +1,199 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Dml;
+using O4W.DataViewLayer;
+using UnitConversion;
+using Xunit;
+
+namespace O4W.Tests
+{
+    public class TubingTests
+    {
+        private static TubingDataView LoadView(Case dmlCase, string unitSet)
+        {
+            var view = new TubingDataView(dmlCase);
+            view.Load(TestUnits.Create(unitSet), Dml.Repository.FromXml(Properties.Resources.Repository));
+            return view;
+        }
+
+        private static TubularComponentType FromLibrary(string name)
+        {
+            return Dml.Repository.FromXml(Properties.Resources.Repository).TubularComponents.Single(c => c.Name == name);
+        }
+
+        [Theory]
+        [InlineData("SI", 1.0, 0.001)]
+        [InlineData("OilField", 0.3048, 0.0254)]
+        public void LengthsAndOffsetsLandInTheCaseInNativeUnits(string unitSet, double lengthToMetre, double diameterToMetre)
+        {
+            var dmlCase = TestModel.DefaultCase();
+            var view = LoadView(dmlCase, unitSet);
+            view.IsDualTubing = true;
+            view.UserDefinedOffsets = true;
+
+            view.TubingStartDepth = 100;
+            view.XOffsetTubing1 = -2;
+            view.XOffsetTubing2 = 3;
+            var row = view.TubingstringItems[1].TubularItems[0];
+            row.SectionLength = 1000;
+            row.InnerDiameter = 4;
+
+            var tubings = dmlCase.Well.Tubing;
+            Assert.All(tubings, t => Assert.Equal(100 * lengthToMetre, t.StartDepth, 9));
+            Assert.Equal(-2 * diameterToMetre, tubings[0].Eccentricity.XOffset, 9);
+            Assert.Equal(3 * diameterToMetre, tubings[1].Eccentricity.XOffset, 9);
+            Assert.Equal(1000 * lengthToMetre, tubings[1].Tubular[0].Length, 9);
+            Assert.Equal(4 * diameterToMetre, tubings[1].Tubular[0].InnerDiameter, 9);
+            Assert.Equal(1750, tubings[0].Tubular[0].Length, 9);
+
+            // Picking another unit shows the same case values in it.
+            view.TubingStartDepthUnit = view.TubingStartDepthUnits.Single(u => u.Name == "m");
+            view.TubingOffsetUnit = view.TubingOffsetUnits.Single(u => u.Name == "m");
+            Assert.Equal("m", view.TubingStartDepthUnit.Name);
+            Assert.Equal(100 * lengthToMetre, view.TubingStartDepth, 9);
+            Assert.Equal(3 * diameterToMetre, view.XOffsetTubing2, 9);
+            Assert.Equal(1000 * lengthToMetre, row.SectionLength, 9);
+        }
+
+        [Fact]
+        public void DualTubingCopiesTheFirstStringAndSingleTubingDropsTheSecond()
+        {
+            var dmlCase = TestModel.DefaultCase();
+            var view = LoadView(dmlCase, "SI");
+            var changed = new List<string>();
+            view.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+
+            view.IsDualTubing = true;
+
+            var tubings = dmlCase.Well.Tubing;
+            Assert.Equal(2, tubings.Count);
+            Assert.Equal(2, view.TubingstringItems.Count);
+            Assert.Equal(2, dmlCase.Production.ProductionBoundaryCondition.Count);
+            Assert.Contains("IsDualTubing", changed);
+            Assert.NotSame(tubings[0].Tubular[0], tubings[1].Tubular[0]);
+            Assert.Equal(tubings[0].Tubular[0].Name, tubings[1].Tubular[0].Name);
+            // Without user offsets the strings sit side by side, touching at the well centre.
+            Assert.False(view.EnableOffsetInput);
+            Assert.Equal(-0.1143 / 2, tubings[0].Eccentricity.XOffset, 9);
+            Assert.Equal(0.1143 / 2, tubings[1].Eccentricity.XOffset, 9);
+            view.TubingstringItems[1].TubularItems[0].OuterDiameter = 150;
+            Assert.Equal(0.075, tubings[1].Eccentricity.XOffset, 9);
+
+            view.UserDefinedOffsets = true;
+            view.XOffsetTubing2 = 80;
+            var first = tubings[0];
+            view.IsDualTubing = false;
+
+            Assert.Single(tubings);
+            Assert.Same(first, tubings[0]);
+            Assert.Single(view.TubingstringItems);
+            Assert.Single(dmlCase.Production.ProductionBoundaryCondition);
+            Assert.Equal(0, tubings[0].Eccentricity.XOffset, 9);
+            Assert.False(view.UserDefinedOffsets);
+            Assert.True(view.IsSingleTubing);
+            Assert.Equal(0, view.XOffsetTubing2);
+        }
+
+        [Fact]
+        public void DualTubingFromTheFileKeepsItsOffsetsAsUserDefined()
+        {
+            var dmlCase = TestModel.DefaultCase();
+            dmlCase.Well.Tubing.Add(new Tubing { Name = "Tubing 2" });
+            dmlCase.Well.Tubing[1].Tubular.Add(new TubularJointedComponent { Length = 500, InnerDiameter = 0.06, OuterDiameter = 0.073 });
+            dmlCase.Well.Tubing[1].Eccentricity.XOffset = 0.1;
+
+            var view = LoadView(dmlCase, "SI");
+            view.TubingstringItems[1].TubularItems[0].SectionLength = 600;
+
+            Assert.True(view.UserDefinedOffsets);
+            Assert.True(view.EnableOffsetInput);
+            Assert.Equal(0.1, dmlCase.Well.Tubing[1].Eccentricity.XOffset, 9);
+        }
+
+        /// <summary>
+        /// The page's string control, joined to a string as TubingUserControl does it; the
+        /// manager only carries the client units the control reads.
+        /// </summary>
+        private static DataGridView ShowStringGrid(TubingstringDataViewItem item)
+        {
+            var manager = new Manager(null, null, null, null);
+            var clientUnits = new VarUnitManager(null, typeof(Manager).Assembly.GetManifestResourceStream("O4W.O4WVarUnitsClientDefault.xml"))
+            {
+                Converter = Manager.UnitConverter
+            };
+            typeof(Manager).GetProperty("ClientUnits").SetValue(manager, clientUnits);
+            var control = new TubingStringUserControl();
+            var form = new Form();
+            form.Controls.Add(control);
+            form.Show();
+            control.Initialize(manager);
+            control.Initialize(item);
+            return (DataGridView)typeof(TubingStringUserControl)
+                .GetField("_tubularDataGridView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
+        }
+
+        [Fact]
+        public void RowsInsertedAndDeletedInTheStringGridChangeTheCaseString()
+        {
+            var dmlCase = TestModel.DefaultCase();
+            var view = LoadView(dmlCase, "SI");
+            var item = view.TubingstringItems[0];
+            var sections = dmlCase.Well.Tubing[0].Tubular;
+            var original = sections[0];
+            var grid = ShowStringGrid(item);
+            Assert.Equal("4 1/2in tubing", grid.Rows[0].Cells["TubularComponentName"].FormattedValue);
+            Assert.Equal("Section length [m]", grid.Columns["SectionLength"].HeaderText);
+
+            grid.CurrentCell = grid.Rows[0].Cells[0];
+            ControlHandler.InsertRow(grid);
+            grid.Rows[0].Cells["SectionLength"].Value = 250.0;
+
+            Assert.Equal(2, sections.Count);
+            Assert.Same(original, sections[1]);
+            Assert.Equal(250, sections[0].Length, 9);
+            Assert.Equal("2000 m", item.TotalTubingLength);
+            // The page's "add element to repository" counts grid rows from the last section.
+            Assert.Same(original, item.GetTubular(0));
+            Assert.Same(sections[0], item.GetTubular(1));
+            Assert.Null(item.GetTubular(2));
+
+            grid.CurrentCell = grid.Rows[1].Cells[0];
+            ControlHandler.DeleteRow(grid);
+
+            Assert.Single(sections);
+            Assert.NotSame(original, sections[0]);
+            Assert.Single(item.TubularItems);
+            Assert.Equal("250 m", item.TotalTubingLength);
+        }
+
+        [Fact]
+        public void TwoPickedComponentsSetTheTotalLengthAndTheModelPipes()
+        {
+            var dmlCase = TestModel.DefaultCase();
+            var view = LoadView(dmlCase, "OilField");
+            var item = view.TubingstringItems[0];
+            item.TubularItems.RemoveAt(0);
+
+            var upper = item.TubularItems.AddNew();
+            upper.TubularComponent = FromLibrary("4 1/2in tubing");
+            upper.SectionLength = 1000 / 0.3048;
+            var lower = item.TubularItems.AddNew();
+            lower.TubularComponent = FromLibrary("2 7/8in tubing");
+            lower.SectionLength = 750 / 0.3048;
+
+            Assert.Equal("5741.47 ft", item.TotalTubingLength);
+            Assert.Equal(new[] { "4 1/2in tubing", "2 7/8in tubing" }, dmlCase.Well.Tubing[0].Tubular.Select(t => t.Name));
+            Assert.Equal(1750, dmlCase.Well.Tubing[0].EndDepth, 6);
+
+            var commands = TestModel.Generate(dmlCase, TestUnits.Create("SI"));
+            var tubing = TestModel.TagsOf(commands, "FLOWPATH").Single(t => TestModel.ValueOf(commands, t, "LABEL") == "Well1_Tubing");
+            var diameters = commands.Items.Where(i => i.Kind == OLGACustomProperty.Command.CommandKind.AddKeyword && i.Type == "PIPE" && i.ParentTag == tubing)
+                .Select(p => double.Parse(TestModel.ValueOf(commands, p.Tag, "DIAMETER"), CultureInfo.InvariantCulture) / 1000)
+                .Distinct().OrderBy(d => d).ToList();
+            Assert.Equal(new[] { FromLibrary("2 7/8in tubing").InnerDiameter, 0.1005 }, diameters.Select(d => System.Math.Round(d, 6)));
+        }
+    }
+}
