@@ -127,7 +127,8 @@ namespace O4W
             _dataView = new DiscretizationDataView(_manager.UnitHandler, _manager.WellIdHandler);
             _dataView.Load(_manager.Case);
             _dataViewBindingSource.DataSource = _dataView;
-            // Mono drops the designer's chained DataMember (set before its parent had a source).
+            // Mono drops the designer's chained DataMember (set before its parent had a source),
+            // and its grid keeps the columns it mapped then (blank cells), so both are set again.
             itemsBindingSource.DataMember = "Items";
             discretizationParamsDataGridView.DataSource = null; discretizationParamsDataGridView.DataSource = itemsBindingSource;
             _wellSchematic.Project = _manager.Project;
@@ -168,6 +169,8 @@ namespace O4W
         {
             if (_dataView != null)
             {
+                // Mono's bindings do not follow the view's property changes, so they are read again.
+                foreach (Binding binding in _dataViewBindingSource.CurrencyManager.Bindings) binding.ReadValue();
                 // Only IsDirty changes toggle the hint that a new preview is needed.
                 if (e.PropertyName == (_dataView.GetPropertyName(v => v.IsDirty)))
                 {

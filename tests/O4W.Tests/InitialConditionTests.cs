@@ -6,14 +6,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using Dml;
 using O4W.DataViewLayer;
-using OLGACustomProperty;
 using OLGACustomProperty.Command;
-using Prism.Events;
-using SPT.Utilities.IO;
-using SPTToolBox;
 using SPTToolBox.DataGridViewSupport;
 using SPTToolBox.DataViewLayer;
-using UnitConversion;
 using Xunit;
 
 namespace O4W.Tests
@@ -24,15 +19,15 @@ namespace O4W.Tests
     /// </summary>
     public class InitialConditionTests : IDisposable
     {
+        private readonly TestHost _host;
         private readonly Manager _manager;
         private readonly Form _form;
         private readonly Control _page;
 
         public InitialConditionTests()
         {
-            _manager = new Manager(new EventAggregator(), new NoDataReaderFactory(), new TempFolders(), new TempFolders());
-            _manager.Initialize();
-            _manager.LoadDefaultPersistentXml();
+            _host = new TestHost();
+            _manager = _host.Manager;
             _form = new Form { Width = 1400, Height = 900 };
             _form.Controls.Add(_manager.PluginUI);
             _manager.PluginUI.Dock = DockStyle.Fill;
@@ -46,7 +41,7 @@ namespace O4W.Tests
         public void Dispose()
         {
             _form.Dispose();
-            _manager.Dispose();
+            _host.Dispose();
         }
 
         private O4WDataConversion Conversion
@@ -189,32 +184,6 @@ namespace O4W.Tests
             Assert.All(temperatures, t => Assert.Equal("F", t.Unit));
             var values = temperatures.SelectMany(t => t.Values).Select(v => Math.Round(double.Parse(v, CultureInfo.InvariantCulture), 6)).Distinct().OrderBy(v => v);
             Assert.Equal(new[] { 100.0, 150.0 }, values);
-        }
-
-        private sealed class TempFolders : IDirectoryUtils, IEnvironment
-        {
-            public bool Exists(string path)
-            {
-                return System.IO.Directory.Exists(path);
-            }
-
-            public void CreateDirectory(string path)
-            {
-                System.IO.Directory.CreateDirectory(path);
-            }
-
-            public string GetFolderPath(Environment.SpecialFolder folder)
-            {
-                return System.IO.Path.GetTempPath();
-            }
-        }
-
-        private sealed class NoDataReaderFactory : IOlgaDataReaderFactory
-        {
-            public IOlgaDataReader Create(IRulesIdProvider owner, UnitConverter converter)
-            {
-                return null;
-            }
         }
     }
 }

@@ -114,17 +114,10 @@ namespace O4W.Tests
         }
 
         /// <summary>
-        /// The page's string control, joined to a string as TubingUserControl does it; the
-        /// manager only carries the client units the control reads.
+        /// The page's string control, joined to a string as TubingUserControl does it.
         /// </summary>
-        private static DataGridView ShowStringGrid(TubingstringDataViewItem item)
+        private static DataGridView ShowStringGrid(TubingstringDataViewItem item, Manager manager)
         {
-            var manager = new Manager(null, null, null, null);
-            var clientUnits = new VarUnitManager(null, typeof(Manager).Assembly.GetManifestResourceStream("O4W.O4WVarUnitsClientDefault.xml"))
-            {
-                Converter = Manager.UnitConverter
-            };
-            typeof(Manager).GetProperty("ClientUnits").SetValue(manager, clientUnits);
             var control = new TubingStringUserControl();
             var form = new Form();
             form.Controls.Add(control);
@@ -143,30 +136,33 @@ namespace O4W.Tests
             var item = view.TubingstringItems[0];
             var sections = dmlCase.Well.Tubing[0].Tubular;
             var original = sections[0];
-            var grid = ShowStringGrid(item);
-            Assert.Equal("4 1/2in tubing", grid.Rows[0].Cells["TubularComponentName"].FormattedValue);
-            Assert.Equal("Section length [m]", grid.Columns["SectionLength"].HeaderText);
+            using (var host = new TestHost())
+            {
+                var grid = ShowStringGrid(item, host.Manager);
+                Assert.Equal("4 1/2in tubing", grid.Rows[0].Cells["TubularComponentName"].FormattedValue);
+                Assert.Equal("Section length [m]", grid.Columns["SectionLength"].HeaderText);
 
-            grid.CurrentCell = grid.Rows[0].Cells[0];
-            ControlHandler.InsertRow(grid);
-            grid.Rows[0].Cells["SectionLength"].Value = 250.0;
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                ControlHandler.InsertRow(grid);
+                grid.Rows[0].Cells["SectionLength"].Value = 250.0;
 
-            Assert.Equal(2, sections.Count);
-            Assert.Same(original, sections[1]);
-            Assert.Equal(250, sections[0].Length, 9);
-            Assert.Equal("2000 m", item.TotalTubingLength);
-            // The page's "add element to repository" counts grid rows from the last section.
-            Assert.Same(original, item.GetTubular(0));
-            Assert.Same(sections[0], item.GetTubular(1));
-            Assert.Null(item.GetTubular(2));
+                Assert.Equal(2, sections.Count);
+                Assert.Same(original, sections[1]);
+                Assert.Equal(250, sections[0].Length, 9);
+                Assert.Equal("2000 m", item.TotalTubingLength);
+                // The page's "add element to repository" counts grid rows from the last section.
+                Assert.Same(original, item.GetTubular(0));
+                Assert.Same(sections[0], item.GetTubular(1));
+                Assert.Null(item.GetTubular(2));
 
-            grid.CurrentCell = grid.Rows[1].Cells[0];
-            ControlHandler.DeleteRow(grid);
+                grid.CurrentCell = grid.Rows[1].Cells[0];
+                ControlHandler.DeleteRow(grid);
 
-            Assert.Single(sections);
-            Assert.NotSame(original, sections[0]);
-            Assert.Single(item.TubularItems);
-            Assert.Equal("250 m", item.TotalTubingLength);
+                Assert.Single(sections);
+                Assert.NotSame(original, sections[0]);
+                Assert.Single(item.TubularItems);
+                Assert.Equal("250 m", item.TotalTubingLength);
+            }
         }
 
         [Fact]
