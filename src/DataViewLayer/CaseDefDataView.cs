@@ -134,6 +134,10 @@ namespace O4W.DataViewLayer
                 BeginUndoGroup();
                 try
                 {
+                    // The option changes first, so pages that follow the tubing strings see that
+                    // the second string goes with the annulus flow.
+                    Change(() => Conversion.FlowInAnnulus, v => Conversion.FlowInAnnulus = v, value,
+                        "FlowInAnnulus", "FlowInAnnulusReadOnly", "NotFlowInAnnulus", "IsDualTubing");
                     if (!value)
                     {
                         while (_case.Well.Tubing.Count > 1)
@@ -141,8 +145,6 @@ namespace O4W.DataViewLayer
                             RemoveTubing(_case.Well.Tubing.Count - 1);
                         }
                     }
-                    Change(() => Conversion.FlowInAnnulus, v => Conversion.FlowInAnnulus = v, value,
-                        "FlowInAnnulus", "FlowInAnnulusReadOnly", "NotFlowInAnnulus", "IsDualTubing");
                 }
                 finally
                 {

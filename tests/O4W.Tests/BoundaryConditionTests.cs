@@ -193,14 +193,15 @@ namespace O4W.Tests
                 Assert.False(((DataGridViewColumn)Field(first, "TotalWaterFractionColumn")).Visible);
                 Assert.True(((DataGridViewColumn)Field(first, "WaterFractionColumn")).Visible);
 
+                // As turning off the annulus flow does: the option first, then the second string.
                 var conversion = dmlCase.ApplicationData.O4WData.Conversion;
                 conversion.FlowInAnnulus = false;
                 Assert.False(tabs.Contains(dualTab));
                 Assert.False(tabs.Contains((TabPage)Field(page, "tabPageAnnulusBC")));
-                conversion.FlowInAnnulus = true;
-                Assert.Equal(1, tabs.IndexOf(dualTab));
                 dmlCase.Well.Tubing.RemoveAt(1);
+                conversion.FlowInAnnulus = true;
                 Assert.False(tabs.Contains(dualTab));
+                Assert.True(tabs.Contains((TabPage)Field(page, "tabPageAnnulusBC")));
             }
         }
 
