@@ -4,14 +4,18 @@ using UnitConversion;
 namespace O4W.DataViewLayer
 {
     /// <summary>
-    /// An ambient temperature section; the temperature in client units.
+    /// An ambient temperature section in client units, as the chart draws it.
     /// </summary>
     public class AmbientTemperatureDataViewItem
     {
         public AmbientTemperatureDataViewItem(TemperatureSection ambientTemperatureSection, IUnitHandler unitHandler)
         {
-            AmbientTemperatureSection = ambientTemperatureSection;
             Temperature = unitHandler.ConvertToClient(O4WConversionToken.TemperatureUnitToken, ambientTemperatureSection.Temperature);
+            AmbientTemperatureSection = new TemperatureSection
+            {
+                Depth = unitHandler.ConvertToClient(O4WConversionToken.LengthUnitToken, ambientTemperatureSection.Depth),
+                Temperature = Temperature
+            };
         }
 
         public TemperatureSection AmbientTemperatureSection { get; private set; }

@@ -28,6 +28,7 @@ namespace O4W.Tests
             var temperature = series.First(s => s.Title == "Ambient Temperature");
             Assert.Equal(50, temperature.XValues[0], 6);
             Assert.Equal(176, temperature.XValues[1], 6);
+            Assert.Equal(1700 / 0.3048, temperature.YValues[1], 6);
             var water = series.First(s => s.Title == "Water Velocity");
             Assert.Equal(1 / 0.3048, water.XValues[0], 6);
             Assert.Equal(100 / 0.3048, water.YValues[1], 6);
