@@ -39,46 +39,6 @@ namespace O4W
             TabControlContainer.PlotControl = plot;
             AddPage(new Repository(this), "Material library", null, "MATERIAL");
             TabControlContainer.TabControl.SelectedIndexChanged += OnSelectedIndexChanged;
-            WatchBindings(TabControlContainer);
-        }
-
-        /// <summary>
-        /// Controls bound through a BindingSource to one data view object must show that object's
-        /// property changes; the Windows Forms runtime under Mono does not pass them on by itself,
-        /// so every such binding source is reset when its object raises PropertyChanged. Controls
-        /// added later are watched too.
-        /// </summary>
-        private void WatchBindings(Control control)
-        {
-            foreach (Binding binding in control.DataBindings)
-                WatchBindingSource(binding.DataSource as BindingSource);
-            var grid = control as DataGridView;
-            if (grid != null)
-                WatchBindingSource(grid.DataSource as BindingSource);
-            foreach (Control child in control.Controls)
-                WatchBindings(child);
-            control.ControlAdded += (sender, e) => WatchBindings(e.Control);
-        }
-
-        private readonly HashSet<BindingSource> _watchedBindingSources = new HashSet<BindingSource>();
-
-        private void WatchBindingSource(BindingSource bindingSource)
-        {
-            if (bindingSource == null || !_watchedBindingSources.Add(bindingSource))
-                return;
-            INotifyPropertyChanged watched = null;
-            PropertyChangedEventHandler onPropertyChanged = (sender, e) => bindingSource.ResetCurrentItem();
-            EventHandler onDataSourceChanged = (sender, e) =>
-            {
-                if (watched != null)
-                    watched.PropertyChanged -= onPropertyChanged;
-                watched = bindingSource.DataSource as INotifyPropertyChanged;
-                if (watched != null)
-                    watched.PropertyChanged += onPropertyChanged;
-                WatchBindingSource(bindingSource.DataSource as BindingSource);
-            };
-            bindingSource.DataSourceChanged += onDataSourceChanged;
-            onDataSourceChanged(bindingSource, EventArgs.Empty);
         }
 
         public Manager Manager { get; private set; }

@@ -1,7 +1,5 @@
-using System.Windows.Forms;
 using O4W.DataViewLayer;
 using O4W.Plot;
-using UnitConversion;
 
 namespace O4W
 {
@@ -9,57 +7,31 @@ namespace O4W
     /// Shows the current case's ambient temperature and air and water velocities against depth,
     /// with the survey and the level bands.
     /// </summary>
-    internal class HeatTransferUserControl : UserControl, IO4WControl
+    internal class HeatTransferUserControl : ChartPageUserControl
     {
-        private readonly Manager _manager;
         private readonly HeatTransferPlotChart _chart;
 
-        public HeatTransferUserControl(Manager manager)
+        public HeatTransferUserControl(Manager manager) : this(manager, new HeatTransferPlotChart())
         {
-            _manager = manager;
-            _chart = new HeatTransferPlotChart { Dock = DockStyle.Fill };
+        }
+
+        private HeatTransferUserControl(Manager manager, HeatTransferPlotChart chart) : base(manager, chart)
+        {
+            _chart = chart;
             _chart.Axes.Left.Inverted = true;
             _chart.Initialize();
-            Controls.Add(_chart);
-            _manager.ProjectChanged += (sender, e) => UpdateChart();
-            _manager.UnitHandler.ClientUnitChanged += OnClientUnitChanged;
         }
 
-        internal HeatTransferDataView DataView { get; private set; }
-
-        private void OnClientUnitChanged(IVarUnitManager sender, VarUnitChangedEventArgs e)
+        protected override void UpdateChart()
         {
-            UpdateChart();
-        }
-
-        private void UpdateChart()
-        {
-            DataView = new HeatTransferDataView(_manager.Case, _manager.UnitHandler);
-            _chart.UpdateAxisLabel(DataView);
-            _chart.UpdateOriginalSurveyLine(DataView.SurveyPlotData);
-            _chart.UpdateAmbientTemperatureLine(DataView.AmbientTemperatureItems);
-            _chart.UpdateAirVelocityLine(DataView);
-            _chart.UpdateWaterVelocityLine(DataView);
-            _chart.UpdateLevelBands(DataView);
+            var dataView = new HeatTransferDataView(Manager.Case, Manager.UnitHandler);
+            _chart.UpdateAxisLabel(dataView);
+            _chart.UpdateOriginalSurveyLine(dataView.SurveyPlotData);
+            _chart.UpdateAmbientTemperatureLine(dataView.AmbientTemperatureItems);
+            _chart.UpdateAirVelocityLine(dataView);
+            _chart.UpdateWaterVelocityLine(dataView);
+            _chart.UpdateLevelBands(dataView);
             _chart.Invalidate();
-        }
-
-        public bool CanUndo()
-        {
-            return false;
-        }
-
-        public bool CanRedo()
-        {
-            return false;
-        }
-
-        public void Undo()
-        {
-        }
-
-        public void Redo()
-        {
         }
     }
 }

@@ -99,14 +99,14 @@ namespace Dml
         }
     }
 
-    /// <summary>Tubing valve.</summary>
-    public partial class Valve : EquipmentBase
+    /// <summary>Equipment with an opening over time: valves and casing chokes.</summary>
+    public abstract partial class OpeningEquipmentBase : EquipmentBase
     {
         private CritFlowModelTypeDef _critFlowModel = CritFlowModelTypeDef.FROZEN;
         private double _innerDiameter;
         private bool _size;
 
-        public Valve()
+        protected OpeningEquipmentBase()
         {
             Opening = new BindingList<TimeProperty>();
         }
@@ -132,7 +132,11 @@ namespace Dml
             get { return _size; }
             set { Set(ref _size, value); }
         }
+    }
 
+    /// <summary>Tubing valve.</summary>
+    public partial class Valve : OpeningEquipmentBase
+    {
         public override string Type
         {
             get { return "Valve"; }
@@ -140,37 +144,8 @@ namespace Dml
     }
 
     /// <summary>Choke in the annulus (casing).</summary>
-    public partial class Casingchoke : EquipmentBase
+    public partial class Casingchoke : OpeningEquipmentBase
     {
-        private CritFlowModelTypeDef _critFlowModel = CritFlowModelTypeDef.FROZEN;
-        private double _innerDiameter;
-        private bool _size;
-
-        public Casingchoke()
-        {
-            Opening = new BindingList<TimeProperty>();
-        }
-
-        public BindingList<TimeProperty> Opening { get; }
-
-        public CritFlowModelTypeDef CritFlowModel
-        {
-            get { return _critFlowModel; }
-            set { Set(ref _critFlowModel, value); }
-        }
-
-        public double InnerDiameter
-        {
-            get { return _innerDiameter; }
-            set { Set(ref _innerDiameter, value); }
-        }
-
-        public bool Size
-        {
-            get { return _size; }
-            set { Set(ref _size, value); }
-        }
-
         public override string Type
         {
             get { return "Casing choke"; }

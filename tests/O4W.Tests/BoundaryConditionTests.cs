@@ -1,6 +1,5 @@
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Dml;
 using O4W.DataViewLayer;
@@ -151,11 +150,6 @@ namespace O4W.Tests
             Assert.True(item.UseTotalFractions);
         }
 
-        private static object Field(object owner, string name)
-        {
-            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
         [Fact]
         public void ThePageShowsTheSecondTubingTabOnlyWithTwoStringsAndEditsTheCaseThroughItsTabs()
         {
@@ -166,42 +160,42 @@ namespace O4W.Tests
                 form.Show();
                 host.Manager.ControlHandler.Navigate("NODE");
                 var page = host.Manager.ControlHandler.SelectedControl;
-                var tabs = ((TabControl)Field(page, "tabControlBC")).TabPages;
-                var dualTab = (TabPage)Field(page, "tabPageDualProdBC");
+                var tabs = ((TabControl)TestModel.Field(page, "tabControlBC")).TabPages;
+                var dualTab = (TabPage)TestModel.Field(page, "tabPageDualProdBC");
                 var dmlCase = host.Manager.Case;
                 Assert.False(tabs.Contains(dualTab));
 
                 dmlCase.Well.Tubing.Add(new Tubing { Name = "Tubing 2" });
                 Assert.Equal(1, tabs.IndexOf(dualTab));
-                ((TabControl)Field(page, "tabControlBC")).SelectedTab = dualTab;
+                ((TabControl)TestModel.Field(page, "tabControlBC")).SelectedTab = dualTab;
                 Application.DoEvents();
-                ((RadioButton)Field(Field(page, "_dualTubingBcUserControl"), "radioButtonUseClosedBoundary")).PerformClick();
+                ((RadioButton)TestModel.Field(TestModel.Field(page, "_dualTubingBcUserControl"), "radioButtonUseClosedBoundary")).PerformClick();
                 Assert.Equal(BoundaryTypeDef.Closed, dmlCase.Production.ProductionBoundaryCondition[1].BoundaryType);
                 Assert.Equal(BoundaryTypeDef.ConstantPressure, dmlCase.Production.ProductionBoundaryCondition[0].BoundaryType);
 
                 // The fluid of a tubing top also becomes the tubing's production fluid.
-                var first = Field(page, "_firstTubingBcUserControl");
-                var firstItem = (BCDataViewItem)Field(first, "_bcDataViewItem");
+                var first = TestModel.Field(page, "_firstTubingBcUserControl");
+                var firstItem = (BCDataViewItem)TestModel.Field(first, "_bcDataViewItem");
                 firstItem.FluidTag = "OIL (fluid.tab)";
                 Assert.Equal("OIL (fluid.tab)", dmlCase.Production.ProductionFluidTag[0]);
 
                 // Water fraction columns follow the total fractions choice.
                 firstItem.UseTotalFractions = true;
-                Assert.True(((DataGridViewColumn)Field(first, "TotalWaterFractionColumn")).Visible);
-                Assert.False(((DataGridViewColumn)Field(first, "WaterFractionColumn")).Visible);
+                Assert.True(((DataGridViewColumn)TestModel.Field(first, "TotalWaterFractionColumn")).Visible);
+                Assert.False(((DataGridViewColumn)TestModel.Field(first, "WaterFractionColumn")).Visible);
                 firstItem.DontUseTotalFractions = true;
-                Assert.False(((DataGridViewColumn)Field(first, "TotalWaterFractionColumn")).Visible);
-                Assert.True(((DataGridViewColumn)Field(first, "WaterFractionColumn")).Visible);
+                Assert.False(((DataGridViewColumn)TestModel.Field(first, "TotalWaterFractionColumn")).Visible);
+                Assert.True(((DataGridViewColumn)TestModel.Field(first, "WaterFractionColumn")).Visible);
 
                 // As turning off the annulus flow does: the option first, then the second string.
                 var conversion = dmlCase.ApplicationData.O4WData.Conversion;
                 conversion.FlowInAnnulus = false;
                 Assert.False(tabs.Contains(dualTab));
-                Assert.False(tabs.Contains((TabPage)Field(page, "tabPageAnnulusBC")));
+                Assert.False(tabs.Contains((TabPage)TestModel.Field(page, "tabPageAnnulusBC")));
                 dmlCase.Well.Tubing.RemoveAt(1);
                 conversion.FlowInAnnulus = true;
                 Assert.False(tabs.Contains(dualTab));
-                Assert.True(tabs.Contains((TabPage)Field(page, "tabPageAnnulusBC")));
+                Assert.True(tabs.Contains((TabPage)TestModel.Field(page, "tabPageAnnulusBC")));
             }
         }
 
@@ -221,7 +215,7 @@ namespace O4W.Tests
             using (var dialog = new SourceInputDlg(ref source, dmlCase, units))
             {
                 dialog.Show();
-                var data = (SourceInputData)typeof(SourceInputDlg).GetField("m_data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                var data = (SourceInputData)TestModel.Field(dialog, "m_data");
                 DataViewBase.ChangeUnit("lb/s", O4WConversionToken.MassFlowUnitToken, data);
                 data.Items[0].MassFlow = 10 / 0.45359237;
                 data.Items[1].MassFlow = 20 / 0.45359237;
@@ -266,26 +260,6 @@ namespace O4W.Tests
             Assert.Equal(new[] { 0.0, 60.0 }, source.SourceInflowTimeSeries.Select(s => s.Time));
             Assert.Equal(SourceInflowInputOptionTypeDef.SIFProporties, source.FlowrateFractionOption);
             Assert.Equal("kg/s", units.GetSelectedUnit(O4WConversionToken.MassFlowUnitToken));
-        }
-
-        private sealed class ToleranceComparer : System.Collections.Generic.IEqualityComparer<double>
-        {
-            private readonly double _tolerance;
-
-            public ToleranceComparer(double tolerance)
-            {
-                _tolerance = tolerance;
-            }
-
-            public bool Equals(double x, double y)
-            {
-                return System.Math.Abs(x - y) <= _tolerance * System.Math.Max(1, System.Math.Abs(x));
-            }
-
-            public int GetHashCode(double value)
-            {
-                return 0;
-            }
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Dml;
 using O4W.DataViewLayer;
@@ -20,7 +19,7 @@ namespace O4W.Tests
         {
             page = manager.ControlHandler.TabControlContainer.TabControl.TabPages.Cast<TabPage>()
                 .SelectMany(p => p.Controls.Cast<Control>()).OfType<CaseDefUserControl>().Single();
-            return (CaseDefDataView)typeof(CaseDefUserControl).GetField("_dataView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+            return (CaseDefDataView)TestModel.Field(page, "_dataView");
         }
 
         /// <summary>Answers the next modal message box (e.g. Manager's "Overwrite existing well input?") with OK.</summary>

@@ -18,7 +18,7 @@ namespace O4W.Tests
 
         private static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            return (T)TestModel.Field(owner, name);
         }
 
         /// <summary>The Discretization page the control handler built.</summary>

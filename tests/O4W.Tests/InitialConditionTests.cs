@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Dml;
 using O4W.DataViewLayer;
@@ -51,22 +50,17 @@ namespace O4W.Tests
 
         private Control Part(string field)
         {
-            return (Control)_page.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_page);
+            return (Control)TestModel.Field(_page, field);
         }
 
         private DataGridView TubingGrid
         {
-            get { return (DataGridView)Field(Part("_firstTubingInitialConditionUserControl"), "_initCondTubingDataGridView"); }
+            get { return (DataGridView)TestModel.Field(Part("_firstTubingInitialConditionUserControl"), "_initCondTubingDataGridView"); }
         }
 
         private DataGridView CasingGrid
         {
-            get { return (DataGridView)Field(Part("_casingInitialConditionUserControl"), "_initCondCasingDataGridView"); }
-        }
-
-        private static object Field(object owner, string name)
-        {
-            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            get { return (DataGridView)TestModel.Field(Part("_casingInitialConditionUserControl"), "_initCondCasingDataGridView"); }
         }
 
         private static DataGridViewCell Cell(DataGridView grid, int row, string property)
@@ -168,7 +162,7 @@ namespace O4W.Tests
         [Fact]
         public void GeneratedModelCarriesThePageValuesInClientUnits()
         {
-            var view = (InitialConditionDataView)((BindingSource)Field(_page, "_dataViewBindingSource")).DataSource;
+            var view = (InitialConditionDataView)((BindingSource)TestModel.Field(_page, "_dataViewBindingSource")).DataSource;
             DataViewBase.ChangeUnit("F", O4WConversionToken.TemperatureUnitToken, view);
             var grid = TubingGrid;
             Cell(grid, 0, "Temperature").Value = 100.0;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Dml;
 using Host;
@@ -85,8 +84,8 @@ namespace O4W.Tests
                 // measured depths in m; the chart shows ft and the slider's time in h.
                 Assert.Equal("0.5", host.TimeText);
                 var series = profile.Series[0];
-                Assert.Equal(new[] { 2000 / 0.3048, 1000 / 0.3048, 0 }, Enumerable.Range(0, series.XValues.Count).Select(i => series.YValues[i]), new Close());
-                Assert.Equal(new[] { 90.0, 70, 40 }, Enumerable.Range(0, series.XValues.Count).Select(i => series.XValues[i]), new Close());
+                Assert.Equal(new[] { 2000 / 0.3048, 1000 / 0.3048, 0 }, Enumerable.Range(0, series.XValues.Count).Select(i => series.YValues[i]), new ToleranceComparer(1e-3));
+                Assert.Equal(new[] { 90.0, 70, 40 }, Enumerable.Range(0, series.XValues.Count).Select(i => series.XValues[i]), new ToleranceComparer(1e-3));
                 Assert.Equal("MD [ft]", profile.Axes.Left.Title.Text);
                 var trend = host.ShowTab(2)[0].Series[0];
                 Assert.Equal(1.0, trend.XValues[trend.XValues.Count - 1], 6);
@@ -204,20 +203,7 @@ namespace O4W.Tests
 
             private T Field<T>(string name)
             {
-                return (T)typeof(PlotUserControl).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_page);
-            }
-        }
-
-        private class Close : IEqualityComparer<double>
-        {
-            public bool Equals(double x, double y)
-            {
-                return Math.Abs(x - y) < 1e-3 * Math.Max(1, Math.Abs(x));
-            }
-
-            public int GetHashCode(double obj)
-            {
-                return 0;
+                return (T)TestModel.Field(_page, name);
             }
         }
     }

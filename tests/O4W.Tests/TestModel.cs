@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Dml;
 using O4W.DmlToOlga;
 using OLGACustomProperty;
@@ -55,10 +56,41 @@ namespace O4W.Tests
             return commands.Items.LastOrDefault(i => i.Kind == CommandKind.SetKey && i.Tag == tag && i.Key == key);
         }
 
+        /// <summary>
+        /// A private field of a page or control, as its own code sees it.
+        /// </summary>
+        public static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
         public static string ValueOf(Commands commands, string tag, string key)
         {
             var item = KeyOf(commands, tag, key);
             return item == null ? null : string.Join(",", item.Values);
+        }
+    }
+
+    /// <summary>
+    /// Compares doubles to a relative tolerance.
+    /// </summary>
+    internal sealed class ToleranceComparer : IEqualityComparer<double>
+    {
+        private readonly double _tolerance;
+
+        public ToleranceComparer(double tolerance)
+        {
+            _tolerance = tolerance;
+        }
+
+        public bool Equals(double x, double y)
+        {
+            return Math.Abs(x - y) <= _tolerance * Math.Max(1, Math.Abs(x));
+        }
+
+        public int GetHashCode(double value)
+        {
+            return 0;
         }
     }
 }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Dml;
 using O4W.DataViewLayer;
@@ -124,8 +123,7 @@ namespace O4W.Tests
             form.Show();
             control.Initialize(manager);
             control.Initialize(item);
-            return (DataGridView)typeof(TubingStringUserControl)
-                .GetField("_tubularDataGridView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
+            return (DataGridView)TestModel.Field(control, "_tubularDataGridView");
         }
 
         [Fact]
