@@ -56,7 +56,13 @@ namespace Host
 
         public string OlgaOptions { get; }
 
-        public DefaultUnitSet_e DefaultUnitSet { get; }
+        public DefaultUnitSet_e DefaultUnitSet { get; private set; }
+
+        /// <summary>The host's model: the applied command batches.</summary>
+        public HostModel Model
+        {
+            get { return _model; }
+        }
 
         public string WellFile
         {
@@ -187,6 +193,15 @@ namespace Host
             Console.WriteLine("Raise Focus");
             if (Focus != null)
                 Focus(this, EventArgs.Empty);
+        }
+
+        /// <summary>The host's user switches the case's unit set.</summary>
+        public void ChangeDefaultUnitSet(DefaultUnitSet_e unitSet)
+        {
+            Console.WriteLine("Raise DefaultUnitSetChanged " + unitSet);
+            DefaultUnitSet = unitSet;
+            if (DefaultUnitSetChanged != null)
+                DefaultUnitSetChanged(this, EventArgs.Empty);
         }
 
         public void RaiseIsClosing()
