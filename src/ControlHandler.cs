@@ -39,6 +39,52 @@ namespace O4W
             TabControlContainer.PlotControl = plot;
             AddPage(new Repository(this), "Material library", null, "MATERIAL");
             TabControlContainer.TabControl.SelectedIndexChanged += OnSelectedIndexChanged;
+            FollowDataViews(TabControlContainer);
+        }
+
+        private readonly HashSet<object> _followed = new HashSet<object>();
+
+        /// <summary>
+        /// Mono's BindingSource does not pass its data view's PropertyChanged on to the controls bound
+        /// through it, so the bindings of every binding source on the pages (also on controls added
+        /// later; each control and source is hooked once) are read again when the view it holds raises PropertyChanged. Mono also disables and
+        /// enables the host's form around a modal dialog, which Enabled bindings would write back to
+        /// the view; they only show the view's value, as on Windows.
+        /// </summary>
+        private void FollowDataViews(Control control)
+        {
+            foreach (Binding binding in control.DataBindings)
+            {
+                if (binding.PropertyName == "Enabled")
+                    binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+                FollowDataView(binding.DataSource as BindingSource);
+            }
+            foreach (Control child in control.Controls)
+                FollowDataViews(child);
+            if (_followed.Add(control))
+                control.ControlAdded += (sender, e) => FollowDataViews(e.Control);
+        }
+
+        private void FollowDataView(BindingSource bindingSource)
+        {
+            if (bindingSource == null || !_followed.Add(bindingSource))
+                return;
+            INotifyPropertyChanged dataView = null;
+            PropertyChangedEventHandler readBindings = (sender, e) =>
+            {
+                foreach (Binding binding in bindingSource.CurrencyManager.Bindings)
+                    binding.ReadValue();
+            };
+            EventHandler follow = (sender, e) =>
+            {
+                if (dataView != null)
+                    dataView.PropertyChanged -= readBindings;
+                dataView = bindingSource.DataSource as INotifyPropertyChanged;
+                if (dataView != null)
+                    dataView.PropertyChanged += readBindings;
+            };
+            bindingSource.DataSourceChanged += follow;
+            follow(bindingSource, EventArgs.Empty);
         }
 
         public Manager Manager { get; private set; }

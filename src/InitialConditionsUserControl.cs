@@ -320,11 +320,6 @@ namespace O4W
             {
                 return;
             }
-            // Mono's bindings do not follow the view's property changes, so they are read again.
-            foreach (Binding binding in _dataViewBindingSource.CurrencyManager.Bindings)
-            {
-                binding.ReadValue();
-            }
             // Only the first matching property is handled. A dual-tubing toggle can add or remove
             // the second tubing view, so both tubing controls are rebound before the chart is
             // redrawn.

@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Dml;
@@ -196,6 +197,21 @@ namespace O4W.Tests
                 conversion.FlowInAnnulus = true;
                 Assert.False(tabs.Contains(dualTab));
                 Assert.True(tabs.Contains((TabPage)TestModel.Field(page, "tabPageAnnulusBC")));
+            }
+        }
+
+        [Fact]
+        public void AClosedTubingTopStaysClosedThroughADisabledWindow()
+        {
+            using (var host = new TestHost())
+            {
+                var top = TestModel.Field(host.ShowPage("NODE"), "_firstTubingBcUserControl");
+                ((RadioButton)TestModel.Field(top, "radioButtonUseClosedBoundary")).PerformClick();
+                // Mono disables and enables the host's window around a modal dialog, such as Verify's question.
+                host.Form.Enabled = false;
+                host.Form.Enabled = true;
+                Assert.True(host.Manager.OlgaModelGenerator.Apply(false));
+                Assert.Contains("TYPE=CLOSED", File.ReadAllLines(host.Callback.ModelFile).Last(l => l.Contains("LABEL=Well1_TH_")));
             }
         }
 

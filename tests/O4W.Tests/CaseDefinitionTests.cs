@@ -178,6 +178,47 @@ namespace O4W.Tests
         }
 
         [Fact]
+        public void OptionBoxesFollowTheirTicksAndKeepThemThroughADisabledWindow()
+        {
+            using (var host = new TestHost())
+            {
+                var page = host.ShowPage("OPTIONS");
+                var annulus = (CheckBox)TestModel.Field(page, "annulusCheckBox");
+                var steadyState = (CheckBox)TestModel.Field(page, "steadyStateCheckBox");
+                annulus.Checked = false;
+                Assert.True(steadyState.Enabled);
+                steadyState.Checked = false;
+                Assert.False(host.Manager.Case.ApplicationData.O4WData.Conversion.UseSteadyStateCalc);
+                annulus.Checked = true;
+
+                ((CheckBox)TestModel.Field(page, "inhibitorCheckBox")).Checked = true;
+                ((RadioButton)TestModel.Field(page, "radioButtonMeOH")).PerformClick();
+                // Mono disables and enables the host's window around a modal dialog, such as Verify's question.
+                host.Form.Enabled = false;
+                host.Form.Enabled = true;
+                Assert.True(host.Manager.OlgaModelGenerator.Apply(false));
+                Assert.Contains("COMPOSITIONAL=MEOH", File.ReadAllText(host.Callback.ModelFile));
+            }
+        }
+
+        [Fact]
+        public void UndoShowsTheOldFieldNameInTheBoxAtOnce()
+        {
+            using (var host = new TestHost())
+            {
+                var field = (TextBox)TestModel.Field(host.ShowPage("OPTIONS"), "_fieldTextBox");
+                field.Text = "Alpha";
+                field.DataBindings["Text"].WriteValue(); // as leaving the box does
+                host.Manager.Undo(false);
+                Assert.Equal("", field.Text);
+
+                field.Text += "Z";
+                field.DataBindings["Text"].WriteValue();
+                Assert.Equal("Z", host.Manager.Case.CaseDescription.FieldName);
+            }
+        }
+
+        [Fact]
         public void TurningOffFlowInAnnulusDropsTheSecondTubingAndUndoRestoresIt()
         {
             var dmlCase = TestModel.DefaultCase();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using Host;
 
 namespace O4W.Tests
@@ -24,8 +25,26 @@ namespace O4W.Tests
 
         public HostCallback Callback { get; private set; }
 
+        /// <summary>The window ShowPage shows the plug-in in, as the host's window does.</summary>
+        public Form Form { get; private set; }
+
+        /// <summary>
+        /// Shows the plug-in's UI in a window and goes to the page that edits the host type.
+        /// </summary>
+        public Control ShowPage(string hostType)
+        {
+            Form = new Form { Width = 1400, Height = 900 };
+            Manager.PluginUI.Dock = DockStyle.Fill;
+            Form.Controls.Add(Manager.PluginUI);
+            Form.Show();
+            Manager.ControlHandler.Navigate(hostType);
+            return Manager.ControlHandler.SelectedControl;
+        }
+
         public void Dispose()
         {
+            if (Form != null)
+                Form.Dispose();
             Manager.Dispose();
             Directory.Delete(CaseFolder, true);
         }

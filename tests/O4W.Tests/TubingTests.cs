@@ -164,6 +164,17 @@ namespace O4W.Tests
         }
 
         [Fact]
+        public void TheTotalLengthLabelFollowsTheSectionLengths()
+        {
+            using (var host = new TestHost())
+            {
+                var first = TestModel.Field(host.ShowPage("ANNULUS"), "_firstTubingStringUserControl");
+                ((DataGridView)TestModel.Field(first, "_tubularDataGridView")).Rows[0].Cells["SectionLength"].Value = 1500.0;
+                Assert.Equal("1500 m", ((Label)TestModel.Field(first, "_labelTotalDepthValue")).Text);
+            }
+        }
+
+        [Fact]
         public void TwoPickedComponentsSetTheTotalLengthAndTheModelPipes()
         {
             var dmlCase = TestModel.DefaultCase();
