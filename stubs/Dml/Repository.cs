@@ -47,7 +47,7 @@ namespace Dml
         public string ToXml()
         {
             var builder = new StringBuilder();
-            using (var writer = XmlWriter.Create(builder, new XmlWriterSettings { Indent = true }))
+            using (var writer = XmlWriter.Create(builder, new XmlWriterSettings { Indent = true, OmitXmlDeclaration = true }))
             {
                 Serializer.Serialize(writer, this);
             }

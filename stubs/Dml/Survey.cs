@@ -10,11 +10,13 @@ namespace Dml
     /// <summary>
     /// Survey stations (Md, Inclination, Azimuth in degrees). Tvd, East, North, HorizontalDistance, X and Y are
     /// recomputed whenever the list changes. X is the horizontal distance along the well path and Y = -Tvd, so
-    /// (X, Y) is the well's unrolled vertical profile. Above the first station the well is vertical.
+    /// (X, Y) is the well's unrolled vertical profile. Above the first station the well is vertical. A new survey
+    /// computes tangentially (each station's direction holds from the station above), as the callers do with the
+    /// stations of GetSimplifiedSurvey; the well's own survey says its method.
     /// </summary>
     public partial class Survey : DmlObject
     {
-        private SurveyCalculationMethod _calculationMethod = SurveyCalculationMethod.MinimumCurvature;
+        private SurveyCalculationMethod _calculationMethod = SurveyCalculationMethod.Tangential;
         private bool _calculating;
         private List<SurveySection> _simplified;
         private uint _simplifiedFor;
@@ -209,7 +211,9 @@ namespace Dml
 
         /// <summary>
         /// Copies of at most n stations (first and last kept; n == 0: all), dropping one by one the station whose
-        /// removal moves the (HorizontalDistance, Tvd) profile least. Coordinates are those of the full survey.
+        /// removal moves the (HorizontalDistance, Tvd) profile least. Each kept station's inclination is that of the
+        /// straight pipe from the kept station above (its length the Md between them) to the full survey's Tvd, so a
+        /// new (tangential) survey of these stations reaches the full survey's Tvd at each of them.
         /// </summary>
         public IList<SurveySection> GetSimplifiedSurvey(uint n)
         {
@@ -238,7 +242,12 @@ namespace Dml
                 }
                 points.RemoveAt(best);
             }
-            return points.Select(p => p.Clone()).ToList();
+            var result = points.Select(p => p.Clone()).ToList();
+            for (var i = 1; i < result.Count; i++)
+            {
+                result[i].Inclination = GetChordInclination(result[i - 1].Md, result[i].Md);
+            }
+            return result;
         }
 
         /// <summary>GetSimplifiedSurvey(Operation.MaxSurveyPoints of the owning case), cached until the survey changes.</summary>

@@ -16,7 +16,7 @@ namespace Dml
 
         public Well()
         {
-            Survey = new Survey();
+            Survey = new Survey { CalculationMethod = SurveyCalculationMethod.MinimumCurvature };
             Tubing = new BindingList<Tubing>();
         }
 
@@ -410,20 +410,6 @@ namespace Dml
         {
             get { return WellboreComponent.OuterDiameter; }
             set { WellboreComponent.OuterDiameter = value; }
-        }
-
-        [XmlIgnore]
-        public double ShoeDepth
-        {
-            get { return BottomDepth; }
-            set { BottomDepth = value; }
-        }
-
-        [XmlIgnore]
-        public double Hanger
-        {
-            get { return TopDepth; }
-            set { TopDepth = value; }
         }
     }
 

@@ -35,8 +35,6 @@ namespace OLGACustomProperty.Command
         /// <summary>The keyword or NC type (Add*).</summary>
         public string Type { get; internal set; }
 
-        public bool UseGuid { get; internal set; }
-
         /// <summary>The parent tag of an added keyword, or null.</summary>
         public string ParentTag { get; internal set; }
 
@@ -182,7 +180,7 @@ namespace OLGACustomProperty.Command
             string tag = useGuid
                 ? Guid.NewGuid().ToString()
                 : type + "#" + _tagCounter.ToString(CultureInfo.InvariantCulture);
-            var item = new CommandItem(kind, tag) { Type = type, UseGuid = useGuid };
+            var item = new CommandItem(kind, tag) { Type = type };
             _items.Add(item);
             return item;
         }

@@ -28,18 +28,6 @@ namespace SPTToolBox.DataViewLayer
             }
         }
 
-        /// <summary>True while Undo or Redo runs; changes made then are not recorded.</summary>
-        protected bool IsUndoingOrRedoing
-        {
-            get { return _undoStack.IsReplaying; }
-        }
-
-        /// <summary>Records a change that has already been made, as the actions that take it back and make it again.</summary>
-        protected void RecordUndo(Action undo, Action redo)
-        {
-            _undoStack.Record(undo, redo);
-        }
-
         /// <summary>Makes a change and records it.</summary>
         protected void DoUndoable(Action redo, Action undo)
         {
