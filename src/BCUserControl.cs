@@ -204,8 +204,8 @@ namespace O4W
         private void bcTimeSeriesDataGridView_MouseDown( object sender, MouseEventArgs e )
         {
             // The grid loses its row menu on every press. CellMouseDown attaches it again for
-            // right-clicks on cells.
-            bcTimeSeriesDataGridView.ContextMenuStrip = null;
+            // right-clicks on cells. An empty grid, which has no new-row line, keeps it.
+            bcTimeSeriesDataGridView.ContextMenuStrip = bcTimeSeriesDataGridView.RowCount == 0 ? contextMenuStrip : null;
         }
 
         private void bcTimeSeriesDataGridView_CellMouseDown( object sender, DataGridViewCellMouseEventArgs e )

@@ -200,6 +200,9 @@ namespace O4W
         public static void SetCommonProperties(DataGridView grid)
         {
             grid.AutoGenerateColumns = false;
+            // No new-row line: Mono's grid adds an item as soon as the line is entered and fails
+            // when it is committed; rows are added with InsertRow.
+            grid.AllowUserToAddRows = false;
             grid.AllowUserToDeleteRows = false;
             grid.AllowUserToResizeRows = false;
             grid.BackgroundColor = SystemColors.Window;
@@ -224,7 +227,8 @@ namespace O4W
         public static bool IsInsertEnabled(DataGridView grid)
         {
             var list = BoundList(grid);
-            return grid.Enabled && !grid.ReadOnly && list != null && !list.IsFixedSize && grid.CurrentCell != null;
+            // An empty grid has no current cell; its first row is added at the end.
+            return grid.Enabled && !grid.ReadOnly && list != null && !list.IsFixedSize && (grid.CurrentCell != null || list.Count == 0);
         }
 
         public static bool IsDeleteEnabled(DataGridView grid)
@@ -268,6 +272,10 @@ namespace O4W
             {
                 list.RemoveAt(at);
                 list.Insert(index, item);
+                // Mono's grid keeps its row objects in place while the item moves: rows are made
+                // again, so per-row settings (read-only cells, colours) follow the items.
+                if (bindingSource != null)
+                    bindingSource.ResetBindings(false);
             }
             grid.AllowUserToAddRows = allowUserToAddRows;
             if (index < grid.RowCount)

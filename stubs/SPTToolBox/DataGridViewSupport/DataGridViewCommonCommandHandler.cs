@@ -174,6 +174,10 @@ namespace SPTToolBox.DataGridViewSupport
             grid.RowsAdded += OnRowsChanged;
             grid.RowsRemoved -= OnRowsChanged;
             grid.RowsRemoved += OnRowsChanged;
+            // Mono raises no RowsAdded for bound rows and keeps row objects in place when items
+            // move, so the flags are also applied when rows are painted.
+            grid.RowPrePaint -= OnRowsChanged;
+            grid.RowPrePaint += OnRowsChanged;
             grid.UserDeletingRow -= OnUserDeletingRow;
             grid.UserDeletingRow += OnUserDeletingRow;
             ApplyFixedEndRows(grid);
