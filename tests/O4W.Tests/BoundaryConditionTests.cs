@@ -1,5 +1,7 @@
 using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Dml;
 using O4W.DataViewLayer;
@@ -196,6 +198,55 @@ namespace O4W.Tests
                 conversion.FlowInAnnulus = true;
                 Assert.False(tabs.Contains(dualTab));
                 Assert.True(tabs.Contains((TabPage)TestModel.Field(page, "tabPageAnnulusBC")));
+            }
+        }
+
+        /// <summary>
+        /// Grids show no new-row line (Mono's adds hidden items): the annulus grid starts empty, its
+        /// row menu still opens there, and the rows inserted through it are exactly those of the
+        /// case and the model; the read-only material library grid shows its components only.
+        /// </summary>
+        [Fact]
+        public void GridsShowTheirItemsOnlyAndRowsInsertedThroughTheMenuAreThoseOfTheModel()
+        {
+            using (var host = new TestHost())
+            using (host.ShowInForm())
+            {
+                host.Manager.ControlHandler.Navigate("NODE");
+                var page = host.Manager.ControlHandler.SelectedControl;
+                ((TabControl)TestModel.Field(page, "tabControlBC")).SelectedTab = (TabPage)TestModel.Field(page, "tabPageAnnulusBC");
+                Application.DoEvents();
+                var annulus = TestModel.Field(page, "_annulusBcControl");
+                var grid = (DataGridView)TestModel.Field(annulus, "bcTimeSeriesDataGridView");
+                var insert = (ToolStripMenuItem)TestModel.Field(annulus, "insertRowAboveToolStripMenuItem");
+                Assert.Equal(0, grid.RowCount);
+                // A right-click: the grid's press, then the cell's press when on a row.
+                System.Action<int, double, double> insertAbove = (row, time, pressure) =>
+                {
+                    var right = new MouseEventArgs(MouseButtons.Right, 1, 100, 100, 0);
+                    typeof(DataGridView).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { right });
+                    if (row >= 0)
+                        typeof(DataGridView).GetMethod("OnCellMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(0, row, 1, 1, right) });
+                    grid.ContextMenuStrip.Show(grid, 100, 100);
+                    Assert.True(insert.Enabled);
+                    insert.PerformClick();
+                    grid.ContextMenuStrip.Close();
+                    grid.CurrentCell.OwningRow.Cells["TimeColumn"].Value = time;
+                    grid.CurrentCell.OwningRow.Cells["PressureColumn"].Value = pressure;
+                };
+                insertAbove(-1, 3600, 99);
+                insertAbove(0, 0, 50);
+
+                Assert.Equal(2, grid.RowCount);
+                Assert.Equal(new[] { 0.0, 3600.0 }, host.Manager.Case.Production.AnnulusBoundaryCondition.BoundaryConditionTimeSerie.Select(t => t.Time));
+                Assert.True(host.Manager.OlgaModelGenerator.Apply(false));
+                var model = File.ReadAllText(host.Callback.ModelFile);
+                Assert.Contains("LABEL=Well1_CH_MD_0m, TYPE=PRESSURE, X=0 m, Y=0 m, Z=0 m, TIME=(0, 3600) s, PRESSURE=(50, 99) bara", model);
+
+                host.Manager.ControlHandler.Navigate("MATERIAL");
+                var library = (DataGridView)TestModel.Field(host.Manager.ControlHandler.SelectedControl, "repositoryView");
+                Assert.Equal(host.Manager.Repository.TubularComponents.Count, library.RowCount);
             }
         }
 

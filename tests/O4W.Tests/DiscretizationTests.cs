@@ -170,6 +170,38 @@ namespace O4W.Tests
         }
 
         /// <summary>
+        /// A row inserted above through the grid's menu can be given a bottom depth (only the last
+        /// row's is fixed); the case then holds two intervals and Generate follows them.
+        /// </summary>
+        [Fact]
+        public void RowInsertedAboveSplitsTheWellIntoTwoIntervalsThatGenerateFollows()
+        {
+            using (var host = new TestHost())
+            using (host.ShowInForm())
+            {
+                var page = Page(host.Manager);
+                host.Manager.ControlHandler.TabControlContainer.TabControl.SelectedTab = (TabPage)page.Parent;
+                Application.DoEvents();
+                var grid = Field<DataGridView>(page, "discretizationParamsDataGridView");
+                grid.CurrentCell = grid.Rows[0].Cells[1];
+                Field<ToolStripMenuItem>(page, "insertRowAboveToolStripMenuItem").PerformClick();
+                grid.Refresh();
+
+                Assert.Equal(new[] { false, true }, new[] { 0, 1 }.Select(r => grid.Rows[r].Cells[0].ReadOnly));
+                grid.Rows[0].Cells[0].Value = 1000.0;
+                grid.Rows[0].Cells[2].Value = 50.0;
+                var rows = host.Manager.Case.ApplicationData.O4WData.Conversion.DiscretizationParameterRows;
+                Assert.Equal(new[] { 1000.0, 2000.0 }, rows.Select(r => r.BottomDepth));
+
+                typeof(DiscretizationUserControl).GetMethod("buttonGenerate_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(page, new object[] { null, System.EventArgs.Empty });
+                var model = File.ReadAllText(host.Callback.ModelFile);
+                Assert.Contains("Pipe_Tubing_3_MD_From0m_To500m, DIAMETER=100.5 mm, LSEGMENT=(50, 50, 50, 50, 50, 50, 50, 50, 50, 50) m", model);
+                Assert.Contains("Pipe_Tubing_1_MD_From1200m_To1750m, DIAMETER=100.5 mm, LSEGMENT=(91.666666666666671,", model);
+            }
+        }
+
+        /// <summary>
         /// Generate sends the model to the host; its pipes follow the parameters of the rows.
         /// </summary>
         [Fact]

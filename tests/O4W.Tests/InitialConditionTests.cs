@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Dml;
 using O4W.DataViewLayer;
@@ -129,6 +130,25 @@ namespace O4W.Tests
             var pressures = _manager.Case.Operation.StartupConditions.DrillstringConditions[0].DrillstringPressure;
             Assert.Equal(new[] { 0.0, 875.0, 1750.0 }, pressures.Select(p => p.Property));
             Assert.All(pressures, p => Assert.Equal(native, p.Value, 6));
+        }
+
+        /// <summary>
+        /// Ins inserts a row above the current one: its MD can be edited, the bottom MD (the end
+        /// of the tubing) stays read-only.
+        /// </summary>
+        [Fact]
+        public void InsertKeyGivesAnEditableMdWhileTheBottomMdStaysFixed()
+        {
+            var grid = TubingGrid;
+            grid.CurrentCell = Cell(grid, 1, "Temperature");
+            grid.Focus();
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Insert) });
+            grid.Refresh();
+
+            Assert.Equal(new[] { true, false, true }, Enumerable.Range(0, grid.RowCount).Select(r => Cell(grid, r, "Md").ReadOnly));
+            Cell(grid, 1, "Md").Value = 900.0;
+            var sections = _manager.Case.TemperatureProperties.TubingTemperature[0].TemperatureSection;
+            Assert.Equal(new[] { 0.0, 900.0, 1750.0 }, sections.Select(s => s.Depth));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using Host;
 
 namespace O4W.Tests
@@ -23,6 +24,16 @@ namespace O4W.Tests
         public Manager Manager { get; private set; }
 
         public HostCallback Callback { get; private set; }
+
+        /// <summary>Shows the plug-in's pages filling a form of the size they are laid out for.</summary>
+        public Form ShowInForm()
+        {
+            var form = new Form { Width = 1400, Height = 900 };
+            form.Controls.Add(Manager.PluginUI);
+            Manager.PluginUI.Dock = DockStyle.Fill;
+            form.Show();
+            return form;
+        }
 
         public void Dispose()
         {
