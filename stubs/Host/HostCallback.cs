@@ -6,6 +6,10 @@ using System.Linq;
 using O4W;
 using OLGACustomProperty;
 using OLGACustomProperty.Command;
+using Prism.Events;
+using SPT.Olga.Contract.DomainModel;
+using SPT.Olga.Contract.DomainModel.Events;
+using SPT.Olga.Contract.Oml;
 
 namespace Host
 {
@@ -36,6 +40,9 @@ namespace Host
 
         /// <summary>The one plug-in instance of this case.</summary>
         public Manager Plugin { get; set; }
+
+        /// <summary>The event aggregator handed to the plug-in; the host publishes its model changes on it.</summary>
+        public IEventAggregator Events { get; } = new EventAggregator();
 
         /// <summary>Other composite objects of the case, beside the plug-in.</summary>
         public List<IComposite> OtherPlugins { get; } = new List<IComposite>();
@@ -147,19 +154,62 @@ namespace Host
         {
             Console.WriteLine("RemoveObjects " + ownerId);
             _model.Remove(ownerId);
+            WriteModel();
         }
 
-        /// <summary>Keeps the batch as the owner's part of the model and writes the whole model as text.</summary>
+        /// <summary>Adds the batch to the model and writes the whole model as text.</summary>
         public bool Apply(Commands cmds)
         {
             Console.WriteLine("Apply " + cmds.Items.Count + " commands of " + cmds.OwnerId);
-            _model.Remove(cmds.OwnerId);
             _model.Add(cmds);
-            string text = string.Concat(_model.Batches.Select(b => b.ToText()));
-            File.WriteAllText(ModelFile, text);
-            Console.Write(text);
+            Console.Write(WriteModel());
             Console.WriteLine("Model written to " + ModelFile);
             return true;
+        }
+
+        private string WriteModel()
+        {
+            string text = string.Concat(_model.Batches.Select(b => b.ToText()));
+            File.WriteAllText(ModelFile, text);
+            return text;
+        }
+
+        /// <summary>The host's user picks an object of the model to see it in its editor.</summary>
+        public void ShowObject(ModelObject obj)
+        {
+            string element = obj.Item.Kind == CommandKind.AddNC ? "NC" : "Keyword";
+            var args = new FocusEventArgs("<" + element + "><Type>" + obj.Item.Type + "</Type></" + element + ">");
+            Console.WriteLine("Raise FocusObject " + args.ObjectXML);
+            if (FocusObject != null)
+                FocusObject(this, args);
+        }
+
+        /// <summary>The host's user sets a key of an object outside its editor.</summary>
+        public void ChangeOutside(ModelObject obj, string key, string value)
+        {
+            obj.Batch.SetKey(obj.Item.Tag, key, value);
+            WriteModel();
+            Console.WriteLine("Publish NodeChangedEvent " + obj + " " + key + "=" + value);
+            Events.GetEvent<NodeChangedEvent>().Publish(new NodeChangedEventArgs(obj.Batch.OwnerId.ToString(), OLGACaseRulesId));
+        }
+
+        /// <summary>The host's user adds a keyword under an object outside its editor; the new one has the same owner.</summary>
+        public void AddOutside(ModelObject parent, string keyword)
+        {
+            parent.Batch.AddKeyord(keyword, true, parent.Item.Tag);
+            WriteModel();
+            Console.WriteLine("Publish OmlObjectAddedEvent " + keyword + " under " + parent);
+            Events.GetEvent<OmlObjectAddedEvent>().Publish(
+                new OmlObjectAddedEventArgs(new OmlCompositeAdded(parent.Batch.OwnerId.ToString()), OLGACaseRulesId));
+        }
+
+        /// <summary>The host's user deletes an object outside its editor.</summary>
+        public void DeleteOutside(ModelObject obj)
+        {
+            obj.Batch.RemoveObject(obj.Item.Tag);
+            WriteModel();
+            Console.WriteLine("Publish NodeDeletedEvent " + obj);
+            Events.GetEvent<NodeDeletedEvent>().Publish(new NodeDeletedEventArgs(obj.Batch.OwnerId.ToString(), OLGACaseRulesId));
         }
 
         public void ClearUndoRedoBuffer()
@@ -190,32 +240,46 @@ namespace Host
 
         public void RaiseFocus()
         {
-            Console.WriteLine("Raise Focus");
-            if (Focus != null)
-                Focus(this, EventArgs.Empty);
+            Raise("Focus", Focus);
+        }
+
+        public void RaiseFocusLost()
+        {
+            Raise("FocusLost", FocusLost);
+        }
+
+        public void RaiseDestroy()
+        {
+            Raise("Destroy", Destroy);
+        }
+
+        public void RaiseCaseDocLoaded()
+        {
+            Raise("CaseDocLoadedEvent", CaseDocLoadedEvent);
         }
 
         /// <summary>The host's user switches the case's unit set.</summary>
         public void ChangeDefaultUnitSet(DefaultUnitSet_e unitSet)
         {
-            Console.WriteLine("Raise DefaultUnitSetChanged " + unitSet);
             DefaultUnitSet = unitSet;
-            if (DefaultUnitSetChanged != null)
-                DefaultUnitSetChanged(this, EventArgs.Empty);
+            Raise("DefaultUnitSetChanged " + unitSet, DefaultUnitSetChanged);
         }
 
         public void RaiseIsClosing()
         {
-            Console.WriteLine("Raise IsClosing");
-            if (IsClosing != null)
-                IsClosing(this, EventArgs.Empty);
+            Raise("IsClosing", IsClosing);
         }
 
         public void RaiseSimulationFinished()
         {
-            Console.WriteLine("Raise SimulationFinishedEvent");
-            if (SimulationFinishedEvent != null)
-                SimulationFinishedEvent(this, EventArgs.Empty);
+            Raise("SimulationFinishedEvent", SimulationFinishedEvent);
+        }
+
+        private void Raise(string name, EventHandler handler)
+        {
+            Console.WriteLine("Raise " + name);
+            if (handler != null)
+                handler(this, EventArgs.Empty);
         }
     }
 }

@@ -1,7 +1,9 @@
 // Host stand-in: the host window; shows the plug-in's UI and offers the host's commands through the plug-in's interfaces.
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using O4W;
+using OLGACustomProperty;
 
 namespace Host
 {
@@ -9,6 +11,7 @@ namespace Host
     {
         private readonly Manager _plugin;
         private readonly HostCallback _callback;
+        private bool _left;
 
         public HostForm(Manager plugin, HostCallback callback)
         {
@@ -50,6 +53,17 @@ namespace Host
                 actions.DropDownItems.Add(new ToolStripMenuItem(current.Name, current.Image, (s, e) => current.Execute()));
             }
             menu.Items.Add(actions);
+            menu.Items.Add(Menu("Host",
+                Command("Unit set SI", When(() => _callback.DefaultUnitSet != DefaultUnitSet_e.SI, () => _callback.ChangeDefaultUnitSet(DefaultUnitSet_e.SI))),
+                Command("Unit set OilField", When(() => _callback.DefaultUnitSet != DefaultUnitSet_e.OilField, () => _callback.ChangeDefaultUnitSet(DefaultUnitSet_e.OilField))),
+                Command("Show object...", When(() => true, () => Pick("Show object", null, (o, t) => _callback.ShowObject(o)))),
+                Command("Leave editor", When(() => !_left, () => Leave(true))),
+                Command("Return to editor", When(() => _left, () => Leave(false))),
+                Command("Change object outside...", When(() => true, () => Pick("Change object", "KEY=value", ChangeOutside))),
+                Command("Add object outside...", When(() => true, () => Pick("Add a keyword under", "keyword", _callback.AddOutside))),
+                Command("Delete object outside...", When(() => true, () => Pick("Delete object", null, (o, t) => _callback.DeleteOutside(o)))),
+                Command("Case loaded", When(() => true, _callback.RaiseCaseDocLoaded)),
+                Command("Delete editor object", When(() => true, DeleteEditor))));
 
             var ui = _plugin.PluginUI;
             ui.Dock = DockStyle.Fill;
@@ -82,6 +96,59 @@ namespace Host
         {
             _callback.RaiseSimulationFinished();
             return false;
+        }
+
+        /// <summary>The host's user goes to another part of the case (FocusLost), or comes back (Focus).</summary>
+        private void Leave(bool left)
+        {
+            _left = left;
+            if (left)
+                _callback.RaiseFocusLost();
+            _plugin.PluginUI.Visible = !left;
+            if (!left)
+                _callback.RaiseFocus();
+        }
+
+        private void ChangeOutside(ModelObject obj, string keyValue)
+        {
+            string[] parts = keyValue.Split(new[] { '=' }, 2);
+            _callback.ChangeOutside(obj, parts[0].Trim(), parts.Length > 1 ? parts[1].Trim() : string.Empty);
+        }
+
+        /// <summary>The host deletes the editor object from the case; this window shows nothing else, so it closes.</summary>
+        private void DeleteEditor()
+        {
+            _callback.RaiseDestroy();
+            Close();
+        }
+
+        /// <summary>Asks for an object of the model (and a text when prompt is given), then runs done with them.</summary>
+        private void Pick(string title, string prompt, Action<ModelObject, string> done)
+        {
+            using (var form = new Form { Text = title, Width = 500, Height = 500, StartPosition = FormStartPosition.CenterParent })
+            {
+                var list = new ListBox { Dock = DockStyle.Fill };
+                list.Items.AddRange(_callback.Model.Objects().ToArray());
+                var text = new TextBox { Dock = DockStyle.Bottom, Visible = prompt != null };
+                var ok = new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
+                var cancel = new Button { Text = "Cancel", Dock = DockStyle.Bottom, DialogResult = DialogResult.Cancel };
+                form.Controls.AddRange(new Control[] { list, new Label { Text = prompt, Dock = DockStyle.Bottom, Visible = prompt != null }, text, ok, cancel });
+                form.AcceptButton = ok;
+                form.CancelButton = cancel;
+                if (form.ShowDialog(this) == DialogResult.OK && list.SelectedItem != null)
+                    done((ModelObject)list.SelectedItem, text.Text);
+            }
+        }
+
+        /// <summary>A command that runs action and is enabled while enabled() holds.</summary>
+        private static Func<bool, bool> When(Func<bool> enabled, Action action)
+        {
+            return q =>
+            {
+                if (!q)
+                    action();
+                return enabled();
+            };
         }
 
         /// <summary>A top menu whose items are enabled by X(true) each time it opens.</summary>

@@ -13,6 +13,17 @@ namespace Host
     {
         private readonly List<Commands> _batches = new List<Commands>();
 
+        /// <summary>A new host case: the OPTIONS keyword every host case has, owned by the host (an empty id).</summary>
+        public HostModel()
+        {
+            var options = new Commands(Guid.Empty);
+            string tag = options.AddKeyord("OPTIONS", false, StaticInstanceId_e.UngroupedFix);
+            options.SetKey(tag, "STEADYSTATE", "ON");
+            options.SetKey(tag, "DRILLING", "OFF");
+            options.SetKey(tag, "COMPOSITIONAL", "OFF");
+            _batches.Add(options);
+        }
+
         public IEnumerable<Commands> Batches
         {
             get { return _batches; }
@@ -26,6 +37,15 @@ namespace Host
         public void Remove(Guid ownerId)
         {
             _batches.RemoveAll(b => b.OwnerId == ownerId);
+        }
+
+        /// <summary>The keywords and network components of the model, in the order they were added.</summary>
+        public List<ModelObject> Objects()
+        {
+            return _batches.SelectMany(b => b.Items
+                    .Where(i => i.Kind == CommandKind.AddKeyword || i.Kind == CommandKind.AddNC)
+                    .Select(i => new ModelObject(b, i, (i.Type + " " + GetLabel(i.Tag)).Trim())))
+                .ToList();
         }
 
         public IOlgaDataReader Create(IRulesIdProvider owner, UnitConverter converter)
@@ -103,6 +123,29 @@ namespace Host
         private static bool SameName(string a, string b)
         {
             return a != null && string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+        }
+    }
+
+    /// <summary>One keyword or network component of the model: the batch that added it and its add command.</summary>
+    public class ModelObject
+    {
+        private readonly string _text;
+
+        public ModelObject(Commands batch, CommandItem item, string text)
+        {
+            Batch = batch;
+            Item = item;
+            _text = text;
+        }
+
+        public Commands Batch { get; }
+
+        public CommandItem Item { get; }
+
+        /// <summary>"TYPE label", e.g. NODE Well1_TH_MD_0m.</summary>
+        public override string ToString()
+        {
+            return _text;
         }
     }
 }

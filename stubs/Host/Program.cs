@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using O4W;
-using Prism.Events;
 
 namespace Host
 {
@@ -47,7 +46,7 @@ namespace Host
         {
             var model = new HostModel();
             callback = new HostCallback(caseFolder, model);
-            var manager = new Manager(new EventAggregator(), model, new HostDirectoryUtils(),
+            var manager = new Manager(callback.Events, model, new HostDirectoryUtils(),
                 new HostEnvironment(callback.UserAppDataPath));
             callback.Plugin = manager;
 

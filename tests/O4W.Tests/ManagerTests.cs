@@ -1,6 +1,10 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using Dml;
+using OLGACustomProperty;
 using Xunit;
 
 namespace O4W.Tests
@@ -52,7 +56,55 @@ namespace O4W.Tests
 
                 var model = File.ReadAllText(host.Callback.ModelFile);
                 Assert.Contains("NC FLOWPATH LABEL=Well1_Tubing", model);
-                Assert.Single(Regex.Matches(model, "^OWNER ", RegexOptions.Multiline));
+                // The host keeps each applied batch; only the plug-in's RemoveObjects drops the first.
+                Assert.Single(Regex.Matches(model, "^OWNER " + host.Manager.InstanceID, RegexOptions.Multiline));
+                // The host case's OPTIONS give the well's model a real COMPOSITIONAL setting.
+                Assert.Contains("COMPOSITIONAL=OFF", model);
+            }
+        }
+
+        private static IEnumerable<Control> Within(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Within(c)));
+        }
+
+        [Fact]
+        public void TheHostsUnitSetSwitchReachesThePagesAndTheNextModel()
+        {
+            using (var host = new TestHost())
+            using (var form = new Form { Width = 1400, Height = 900 })
+            {
+                form.Controls.Add(host.Manager.PluginUI);
+                form.Show();
+                host.Manager.ControlHandler.Navigate("NODE");
+
+                host.Callback.ChangeDefaultUnitSet(DefaultUnitSet_e.OilField);
+
+                var grid = Within(host.Manager.ControlHandler.SelectedControl).OfType<DataGridView>().First(g => g.Columns.Contains("PressureColumn"));
+                Assert.Contains("psia", grid.Columns["PressureColumn"].HeaderText);
+                Assert.True(host.Manager.OlgaModelGenerator.Apply(false));
+                var model = File.ReadAllText(host.Callback.ModelFile);
+                Assert.Matches(@"PRESSURE=[-0-9.E]+ psia", model);
+                Assert.Matches(@"TEMPERATURE=[-0-9.E]+ F,", model);
+                Assert.Matches(@"XEND=[-0-9.E]+ ft,", model);
+            }
+        }
+
+        [Fact]
+        public void AnObjectTheHostShowsOpensItsPage()
+        {
+            using (var host = new TestHost())
+            using (var form = new Form { Width = 1400, Height = 900 })
+            {
+                form.Controls.Add(host.Manager.PluginUI);
+                form.Show();
+                Assert.True(host.Manager.OlgaModelGenerator.Apply(false));
+                var objects = host.Callback.Model.Objects();
+
+                host.Callback.ShowObject(objects.Single(o => o.ToString() == "NODE Well1_TH_MD_0m"));
+                Assert.IsType<BCContainerUserControl>(host.Manager.ControlHandler.SelectedControl);
+                host.Callback.ShowObject(objects.Single(o => o.ToString() == "RESERVOIRCONTACT Well1_Reservoir"));
+                Assert.IsType<ReserviorUserControl>(host.Manager.ControlHandler.SelectedControl);
             }
         }
 

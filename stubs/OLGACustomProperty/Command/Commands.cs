@@ -146,6 +146,18 @@ namespace OLGACustomProperty.Command
             Add(CommandKind.SetOutputVariables, tag, key, vars, null);
         }
 
+        /// <summary>For the host stand-in: deletes an object, the objects under it and every command on or to them.</summary>
+        public void RemoveObject(string tag)
+        {
+            var tags = new HashSet<string> { tag };
+            foreach (var item in _items)
+            {
+                if (item.ParentTag != null && tags.Contains(item.ParentTag))
+                    tags.Add(item.Tag);
+            }
+            _items.RemoveAll(i => tags.Contains(i.Tag) || (i.Kind == CommandKind.FlowConnect && tags.Contains(i.Values[0])));
+        }
+
         /// <summary>
         /// The batch as readable text: one line per added keyword or NC (indented under its parent)
         /// with its keys, values and units, then one line per connection and per command on an
