@@ -127,7 +127,8 @@ namespace Host
         {
             using (var form = new Form { Text = title, Width = 500, Height = 500, StartPosition = FormStartPosition.CenterParent })
             {
-                var list = new ListBox { Dock = DockStyle.Fill };
+                // Rows taller than the font: Mono's list box otherwise cuts off the underscores of the labels.
+                var list = new ListBox { Dock = DockStyle.Fill, ItemHeight = 18 };
                 list.Items.AddRange(_callback.Model.Objects().ToArray());
                 var text = new TextBox { Dock = DockStyle.Bottom, Visible = prompt != null };
                 var ok = new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };

@@ -11,12 +11,17 @@
 //   VAR PT\WELLHEAD\\\Pressure\PT:POSITION:WELLHEAD\bara\Pa\POSITION
 //   0 100.5
 //   3600 101.2
-// Example profile file (a branch variable: <branch> is the flow path, "<well>_TUBING"/"_ANNULUS"/"_WELLBORE" for the plot page, and it needs a <pipe>):
-//   VAR PT\Well1_TUBING\PIPE-1\\Pressure\PT:BRANCH:Well1_TUBING\bara\Pa\BOUNDARY
+// Example profile file (a branch variable: <posType> BRANCH, so the plot page files it under "Profile Plot Variables";
+// <branch> is the flow path, "<well>_TUBING"/"_ANNULUS"/"_WELLBORE" for the plot page, and it needs a <pipe>):
+//   VAR PT\Well1_TUBING\PIPE-1\\Pressure\PT:BRANCH:Well1_TUBING\bara\Pa\BRANCH
 //   TIME 0
 //   0 250 0
 //   2000 110 2050
-// The profile time values are the TIME values of the profile file, in order of first appearance.
+//   TIME 3600
+//   0 240 0
+//   2000 105 2050
+// The profile time values are the TIME values of the profile file, in order of first appearance; the plot page draws
+// profiles only when there are at least two.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

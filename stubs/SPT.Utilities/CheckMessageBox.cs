@@ -52,13 +52,11 @@ namespace SPT.Utilities.Dialog
                     Dock = DockStyle.Fill,
                     WrapContents = false
                 };
-                layout.Controls.Add(new Label
-                {
-                    Text = text ?? string.Empty,
-                    AutoSize = true,
-                    MaximumSize = new Size(420, 0),
-                    Margin = new Padding(0, 0, 0, 12)
-                });
+                var label = new Label { Text = text ?? string.Empty, Margin = new Padding(0, 0, 0, 12) };
+                // Sized from the wrapped text: under Mono an auto-sized label's preferred size ignores MaximumSize,
+                // so the dialog came out one wrapped line too short and cut off the buttons.
+                label.Size = TextRenderer.MeasureText(label.Text, label.Font, new Size(420, 0), TextFormatFlags.WordBreak);
+                layout.Controls.Add(label);
                 _checkBox = new CheckBox { Text = checkBoxText ?? string.Empty, AutoSize = true };
                 layout.Controls.Add(_checkBox);
 
