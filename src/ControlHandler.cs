@@ -199,6 +199,7 @@ namespace O4W
         /// </summary>
         public static void SetCommonProperties(DataGridView grid)
         {
+            DataGridViewExtensions.DataGridViewCellContextMenuHelper.ShowCellContextMenuUnderMono(grid);
             grid.AutoGenerateColumns = false;
             grid.AllowUserToDeleteRows = false;
             grid.AllowUserToResizeRows = false;

@@ -261,5 +261,32 @@ namespace O4W.Tests
             Assert.Equal(SourceInflowInputOptionTypeDef.SIFProporties, source.FlowrateFractionOption);
             Assert.Equal("kg/s", units.GetSelectedUnit(O4WConversionToken.MassFlowUnitToken));
         }
+
+        [Fact]
+        public void PressureHeaderMenuChangesTheColumnUnitAndTheModelKeepsThePressure()
+        {
+            using (var host = new TestHost())
+            using (var form = new Form { Width = 1400, Height = 900 })
+            {
+                form.Controls.Add(host.Manager.PluginUI);
+                host.Manager.PluginUI.Dock = DockStyle.Fill;
+                form.Show();
+                host.Manager.ControlHandler.Navigate("NODE");
+                var tubingTab = TestModel.Field(host.Manager.ControlHandler.SelectedControl, "_firstTubingBcUserControl");
+                var grid = (DataGridView)TestModel.Field(tubingTab, "bcTimeSeriesDataGridView");
+                var column = grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == "Pressure");
+                Assert.Equal("Pressure [bara]", column.HeaderText);
+
+                GridMouse.RightClickAndPick(grid, column.Index, -1, "Pressure unit", "psia");
+
+                var psia = 20e5 / PaPerPsi;
+                Assert.Equal("Pressure [psia]", column.HeaderText);
+                Assert.Equal(psia, System.Convert.ToDouble(grid.Rows[0].Cells[column.Index].Value), 6);
+                Assert.True(host.Manager.OlgaModelGenerator.Apply(false));
+                var node = System.IO.File.ReadAllLines(host.Callback.ModelFile).Single(l => l.Contains("LABEL=Well1_TH_"));
+                var pressure = System.Text.RegularExpressions.Regex.Match(node, @"PRESSURE=([\d.]+) psia").Groups[1].Value;
+                Assert.Equal(psia, double.Parse(pressure, CultureInfo.InvariantCulture), 6);
+            }
+        }
     }
 }

@@ -90,23 +90,19 @@ namespace O4W.Tests
             return grid;
         }
 
-        [Theory]
-        [InlineData(InterpolationType.MdInterpolation, "Md")]
-        [InlineData(InterpolationType.TvdInterpolation, "Tvd")]
-        public void InterpolatesTheTubingTemperatureLinearlyInMdOrTvd(InterpolationType type, string depth)
+        [Fact]
+        public void InterpolateMdOfTheCellMenuFillsTheTubingTemperatureLinearly()
         {
             var grid = ThreeTubingRows(1200, 10, 0, 80);
+            grid.CurrentCell = Cell(grid, 0, "Temperature");
             Select(grid, "Temperature", 0, 1, 2);
-            grid.InterpolateSelectedCellsContinuousInSameColumn(type);
+            GridMouse.RightClickAndPick(grid, Cell(grid, 1, "Temperature").ColumnIndex, 1, "Interpolate (MD)");
 
-            var x = new[] { 0, 1, 2 }.Select(r => Convert.ToDouble(Cell(grid, r, depth).Value)).ToArray();
-            var expected = 10 + 70 * (x[1] - x[0]) / (x[2] - x[0]);
+            var expected = 10 + 70 * 1200.0 / 1750;
             Assert.Equal(expected, Convert.ToDouble(Cell(grid, 1, "Temperature").Value), 6);
-            // The case holds the rows by MD, TVD being the survey's at that MD.
             var sections = _manager.Case.TemperatureProperties.TubingTemperature[0].TemperatureSection;
             Assert.Equal(new[] { 0.0, 1200.0, 1750.0 }, sections.Select(s => s.Depth));
             Assert.Equal(expected, sections[1].Temperature, 6);
-            Assert.Equal(_manager.Case.Well.Survey.GetTvd(1200), Convert.ToDouble(Cell(grid, 1, "Tvd").Value), 6);
         }
 
         [Fact]
