@@ -245,6 +245,7 @@ namespace O4W
         /// </summary>
         public static void SetCommonProperties(DataGridView grid)
         {
+            DataGridViewExtensions.DataGridViewCellContextMenuHelper.ShowCellContextMenuUnderMono(grid);
             grid.AutoGenerateColumns = false;
             // No new-row line: Mono's grid adds an item as soon as the line is entered and fails
             // when it is committed; rows are added with InsertRow.
