@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using O4W.Properties;
 
@@ -87,23 +88,33 @@ namespace O4W
                 TabControlContainer.TabControl.SelectedTab = tabPage;
         }
 
+        /// <summary>
+        /// Mono does not implement ContainerControl.Validate: the focused control gets the Validating
+        /// event that commits its pending edit (bindings and handlers) as Validate does on Windows.
+        /// </summary>
         public static void ForceControlValidate(ContainerControl control)
         {
-            if (control != null)
-                control.Validate();
+            var focused = ActiveLeaf(control);
+            if (focused != null)
+                typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(focused, new object[] { new CancelEventArgs() });
+        }
+
+        private static Control ActiveLeaf(Control control)
+        {
+            var container = control as ContainerControl;
+            while (container != null && container.ActiveControl != null)
+            {
+                control = container.ActiveControl;
+                container = control as ContainerControl;
+            }
+            return control;
         }
 
         private Control FocusedControl
         {
             get
             {
-                Control control = SelectedControl;
-                var container = control as ContainerControl;
-                while (container != null && container.ActiveControl != null)
-                {
-                    control = container.ActiveControl;
-                    container = control as ContainerControl;
-                }
+                Control control = ActiveLeaf(SelectedControl);
                 var grid = control as DataGridView ?? (control != null ? control.Parent as DataGridView : null);
                 return grid != null && grid.EditingControl == null ? grid : control;
             }

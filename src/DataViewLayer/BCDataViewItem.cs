@@ -172,11 +172,11 @@ namespace O4W.DataViewLayer
 
         /// <summary>
         /// A stored tag that no PVT file defines stays selectable, so showing the page does not
-        /// clear it.
+        /// clear it; an empty one too, so the combo box has it selected and never writes back none.
         /// </summary>
         private static IList<string> WithCurrent(List<string> tags, string current)
         {
-            if (!string.IsNullOrEmpty(current) && !tags.Contains(current))
+            if (current != null && !tags.Contains(current))
             {
                 tags.Add(current);
             }

@@ -98,10 +98,10 @@ namespace O4W.DataViewLayer
             get { return !IsDualTubingEnabled; }
         }
 
-        /// <summary>Without flow in the annulus and with the tubing down to the total depth, no flow path uses the annulus values.</summary>
+        /// <summary>Without flow in the annulus the model has only tubing flow paths, and no flow path uses the annulus values.</summary>
         public bool HideCasingInitialConditions
         {
-            get { return !FlowInAnnulus && !Scientific.IsGreater(_case.Well.TotalDepth, _case.Well.MaxTubingBottomDepth); }
+            get { return !FlowInAnnulus; }
         }
 
         public bool ShowChart

@@ -10,7 +10,8 @@ namespace O4W.DataViewLayer
     /// <summary>
     /// The initial conditions of one flow path (the annulus or a tubing string) as grid rows by MD.
     /// The rows are read from the case's lists (the union of their depths, values interpolated
-    /// linearly in MD between entries) and, after every edit, written back as one entry per row.
+    /// linearly in MD between entries) and, after a reload and every edit, written back as one entry
+    /// per row, so the model gets what the page shows.
     /// The first and last rows sit at the top and bottom of the flow path.
     /// </summary>
     public abstract class InitialConditionProfileDataView<TItem> : DataViewBase, IUnitTokenResolver, IInitialConditionItemOwner
@@ -133,6 +134,7 @@ namespace O4W.DataViewLayer
                 _items.Add(item);
             }
             _items.RaiseListChangedEvents = true;
+            WriteBack();
             ClearUndo();
             _items.ResetBindings();
         }

@@ -100,8 +100,10 @@ namespace O4W.DataViewLayer
                 _tubular.YieldStress = value.YieldStress;
                 _tubular.Namespace = value.Namespace;
                 _tubular.Thermophysical = value.Thermophysical != null ? value.Thermophysical.Clone() : new ThermophysicalProperties();
-                // An empty name tells the list and the grid that every value of the row changed.
-                OnPropertyChanged(string.Empty);
+                // Each shown value is named: an empty name would reset the whole list, and Mono's grid
+                // then keeps an open editor on a cell no longer in the grid.
+                foreach (var name in new[] { "TubularComponentName", "InnerDiameter", "OuterDiameter", "Density", "HeatCapacity", "Conductivity" })
+                    OnPropertyChanged(name);
             }
         }
 

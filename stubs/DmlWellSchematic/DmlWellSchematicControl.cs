@@ -85,6 +85,10 @@ namespace DmlWellSchematic
                 if (well != null)
                 {
                     Hook(well.Tubing);
+                    foreach (var tubing in well.Tubing)
+                    {
+                        Hook(tubing.Tubular);
+                    }
                     Hook(well.WellboreGeometry.WellboreSection);
                     Hook(well.Equipment.ProductionEquipment);
                     Hook(well.Case.Geology.ReservoirInflow);
@@ -236,8 +240,13 @@ namespace DmlWellSchematic
             _hookedLists.Clear();
         }
 
+        /// <summary>Redraws; a change of the strings hooks their sections anew.</summary>
         private void OnListChanged(object sender, ListChangedEventArgs e)
         {
+            if (Well != null && sender == Well.Tubing)
+            {
+                Project = _project;
+            }
             Invalidate();
         }
 

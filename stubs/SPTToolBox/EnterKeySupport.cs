@@ -40,7 +40,8 @@ namespace SPTToolBox
 
         private static void OnKeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode != Keys.Enter || e.Modifiers != Keys.None)
+            // A key the control's own handler has taken is left to it.
+            if (e.Handled || e.KeyCode != Keys.Enter || e.Modifiers != Keys.None)
             {
                 return;
             }

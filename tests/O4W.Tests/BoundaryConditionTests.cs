@@ -199,6 +199,26 @@ namespace O4W.Tests
             }
         }
 
+        [Fact]
+        public void TheWindowClosesAfterThePageWasShownWithNoFluidChosen()
+        {
+            using (var host = new TestHost())
+            using (var form = new Form())
+            {
+                var closed = false;
+                form.FormClosed += (s, e) => closed = true;
+                form.Controls.Add(host.Manager.PluginUI);
+                form.Show();
+                host.Manager.ControlHandler.Navigate("NODE");
+                Application.DoEvents();
+
+                form.Close();
+
+                Assert.True(closed);
+                Assert.Equal(string.Empty, host.Manager.Case.Production.ProductionBoundaryCondition[0].FluidTag);
+            }
+        }
+
         private static SourceInflow TwoRowSource()
         {
             var source = new SourceInflow { Name = "S1", Depth = 1500 };

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Dml;
 using O4W.DataViewLayer;
@@ -22,8 +23,8 @@ namespace O4W.Tests
             return (CaseDefDataView)TestModel.Field(page, "_dataView");
         }
 
-        /// <summary>Answers the next modal message box (e.g. Manager's "Overwrite existing well input?") with OK.</summary>
-        private static Timer ConfirmNextMessageBox()
+        /// <summary>Answers the next modal message box (e.g. Manager's "Overwrite existing well input?") with OK or the given answer.</summary>
+        private static Timer ConfirmNextMessageBox(DialogResult answer = DialogResult.OK)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
@@ -32,7 +33,7 @@ namespace O4W.Tests
                 if (box != null)
                 {
                     timer.Stop();
-                    box.DialogResult = DialogResult.OK;
+                    box.DialogResult = answer;
                 }
             };
             timer.Start();
@@ -90,6 +91,49 @@ namespace O4W.Tests
                 view.Undo();
                 view.Undo();
                 Assert.Equal("Well1", host.Manager.Label);
+            }
+        }
+
+        /// <summary>The started program showing the Case definition page, with the focus in one of its text boxes.</summary>
+        private static TextBox ShowPageWithFocusIn(TestHost host, Form form, string textBox)
+        {
+            form.Controls.Add(host.Manager.PluginUI);
+            form.Show();
+            host.Manager.ControlHandler.Navigate("OPTIONS");
+            var page = (ContainerControl)host.Manager.ControlHandler.SelectedControl;
+            page.ActiveControl = (TextBox)TestModel.Field(page, textBox);
+            return (TextBox)page.ActiveControl;
+        }
+
+        [Fact]
+        public void VerifyCommitsTheEditStillInTheWellBox()
+        {
+            using (var host = new TestHost())
+            using (var form = new Form())
+            {
+                ShowPageWithFocusIn(host, form, "_wellTextBox").AppendText("X");
+                using (ConfirmNextMessageBox(DialogResult.Yes))
+                    host.Manager.Verify(false);
+
+                Assert.Contains("NC FLOWPATH LABEL=Well1X_Tubing", File.ReadAllText(host.Callback.ModelFile));
+            }
+        }
+
+        [Fact]
+        public void EnterInTheInformationBoxStartsASecondLine()
+        {
+            using (var host = new TestHost())
+            using (var form = new Form())
+            {
+                var box = ShowPageWithFocusIn(host, form, "informationTextBox");
+                box.AppendText("line one");
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new KeyEventArgs(Keys.Enter) });
+                ((TextBox)((ContainerControl)host.Manager.ControlHandler.SelectedControl).ActiveControl).AppendText("line two");
+                host.Manager.FileSave(false);
+
+                var saved = Project.FromXml(File.ReadAllText(host.Callback.WellFile), null).Case[0].CaseDescription;
+                Assert.Equal("line one" + Environment.NewLine + "line two", saved.Description);
+                Assert.Equal(string.Empty, saved.CreatorName);
             }
         }
 

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Dml;
 using O4W.DataViewLayer;
@@ -157,6 +159,34 @@ namespace O4W.Tests
 
             Conversion.UseSteadyStateCalc = true;
             Assert.DoesNotContain(grid.Columns.Cast<DataGridViewColumn>(), c => c.Visible);
+        }
+
+        [Fact]
+        public void UneditedRowsReachTheModelAsThePageShowsThem()
+        {
+            var grid = TubingGrid;
+            Assert.True(_manager.OlgaModelGenerator.Apply(false));
+
+            var model = File.ReadAllText(_host.Callback.ModelFile);
+            var tubing = Regex.Match(model.Substring(model.IndexOf("FLOWPATH LABEL=Well1_Tubing")), "INITIALCONDITIONS (.*)").Groups[1].Value;
+            Func<string, double[]> values = key => Regex.Match(tubing, key + @"=\(([^)]*)\)").Groups[1].Value
+                .Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+            Assert.NotEmpty(values("PRESSURE"));
+            Assert.All(values("PRESSURE"), p => Assert.Equal(Convert.ToDouble(Cell(grid, 0, "Pressure").Value), p, 6));
+            Assert.NotEmpty(values("TEMPERATURE"));
+            Assert.All(values("TEMPERATURE"), t => Assert.InRange(t, Convert.ToDouble(Cell(grid, 0, "Temperature").Value), Convert.ToDouble(Cell(grid, 1, "Temperature").Value)));
+        }
+
+        [Fact]
+        public void CasingRowsAreHiddenWhenTheModelHasNoAnnulusFlowPath()
+        {
+            var view = (InitialConditionDataView)((BindingSource)TestModel.Field(_page, "_dataViewBindingSource")).DataSource;
+            Conversion.FlowInAnnulus = false;
+            _manager.Case.Well.WellboreGeometry.AnnulusFluid.Add(new AnnulusFluid { BottomDepth = 1750 });
+
+            Assert.True(_manager.OlgaModelGenerator.Apply(false));
+            Assert.DoesNotContain("FLOWPATH LABEL=Well1_Annulus", File.ReadAllText(_host.Callback.ModelFile));
+            Assert.True(view.HideCasingInitialConditions);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Dml;
@@ -160,6 +161,42 @@ namespace O4W.Tests
                 Assert.NotSame(original, sections[0]);
                 Assert.Single(item.TubularItems);
                 Assert.Equal("250 m", item.TotalTubingLength);
+            }
+        }
+
+        [Fact]
+        public void AComponentPickedIntoTheNameCellBeingEditedKeepsItsName()
+        {
+            using (var host = new TestHost())
+            using (var form = new Form { Width = 1400, Height = 900 })
+            {
+                form.Controls.Add(host.Manager.PluginUI);
+                form.Show();
+                host.Manager.ControlHandler.Navigate("ANNULUS");
+                var strings = TestModel.Field(host.Manager.ControlHandler.SelectedControl, "_firstTubingStringUserControl");
+                var grid = (DataGridView)TestModel.Field(strings, "_tubularDataGridView");
+                grid.CurrentCell = grid.Rows[0].Cells["TubularComponentName"];
+                grid.BeginEdit(false);
+                // The library dialog: the user picks the component and presses OK.
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<FilterControlLibrary.StringFilterForm>().SingleOrDefault();
+                    if (dialog == null)
+                        return;
+                    timer.Stop();
+                    dialog.Controls.OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "5 1/2in tubing").Selected = true;
+                    dialog.DialogResult = DialogResult.OK;
+                };
+                timer.Start();
+                grid.EditingControl.Controls.OfType<Button>().Single().PerformClick();
+                timer.Dispose();
+                grid.EndEdit();
+                host.Manager.FileSave(false);
+
+                Assert.Equal("5 1/2in tubing", Project.FromXml(File.ReadAllText(host.Callback.WellFile), null).Case[0].Well.Tubing[0].Tubular[0].Name);
+                Assert.True(host.Manager.OlgaModelGenerator.Apply(false));
+                Assert.Contains("MATERIAL=\"Well1_5 1/2in tubing\"", File.ReadAllText(host.Callback.ModelFile));
             }
         }
 
