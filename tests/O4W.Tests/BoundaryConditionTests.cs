@@ -263,6 +263,23 @@ namespace O4W.Tests
             }
         }
 
+        [Fact]
+        public void TheWindowClosesAfterThePageWasShownWithNoFluidChosen()
+        {
+            using (var host = new TestHost())
+            {
+                host.ShowPage("NODE");
+                var closed = false;
+                host.Form.FormClosed += (s, e) => closed = true;
+                Application.DoEvents();
+
+                host.Form.Close();
+
+                Assert.True(closed);
+                Assert.Equal(string.Empty, host.Manager.Case.Production.ProductionBoundaryCondition[0].FluidTag);
+            }
+        }
+
         private static SourceInflow TwoRowSource()
         {
             var source = new SourceInflow { Name = "S1", Depth = 1500 };
