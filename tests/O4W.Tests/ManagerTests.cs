@@ -72,15 +72,12 @@ namespace O4W.Tests
         public void TheHostsUnitSetSwitchReachesThePagesAndTheNextModel()
         {
             using (var host = new TestHost())
-            using (var form = new Form { Width = 1400, Height = 900 })
             {
-                form.Controls.Add(host.Manager.PluginUI);
-                form.Show();
-                host.Manager.ControlHandler.Navigate("NODE");
+                var page = host.ShowPage("NODE");
 
                 host.Callback.ChangeDefaultUnitSet(DefaultUnitSet_e.OilField);
 
-                var grid = Within(host.Manager.ControlHandler.SelectedControl).OfType<DataGridView>().First(g => g.Columns.Contains("PressureColumn"));
+                var grid = Within(page).OfType<DataGridView>().First(g => g.Columns.Contains("PressureColumn"));
                 Assert.Contains("psia", grid.Columns["PressureColumn"].HeaderText);
                 Assert.True(host.Manager.OlgaModelGenerator.Apply(false));
                 var model = File.ReadAllText(host.Callback.ModelFile);
@@ -94,10 +91,8 @@ namespace O4W.Tests
         public void AnObjectTheHostShowsOpensItsPage()
         {
             using (var host = new TestHost())
-            using (var form = new Form { Width = 1400, Height = 900 })
             {
-                form.Controls.Add(host.Manager.PluginUI);
-                form.Show();
+                host.ShowPage("OPTIONS");
                 Assert.True(host.Manager.OlgaModelGenerator.Apply(false));
                 var objects = host.Callback.Model.Objects();
 
