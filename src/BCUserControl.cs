@@ -69,9 +69,12 @@ namespace O4W
                 // Mono drops the designer's chained DataMembers and fails when a chained list
                 // follows a new item: the lists are given directly, with no current row left.
                 bcTimeSeriesDataGridView.CurrentCell = null;
-                itemsBindingSource.DataMember = ""; itemsBindingSource.DataSource = _bcDataViewItem.Items;
-                fluidTagsBindingSource.DataMember = ""; fluidTagsBindingSource.DataSource = _bcDataViewItem.FluidTags;
-                drillingFluidTagsBindingSource.DataMember = ""; drillingFluidTagsBindingSource.DataSource = _bcDataViewItem.DrillingFluidTags;
+                itemsBindingSource.DataMember = "";
+                itemsBindingSource.DataSource = _bcDataViewItem.Items;
+                fluidTagsBindingSource.DataMember = "";
+                fluidTagsBindingSource.DataSource = _bcDataViewItem.FluidTags;
+                drillingFluidTagsBindingSource.DataMember = "";
+                drillingFluidTagsBindingSource.DataSource = _bcDataViewItem.DrillingFluidTags;
                 BcDataViewItemBindingSource.DataSource = _bcDataViewItem;
                 // Mono never binds the controls of a tab page taken out before it was shown (the
                 // second tubing tab); adding the bindings again binds them.
@@ -89,8 +92,12 @@ namespace O4W
             var bindings = new Binding[control.DataBindings.Count];
             control.DataBindings.CopyTo( bindings, 0 );
             control.DataBindings.Clear();
-            foreach ( var binding in bindings ) control.DataBindings.Add( binding );
-            foreach ( Control child in control.Controls ) AddBindingsAgain( child );
+            foreach ( var binding in bindings ) {
+                control.DataBindings.Add( binding );
+            }
+            foreach ( Control child in control.Controls ) {
+                AddBindingsAgain( child );
+            }
         }
 
         private void HookEvents()

@@ -130,7 +130,8 @@ namespace O4W
             // Mono drops the designer's chained DataMember (set before its parent had a source),
             // and its grid keeps the columns it mapped then (blank cells), so both are set again.
             itemsBindingSource.DataMember = "Items";
-            discretizationParamsDataGridView.DataSource = null; discretizationParamsDataGridView.DataSource = itemsBindingSource;
+            discretizationParamsDataGridView.DataSource = null;
+            discretizationParamsDataGridView.DataSource = itemsBindingSource;
             _wellSchematic.Project = _manager.Project;
 
             var unit = _dataView.UnitHandler.GetSelectedUnit(O4WConversionToken.LengthUnitToken);
@@ -170,7 +171,10 @@ namespace O4W
             if (_dataView != null)
             {
                 // Mono's bindings do not follow the view's property changes, so they are read again.
-                foreach (Binding binding in _dataViewBindingSource.CurrencyManager.Bindings) binding.ReadValue();
+                foreach (Binding binding in _dataViewBindingSource.CurrencyManager.Bindings)
+                {
+                    binding.ReadValue();
+                }
                 // Only IsDirty changes toggle the hint that a new preview is needed.
                 if (e.PropertyName == (_dataView.GetPropertyName(v => v.IsDirty)))
                 {

@@ -101,7 +101,8 @@ namespace O4W
             // list to another: the rows' list is set directly before the parent gets its source.
             m_bsItems.DataSource = m_data.Items;
             m_bsSourceInputData.DataSource = m_data;
-            m_bsPhase.DataMember = "PhaseNames"; m_bsMud.DataMember = "MudNames";
+            m_bsPhase.DataMember = "PhaseNames";
+            m_bsMud.DataMember = "MudNames";
             m_data.PropertyChanged += FlowRateOptionsChanged;
 
             ControlHandler.SetCommonProperties(dgFlowrate);

@@ -161,7 +161,10 @@ namespace O4W
         private void TubingDataView_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // Mono's bindings do not follow the view's property changes, so they are read again.
-            foreach (Binding binding in _tubingDataViewBindingSource.CurrencyManager.Bindings) binding.ReadValue();
+            foreach (Binding binding in _tubingDataViewBindingSource.CurrencyManager.Bindings)
+            {
+                binding.ReadValue();
+            }
             // The property name comes from an expression, so renaming the property keeps this
             // comparison valid.
             if (e.PropertyName == PropertyResolver.GetPropertyName<TubingDataView>(_tubingDataView, v => v.SelectedDmlObject))
