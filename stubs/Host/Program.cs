@@ -1,4 +1,5 @@
-// Host stand-in: starts the plug-in O4W.Manager the way the host simulator GUI does (gaps/host.md §11) and shows it in a window.
+// Host stand-in: starts the plug-in O4W.Manager as the host simulator GUI does (callback, output variables, Initialize,
+// instance id, the well file or the default well, a first Focus) and shows it in a window with the host's menus.
 using System;
 using System.IO;
 using System.Windows.Forms;
