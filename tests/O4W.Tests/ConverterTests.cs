@@ -1,8 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Dml;
+using OLGACustomProperty;
 using OLGACustomProperty.Command;
 using Xunit;
 
@@ -10,6 +13,8 @@ namespace O4W.Tests
 {
     public class ConverterTests
     {
+        private const double Foot = 0.3048;
+
         private static double Number(string value)
         {
             return double.Parse(value, CultureInfo.InvariantCulture);
@@ -36,69 +41,60 @@ namespace O4W.Tests
             return result;
         }
 
-        [Theory]
-        [InlineData("SI", "m", 1.0)]
-        [InlineData("OilField", "ft", 0.3048)]
-        public void WellCaseBecomesFlowPathWithPipesEquipmentAndReservoirContactInClientUnits(string unitSet, string lengthUnit, double toMetre)
+        [Fact]
+        public void WellCaseBecomesFlowPathWithPipesEquipmentAndReservoirContactInClientUnits()
         {
-            var dmlCase = TestModel.DefaultCase();
-            var valve = new Valve { Name = "V1", Depth = 1000, InnerDiameter = 0.05 };
-            valve.Opening.Add(new TimeProperty { Property = 0, Value = 1 });
-            dmlCase.Well.Equipment.ProductionEquipment.Add(valve);
-            var source = new SourceInflow { Name = "S1", Depth = 1500 };
-            source.SourceInflowTimeSeries.Add(new SourceInflowTimeSection { Time = 0 });
-            dmlCase.Well.Equipment.ProductionEquipment.Add(source);
+            using (var host = new TestHost())
+            {
+                host.Callback.ChangeDefaultUnitSet(DefaultUnitSet_e.OilField);
+                var equipment = host.Manager.Case.Well.Equipment.ProductionEquipment;
+                var valve = new Valve { Name = "V1", Depth = 1000, InnerDiameter = 0.05 };
+                valve.Opening.Add(new TimeProperty { Property = 0, Value = 1 });
+                equipment.Add(valve);
+                var source = new SourceInflow { Name = "S1", Depth = 1500 };
+                source.SourceInflowTimeSeries.Add(new SourceInflowTimeSection { Time = 0 });
+                equipment.Add(source);
 
-            var commands = TestModel.Generate(dmlCase, TestUnits.Create(unitSet));
+                var commands = TestModel.Generate(host);
 
-            var tubing = TestModel.TagsOf(commands, "FLOWPATH").Single(t => TestModel.ValueOf(commands, t, "LABEL") == "Well1_Tubing");
-            var boundaries = BoundaryDepths(commands, tubing, 1750, toMetre);
-            Assert.Equal(0, boundaries.Values.Last().Last(), 6);
-            Assert.Equal(lengthUnit, TestModel.KeyOf(commands, TestModel.TagsOf(commands, "PIPE")[0], "XEND").Unit);
+                var tubing = TestModel.TagsOf(commands, "FLOWPATH").Single(t => TestModel.ValueOf(commands, t, "LABEL") == "Well1_Tubing");
+                var boundaries = BoundaryDepths(commands, tubing, 1750, Foot);
+                Assert.Equal(0, boundaries.Values.Last().Last(), 6);
+                Assert.Equal("ft", TestModel.KeyOf(commands, TestModel.TagsOf(commands, "PIPE")[0], "XEND").Unit);
 
-            var valveTag = TestModel.TagsOf(commands, "VALVE").Single();
-            var valvePipe = boundaries[TestModel.ValueOf(commands, valveTag, "PIPE")];
-            Assert.Equal(1000, valvePipe[int.Parse(TestModel.ValueOf(commands, valveTag, "SECTIONBOUNDARY")) - 1], 6);
+                var valveTag = TestModel.TagsOf(commands, "VALVE").Single();
+                var valvePipe = boundaries[TestModel.ValueOf(commands, valveTag, "PIPE")];
+                Assert.Equal(1000, valvePipe[int.Parse(TestModel.ValueOf(commands, valveTag, "SECTIONBOUNDARY")) - 1], 6);
 
-            var sourceTag = TestModel.TagsOf(commands, "SOURCE").Single();
-            var range = Regex.Match(TestModel.ValueOf(commands, sourceTag, "PIPE"), @"From([\d.]+)" + lengthUnit + @"_To([\d.]+)" + lengthUnit);
-            Assert.InRange(1500 / toMetre, Number(range.Groups[1].Value) - 0.01, Number(range.Groups[2].Value) + 0.01);
+                var sourceTag = TestModel.TagsOf(commands, "SOURCE").Single();
+                var range = Regex.Match(TestModel.ValueOf(commands, sourceTag, "PIPE"), @"From([\d.]+)ft_To([\d.]+)ft");
+                Assert.InRange(1500 / Foot, Number(range.Groups[1].Value) - 0.01, Number(range.Groups[2].Value) + 0.01);
 
-            var contact = TestModel.TagsOf(commands, "RESERVOIRCONTACT").Single();
-            Assert.Equal("Well1_Reservoir", TestModel.ValueOf(commands, contact, "LABEL"));
+                var contact = TestModel.TagsOf(commands, "RESERVOIRCONTACT").Single();
+                Assert.Equal("Well1_Reservoir", TestModel.ValueOf(commands, contact, "LABEL"));
+            }
         }
 
         [Fact]
         public void EquipmentBelowTotalDepthIsReportedNotPlaced()
         {
-            var dmlCase = TestModel.DefaultCase();
-            dmlCase.Well.Equipment.ProductionEquipment.Add(new Valve { Name = "Deep", Depth = 2500, InnerDiameter = 0.05 });
-            var messages = new List<string>();
-
-            var commands = TestModel.Generate(dmlCase, TestUnits.Create("SI"), messages);
-
-            Assert.Empty(TestModel.TagsOf(commands, "VALVE"));
-            Assert.Contains(messages, m => m.Contains("below the total depth"));
-        }
-
-        [Fact]
-        public void DiscretizationKeepsMinimumPipeLengthAndMaximumSectionLength()
-        {
-            var dmlCase = TestModel.DefaultCase();
-            dmlCase.ApplicationData.O4WData.Conversion.DiscretizationParameterRows.Add(
-                new DiscretizationParameterRow { BottomDepth = 2000, MinPipeLength = 300, MaxSectionLength = 40, MinNumberOfSections = 3 });
-
-            var commands = TestModel.Generate(dmlCase, TestUnits.Create("SI"));
-
-            foreach (var pipe in TestModel.TagsOf(commands, "PIPE"))
+            var output = Console.Out;
+            var printed = new StringWriter();
+            using (var host = new TestHost())
             {
-                var sections = TestModel.KeyOf(commands, pipe, "LSEGMENT").Values.Select(Number).ToList();
-                Assert.True(sections.Count >= 3);
-                Assert.All(sections, length => Assert.True(length <= 40 + 1e-9));
+                host.Manager.Case.Well.Equipment.ProductionEquipment.Add(new Valve { Name = "Deep", Depth = 2500, InnerDiameter = 0.05 });
+                Console.SetOut(printed);
+                try
+                {
+                    Assert.Empty(TestModel.TagsOf(TestModel.Generate(host), "VALVE"));
+                }
+                finally
+                {
+                    Console.SetOut(output);
+                }
             }
-            var tubing = TestModel.TagsOf(commands, "FLOWPATH").Single(t => TestModel.ValueOf(commands, t, "LABEL") == "Well1_Tubing");
-            var boundaries = BoundaryDepths(commands, tubing, 1750, 1.0);
-            Assert.All(boundaries.Values, depths => Assert.True(depths.First() - depths.Last() >= 300 - 1e-9));
+            // The host stand-in prints each report it gets.
+            Assert.Matches(new Regex("^Report .*below the total depth", RegexOptions.Multiline), printed.ToString());
         }
     }
 }

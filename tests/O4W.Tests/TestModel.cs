@@ -40,6 +40,15 @@ namespace O4W.Tests
         }
 
         /// <summary>
+        /// Generates the model as the host's Verify does and returns the batch the host kept for the plug-in.
+        /// </summary>
+        public static Commands Generate(TestHost host)
+        {
+            Xunit.Assert.True(host.Manager.OlgaModelGenerator.Apply(false));
+            return host.Callback.Model.Batches.Single(b => b.OwnerId == host.Manager.InstanceID);
+        }
+
+        /// <summary>
         /// The tags of the keywords or network components of a type, in creation order.
         /// </summary>
         public static List<string> TagsOf(Commands commands, string type)
