@@ -1,8 +1,10 @@
+using System;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using Dml;
 using O4W.DataViewLayer;
+using OLGACustomProperty;
 using OLGACustomProperty.Command;
 using SPTToolBox.DataViewLayer;
 using UnitConversion;
@@ -10,14 +12,22 @@ using Xunit;
 
 namespace O4W.Tests
 {
-    public class BoundaryConditionTests
+    public class BoundaryConditionTests : IDisposable
     {
         private const double PaPerPsi = 6894.757293168;
 
-        private static BCDataView LoadView(Case dmlCase, IUnitHandler units)
+        private readonly TestHost _host = new TestHost();
+
+        public void Dispose()
         {
-            var view = new BCDataView(dmlCase, dmlCase.Production);
-            view.Load(units);
+            _host.Dispose();
+        }
+
+        /// <summary>A data view of the started plug-in's case in its units, as the page makes it.</summary>
+        private BCDataView LoadView()
+        {
+            var view = new BCDataView(_host.Manager.Case, _host.Manager.Case.Production);
+            view.Load(_host.Manager.UnitHandler);
             return view;
         }
 
@@ -47,9 +57,9 @@ namespace O4W.Tests
         [InlineData("UseNoBoundary", null)]
         public void EachNodeTypeOfTheAnnulusTabGivesItsNodeInTheModel(string radioButton, string nodeType)
         {
-            var dmlCase = TestModel.DefaultCase();
-            var units = TestUnits.Create("OilField");
-            var item = LoadView(dmlCase, units).AnnulusBcDataViewItem;
+            _host.Callback.ChangeDefaultUnitSet(DefaultUnitSet_e.OilField);
+            var dmlCase = _host.Manager.Case;
+            var item = LoadView().AnnulusBcDataViewItem;
             // The tab starts on a pressure boundary; go elsewhere first so every case is a change.
             item.UseClosedBoundary = radioButton != "UseClosedBoundary";
             item.UseConnectionPoint = radioButton == "UseClosedBoundary";
@@ -66,7 +76,7 @@ namespace O4W.Tests
             Assert.Equal(new[] { 1000 * PaPerPsi, 1500 * PaPerPsi },
                 dmlCase.Production.AnnulusBoundaryCondition.BoundaryConditionTimeSerie.Select(t => t.Pressure), new ToleranceComparer(1e-3));
 
-            var commands = TestModel.Generate(dmlCase, units);
+            var commands = TestModel.Generate(_host);
             var node = NodeTag(commands, "Well1_CH_");
             if (nodeType == null)
             {
@@ -97,10 +107,9 @@ namespace O4W.Tests
         public void FractionAndDrillingFluidChoicesDecideTheNodeKeys(bool totalFractions, bool caseDrillingFluid, bool boundaryDrillingFluid,
             string writtenKey, string clearedKey)
         {
-            var dmlCase = TestModel.DefaultCase();
-            var units = TestUnits.Create("SI");
+            var dmlCase = _host.Manager.Case;
             dmlCase.ApplicationData.O4WData.Conversion.UseDrillingFluid = caseDrillingFluid;
-            var item = LoadView(dmlCase, units).ProductionBcDataViewItems[0];
+            var item = LoadView().ProductionBcDataViewItems[0];
             item.UseTotalFractions = totalFractions;
             item.DontUseTotalFractions = !totalFractions;
             item.UseDrillingFluid = boundaryDrillingFluid;
@@ -108,7 +117,7 @@ namespace O4W.Tests
             Assert.Equal(caseDrillingFluid, item.UseDrillingFluidVisible);
             Assert.Equal(!boundaryDrillingFluid, item.NotUseDrillingFluid);
 
-            var commands = TestModel.Generate(dmlCase, units);
+            var commands = TestModel.Generate(_host);
             var node = NodeTag(commands, "Well1_TH_");
             Assert.Equal(CommandKind.SetKey, TestModel.KeyOf(commands, node, writtenKey).Kind);
             Assert.Contains(commands.Items, i => i.Tag == node && i.Kind == CommandKind.ClearKey && i.Key == clearedKey);
@@ -118,9 +127,9 @@ namespace O4W.Tests
         [Fact]
         public void UndoAndRedoWalkTheGridEditsBackAndForthInTheCase()
         {
-            var dmlCase = TestModel.DefaultCase();
-            var units = TestUnits.Create("SI");
-            var item = LoadView(dmlCase, units).AnnulusBcDataViewItem;
+            var dmlCase = _host.Manager.Case;
+            var units = _host.Manager.UnitHandler;
+            var item = LoadView().AnnulusBcDataViewItem;
             var series = dmlCase.Production.AnnulusBoundaryCondition.BoundaryConditionTimeSerie;
             AddRow(item, 0, 2, 0);
             AddRow(item, 10, 3, 0);
@@ -229,8 +238,8 @@ namespace O4W.Tests
         [Fact]
         public void SourceDialogOkWritesTheEditedRowsToTheSourceAndItsKeyword()
         {
-            var dmlCase = TestModel.DefaultCase();
-            var units = TestUnits.Create("SI");
+            var dmlCase = _host.Manager.Case;
+            var units = _host.Manager.UnitHandler;
             var source = TwoRowSource();
             dmlCase.Well.Equipment.ProductionEquipment.Add(source);
 
@@ -238,7 +247,7 @@ namespace O4W.Tests
 
             Assert.Equal(new[] { 10.0, 20.0 }, source.SourceInflowTimeSeries.Select(s => s.Source.Massflow), new ToleranceComparer(1e-9));
             Assert.Equal(SourceInflowInputOptionTypeDef.SIFVolume, source.FlowrateFractionOption);
-            var commands = TestModel.Generate(dmlCase, units);
+            var commands = TestModel.Generate(_host);
             var keyword = TestModel.TagsOf(commands, "SOURCE").Single();
             Assert.Equal("0,120", TestModel.ValueOf(commands, keyword, "TIME"));
             Assert.Equal("lb/s", TestModel.KeyOf(commands, keyword, "MASSFLOW").Unit);
@@ -250,8 +259,8 @@ namespace O4W.Tests
         [Fact]
         public void SourceDialogCancelLeavesTheSourceAndTheUnitsAsTheyWere()
         {
-            var dmlCase = TestModel.DefaultCase();
-            var units = TestUnits.Create("SI");
+            var dmlCase = _host.Manager.Case;
+            var units = _host.Manager.UnitHandler;
             var source = TwoRowSource();
 
             EditAndClose(source, dmlCase, units, DialogResult.Cancel);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Dml;
 using O4W.DmlToOlga;
 using OLGACustomProperty;
@@ -37,6 +38,15 @@ namespace O4W.Tests
                     builder.BuildCommands(units, tag, true, commands);
             }
             return commands;
+        }
+
+        /// <summary>
+        /// The page of a type the control handler built.
+        /// </summary>
+        public static T Page<T>(Manager manager) where T : Control
+        {
+            return manager.ControlHandler.TabControlContainer.TabControl.TabPages.Cast<TabPage>()
+                .SelectMany(p => p.Controls.Cast<Control>()).OfType<T>().Single();
         }
 
         /// <summary>
