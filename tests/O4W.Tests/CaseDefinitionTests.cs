@@ -5,20 +5,24 @@ using System.Linq;
 using System.Windows.Forms;
 using Dml;
 using O4W.DataViewLayer;
-using O4W.UserSettings;
 using OLGACustomProperty.Command;
-using SPTToolBox;
 using Xunit;
 
 namespace O4W.Tests
 {
-    public class CaseDefinitionTests
+    public class CaseDefinitionTests : IDisposable
     {
+        private readonly TestHost _host = new TestHost();
+
+        public void Dispose()
+        {
+            _host.Dispose();
+        }
+
         /// <summary>The Case definition page the control handler built, and the data view it made for the current case.</summary>
         private static CaseDefDataView PageDataView(Manager manager, out CaseDefUserControl page)
         {
-            page = manager.ControlHandler.TabControlContainer.TabControl.TabPages.Cast<TabPage>()
-                .SelectMany(p => p.Controls.Cast<Control>()).OfType<CaseDefUserControl>().Single();
+            page = TestModel.Page<CaseDefUserControl>(manager);
             return (CaseDefDataView)TestModel.Field(page, "_dataView");
         }
 
@@ -39,11 +43,10 @@ namespace O4W.Tests
             return timer;
         }
 
-        private static CaseDefDataView CaseDefView(Case dmlCase, Settings settings = null)
+        private CaseDefDataView CaseDefView()
         {
-            var view = new CaseDefDataView(TestUnits.Create("SI"), settings ?? new Settings(), null);
-            view.Load(dmlCase);
-            return view;
+            CaseDefUserControl page;
+            return PageDataView(_host.Manager, out page);
         }
 
         private static string OptionOf(Commands commands, string key)
@@ -68,8 +71,8 @@ namespace O4W.Tests
         [Fact]
         public void WellNameEditOnThePageBecomesTheLabelOnlyWhenValid()
         {
+            var host = _host;
             using (var other = new TestHost())
-            using (var host = new TestHost())
             {
                 host.Callback.OtherPlugins.Add(other.Manager);
                 other.Manager.CurrentPluginLabel = "Taken";
@@ -96,7 +99,7 @@ namespace O4W.Tests
         [Fact]
         public void LibraryWellImportKeepsTheWellNamePvtFilesAndEmptyTemplateObservations()
         {
-            using (var source = new TestHost())
+            var source = _host;
             using (var target = new TestHost())
             {
                 // The template: added to the library from the first instance's page.
@@ -132,15 +135,14 @@ namespace O4W.Tests
         [Fact]
         public void DrillingFluidAndInhibitorTicksReachTheGeneratedOptionsAndUndoTakesThemBack()
         {
-            var dmlCase = TestModel.DefaultCase();
-            var view = CaseDefView(dmlCase);
-            var units = TestUnits.Create("SI");
+            var dmlCase = _host.Manager.Case;
+            var view = CaseDefView();
 
             view.UseDrillingFluid = true;
             view.UseInhibitor = true;
             view.MeOH = true;
             view.Meg = false; // the radio button being cleared must not change the choice
-            var commands = TestModel.Generate(dmlCase, units);
+            var commands = TestModel.Generate(_host);
             Assert.Equal("ON", OptionOf(commands, "DRILLING"));
             Assert.Equal("MEOH", OptionOf(commands, "COMPOSITIONAL"));
             Assert.True(view.MeOH && !view.Meg && !view.EtOH);
@@ -151,15 +153,15 @@ namespace O4W.Tests
             Assert.Equal(InhibitorTypeDef.MEG, dmlCase.ApplicationData.O4WData.Conversion.Inhibitor);
             view.Redo();
             Assert.True(view.UseInhibitor);
-            Assert.NotEqual("OFF", OptionOf(TestModel.Generate(dmlCase, units), "COMPOSITIONAL"));
+            Assert.NotEqual("OFF", OptionOf(TestModel.Generate(_host), "COMPOSITIONAL"));
         }
 
         [Fact]
         public void DrillingFluidTurnOffAndItsDeclinedConfirmation()
         {
-            var dmlCase = TestModel.DefaultCase();
+            var dmlCase = _host.Manager.Case;
             dmlCase.ApplicationData.O4WData.Conversion.UseDrillingFluid = true;
-            var view = CaseDefView(dmlCase);
+            var view = CaseDefView();
             var changed = new List<string>();
             view.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
 
@@ -172,7 +174,7 @@ namespace O4W.Tests
             // Confirmed: drilling fluid is off in the case and in the generated options.
             view.UseDrillingFluid = false;
             Assert.False(view.UseDrillingFluidOneWayBinding);
-            Assert.Equal("OFF", OptionOf(TestModel.Generate(dmlCase, TestUnits.Create("SI")), "DRILLING"));
+            Assert.Equal("OFF", OptionOf(TestModel.Generate(_host), "DRILLING"));
             view.Undo();
             Assert.True(dmlCase.ApplicationData.O4WData.Conversion.UseDrillingFluid);
         }
@@ -180,11 +182,14 @@ namespace O4W.Tests
         [Fact]
         public void TurningOffFlowInAnnulusDropsTheSecondTubingAndUndoRestoresIt()
         {
+            // A case outside the started plug-in: there, the Initial conditions page fails under Mono when the undo
+            // brings the second string back.
             var dmlCase = TestModel.DefaultCase();
             dmlCase.Well.Tubing.Add(new Tubing { Name = "Tubing 2" });
             var secondBoundary = dmlCase.Production.ProductionBoundaryCondition[1];
             secondBoundary.UseDrillingFluid = true;
-            var view = CaseDefView(dmlCase);
+            var view = new CaseDefDataView(_host.Manager.UnitHandler, _host.Manager.UserSettings, null);
+            view.Load(dmlCase);
             Assert.True(view.IsDualTubing);
             Assert.True(view.FlowInAnnulusReadOnly);
             Assert.False(view.NotFlowInAnnulus);
@@ -222,14 +227,11 @@ namespace O4W.Tests
                     Assert.Empty(missing.Items);
 
                 // Add the current well through the confirmation dialog (without showing it), next to a non-well file.
-                var dmlCase = TestModel.DefaultCase();
-                var view = CaseDefView(dmlCase, new Settings { WellLibraryLocation = Path.Combine(folder, "lib") });
+                var view = CaseDefView();
+                view.WellLibraryLocation = Path.Combine(folder, "lib");
                 view.FieldName = "North field";
                 view.CreatorName = "Ann";
                 view.Description = new[] { "first line", "second line" };
-                var project = new Project();
-                project.Case.Add(dmlCase);
-                view.WellXml = project.ToXml;
                 using (var form = new WellInformationConfirmationForm(view))
                     form.WriteWellToLibrary();
                 File.WriteAllText(Path.Combine(folder, "lib", "notes.xml"), "<notes />");
@@ -253,33 +255,23 @@ namespace O4W.Tests
         [Fact]
         public void ChosenVariablesLandInTheObservationsAndTheGeneratedOutputKeywords()
         {
-            var dmlCase = TestModel.DefaultCase();
-            var view = new SimulationDataView(TestUnits.Create("SI"));
-            view.Load(dmlCase.Production.Observations);
-            var variables = new OutputVariableCollection
-            {
-                new OutputVariable { Name = "PT", Group = "Branch", Flags = OutputVariable.ContainerFlags.Profile | OutputVariable.ContainerFlags.Trend },
-                new OutputVariable { Name = "TM", Group = "Branch", Flags = OutputVariable.ContainerFlags.Profile | OutputVariable.ContainerFlags.OutPoint }
-            };
-            using (var dialog = new VariableSelectionDlg(variables, (ushort)OutputVariable.ContainerFlags.Profile))
-            {
-                dialog.SelectedVariables = "PT TM";
-                view.ProfileVarsString = dialog.SelectedVariables;
-            }
+            var dmlCase = _host.Manager.Case;
+            var view = (SimulationDataView)TestModel.Field(TestModel.Page<SimulationUserControl>(_host.Manager), "m_DataView");
+            view.ProfileVarsString = "PT TM";
             view.TrendVarsString = "PT";
             view.OutputVarsString = "TM;PT, TM";
 
             Assert.Equal(new[] { "PT", "TM" }, dmlCase.Production.Observations.ProfileVariable);
             Assert.Equal(new[] { "PT" }, dmlCase.Production.Observations.TrendVariable);
             Assert.Equal("TM, PT", view.OutputVarsString);
-            var commands = TestModel.Generate(dmlCase, TestUnits.Create("SI"));
+            var commands = TestModel.Generate(_host);
             Assert.Equal(new[] { "PT", "TM" }, VariablesOf(commands, "PROFILEDATA"));
             Assert.Equal(new[] { "TM", "PT" }, VariablesOf(commands, "OUTPUTDATA"));
             Assert.Equal(new[] { "PT" }, VariablesOf(commands, "TRENDDATA"));
 
             view.Undo();
             Assert.Empty(dmlCase.Production.Observations.OutputVariable);
-            Assert.Empty(VariablesOf(TestModel.Generate(dmlCase, TestUnits.Create("SI")), "OUTPUTDATA"));
+            Assert.Empty(VariablesOf(TestModel.Generate(_host), "OUTPUTDATA"));
         }
     }
 }
