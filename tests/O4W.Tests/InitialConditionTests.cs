@@ -171,7 +171,7 @@ namespace O4W.Tests
             Cell(CasingGrid, 0, "Temperature").Value = 150.0;
             CasingGrid.SetEqual();
 
-            var commands = TestModel.Generate(_manager.Case, _manager.UnitHandler);
+            var commands = TestModel.Generate(_host);
             var initials = commands.Items.Where(i => i.Kind == CommandKind.AddKeyword && i.Type == "INITIALCONDITIONS").Select(i => i.Tag).ToList();
             var temperatures = commands.Items.Where(i => initials.Contains(i.Tag) && i.Key == "TEMPERATURE").ToList();
             Assert.NotEmpty(temperatures);
