@@ -1,16 +1,25 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Dml;
 using O4W.DataViewLayer;
+using OLGACustomProperty;
 using OLGACustomProperty.Command;
 using Telerik.WinControls.UI;
 using Xunit;
 
 namespace O4W.Tests
 {
-    public class ReservoirTests
+    public class ReservoirTests : IDisposable
     {
+        private readonly TestHost _host = new TestHost();
+
+        public void Dispose()
+        {
+            _host.Dispose();
+        }
+
         /// <summary>Grid column or field of the zone editor → the IPR key it becomes.</summary>
         private static readonly Dictionary<string, string> KeyOfField = new Dictionary<string, string>
         {
@@ -20,10 +29,11 @@ namespace O4W.Tests
             { "IprPermHorPerp", "KHPER" }, { "IprPermHorPar", "KHPAR" }, { "IprPermVer", "KV" }, { "IprPermDamagedZone", "KA" }
         };
 
-        private static ReservoirDataView LoadView(Case dmlCase, string unitSet = "SI")
+        /// <summary>A data view of the started plug-in's case in its units, as the page makes it.</summary>
+        private ReservoirDataView LoadView()
         {
-            var view = new ReservoirDataView(dmlCase.Geology);
-            view.Load(TestUnits.Create(unitSet), dmlCase);
+            var view = new ReservoirDataView(_host.Manager.Case.Geology);
+            view.Load(_host.Manager.UnitHandler, _host.Manager.Case);
             return view;
         }
 
@@ -51,7 +61,7 @@ namespace O4W.Tests
         [Fact]
         public void PagesAddRenameAndRemoveZonesOfTheCase()
         {
-            using (var host = new TestHost())
+            var host = _host;
             using (var form = new Form { Width = 1400, Height = 900 })
             {
                 var manager = host.Manager;
@@ -77,7 +87,7 @@ namespace O4W.Tests
                 editor.ReservoirInflowDataViewItem.Name = "Zone B";
                 Assert.Equal("Zone B", page.Text);
                 Assert.Contains("Zone B", page.ToolTipText);
-                var commands = TestModel.Generate(manager.Case, manager.UnitHandler);
+                var commands = TestModel.Generate(host);
                 Assert.Contains("Well1_Zone B", TestModel.TagsOf(commands, "RESERVOIRCONTACT").Select(t => TestModel.ValueOf(commands, t, "LABEL")));
                 manager.Undo(false);
                 Assert.Equal("Reservoir2", page.Text);
@@ -86,7 +96,7 @@ namespace O4W.Tests
                 Application.DoEvents();
                 Assert.Equal(new[] { added }, inflows);
                 Assert.Same(page, pageView.Pages[0]);
-                Assert.Single(TestModel.TagsOf(TestModel.Generate(manager.Case, manager.UnitHandler), "RESERVOIRCONTACT"));
+                Assert.Single(TestModel.TagsOf(TestModel.Generate(host), "RESERVOIRCONTACT"));
             }
         }
 
@@ -103,13 +113,13 @@ namespace O4W.Tests
         [InlineData(ReservoirInflowModelTypeDef.InjectionDP, "LABEL MODELOPTION PHASE PI QMAX TIME")]
         public void IprModelDecidesWhichParametersReachTheModelAndWhichColumnsShow(ReservoirInflowModelTypeDef model, string keys)
         {
-            var dmlCase = TestModel.DefaultCase();
-            var item = LoadView(dmlCase).ReservoirInflowDataViewItems.Single();
+            var dmlCase = _host.Manager.Case;
+            var item = LoadView().ReservoirInflowDataViewItems.Single();
             item.Items.AddNew();
             item.Items.EndNew(0);
             item.IprModel = model;
 
-            var commands = TestModel.Generate(dmlCase, item.UnitHandler);
+            var commands = TestModel.Generate(_host);
             var iprTag = IprTag(commands);
             Assert.Equal(model.ToString().ToUpper(), commands.Items.Single(i => i.Tag == iprTag && i.Kind == CommandKind.AddKeyword).Type);
             var written = KeysOf(commands, iprTag);
@@ -127,18 +137,19 @@ namespace O4W.Tests
         [Fact]
         public void DepthModelAndProductivityIndexSetThroughTheItemChangeTheGeneratedKeywordsAndUndoTakesThemBack()
         {
-            var dmlCase = TestModel.DefaultCase();
-            var item = LoadView(dmlCase, "OilField").ReservoirInflowDataViewItems.Single();
+            _host.Callback.ChangeDefaultUnitSet(DefaultUnitSet_e.OilField);
+            var dmlCase = _host.Manager.Case;
+            var item = LoadView().ReservoirInflowDataViewItems.Single();
             item.Items.AddNew();
             item.Items.EndNew(0);
-            var before = TestModel.Generate(dmlCase, item.UnitHandler);
+            var before = TestModel.Generate(_host);
 
             item.TopDepth = 1000 / 0.3048;
             item.BottomDepth = 1200 / 0.3048;
             item.Items[0].ProductionIndex = 5;
             Assert.Equal(1000, dmlCase.Geology.ReservoirInflow[0].Depth, 6);
             Assert.Equal(1200, dmlCase.Geology.ReservoirInflow[0].InflowZone.BottomDepth, 6);
-            var after = TestModel.Generate(dmlCase, item.UnitHandler);
+            var after = TestModel.Generate(_host);
             var ipr = IprTag(after);
             Assert.Equal("5", TestModel.ValueOf(after, ipr, "PI"));
             Assert.Equal("STB/d-psi", TestModel.KeyOf(after, ipr, "PI").Unit);
@@ -147,7 +158,7 @@ namespace O4W.Tests
             Assert.NotEqual(topBefore, topAfter);
 
             item.IprModel = ReservoirInflowModelTypeDef.Backpressure;
-            var backpressure = TestModel.Generate(dmlCase, item.UnitHandler);
+            var backpressure = TestModel.Generate(_host);
             Assert.Null(TestModel.ValueOf(backpressure, IprTag(backpressure), "PI"));
             Assert.Single(TestModel.TagsOf(backpressure, "BACKPRESSURE"));
 
@@ -155,7 +166,7 @@ namespace O4W.Tests
             item.Undo(); // productivity index
             item.Undo(); // bottom
             item.Undo(); // top
-            var undone = TestModel.Generate(dmlCase, item.UnitHandler);
+            var undone = TestModel.Generate(_host);
             Assert.Equal(TestModel.ValueOf(before, IprTag(before), "PI"), TestModel.ValueOf(undone, IprTag(undone), "PI"));
             Assert.Equal(1900, dmlCase.Geology.ReservoirInflow[0].Depth, 6);
         }
@@ -163,8 +174,8 @@ namespace O4W.Tests
         [Fact]
         public void TimeSeriesRowsAddEditRemoveAndUndoKeepTheDmlSeriesInStep()
         {
-            var dmlCase = TestModel.DefaultCase();
-            var item = LoadView(dmlCase).ReservoirInflowDataViewItems.Single();
+            var dmlCase = _host.Manager.Case;
+            var item = LoadView().ReservoirInflowDataViewItems.Single();
             var series = dmlCase.Geology.ReservoirInflow[0].ReservoirInflowTimeSeries;
 
             var first = item.Items.AddNew();
