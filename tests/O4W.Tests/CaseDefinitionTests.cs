@@ -26,23 +26,6 @@ namespace O4W.Tests
             return (CaseDefDataView)TestModel.Field(page, "_dataView");
         }
 
-        /// <summary>Answers the next modal message box (e.g. Manager's "Overwrite existing well input?") with OK.</summary>
-        private static Timer ConfirmNextMessageBox()
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                if (box != null)
-                {
-                    timer.Stop();
-                    box.DialogResult = DialogResult.OK;
-                }
-            };
-            timer.Start();
-            return timer;
-        }
-
         private CaseDefDataView CaseDefView()
         {
             CaseDefUserControl page;
@@ -118,7 +101,7 @@ namespace O4W.Tests
                 targetCase.Production.Observations.ProfileVariable = new System.ComponentModel.BindingList<string> { "PT" };
                 targetCase.Production.Observations.OutputVariable = new System.ComponentModel.BindingList<string> { "GT" };
                 using (var library = new WellLibraryDataView(new WellLibraryParser(), sourceView.WellLibraryLocation))
-                using (ConfirmNextMessageBox())
+                using (TestModel.AnswerNextMessageBox(DialogResult.OK))
                     Assert.True(target.Manager.LoadWellFromLibrary(library.Items.Single(i => i.WellName == "Template1").FileName));
 
                 var loaded = target.Manager.Case;

@@ -50,6 +50,25 @@ namespace O4W.Tests
         }
 
         /// <summary>
+        /// Answers the next modal message box (e.g. Manager's "Overwrite existing well input?") with the given button.
+        /// </summary>
+        public static Timer AnswerNextMessageBox(DialogResult answer)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (box != null)
+                {
+                    timer.Stop();
+                    box.DialogResult = answer;
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>
         /// Generates the model as the host's Verify does and returns the batch the host kept for the plug-in.
         /// </summary>
         public static Commands Generate(TestHost host)

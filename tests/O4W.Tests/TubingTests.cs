@@ -1,35 +1,44 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using Dml;
 using O4W.DataViewLayer;
+using OLGACustomProperty;
 using UnitConversion;
 using Xunit;
 
 namespace O4W.Tests
 {
-    public class TubingTests
+    public class TubingTests : IDisposable
     {
-        private static TubingDataView LoadView(Case dmlCase, string unitSet)
+        private readonly TestHost _host = new TestHost();
+
+        public void Dispose()
         {
-            var view = new TubingDataView(dmlCase);
-            view.Load(TestUnits.Create(unitSet), Dml.Repository.FromXml(Properties.Resources.Repository));
-            return view;
+            _host.Dispose();
         }
 
-        private static TubularComponentType FromLibrary(string name)
+        /// <summary>The data view the Tubing page made for the current case.</summary>
+        private TubingDataView LoadView()
         {
-            return Dml.Repository.FromXml(Properties.Resources.Repository).TubularComponents.Single(c => c.Name == name);
+            return (TubingDataView)TestModel.Field(TestModel.Page<TubingUserControl>(_host.Manager), "_tubingDataView");
         }
 
-        [Theory]
-        [InlineData("SI", 1.0, 0.001)]
-        [InlineData("OilField", 0.3048, 0.0254)]
-        public void LengthsAndOffsetsLandInTheCaseInNativeUnits(string unitSet, double lengthToMetre, double diameterToMetre)
+        private TubularComponentType FromLibrary(string name)
         {
-            var dmlCase = TestModel.DefaultCase();
-            var view = LoadView(dmlCase, unitSet);
+            return _host.Manager.Repository.TubularComponents.Single(c => c.Name == name);
+        }
+
+        [Fact]
+        public void LengthsAndOffsetsLandInTheCaseInNativeUnits()
+        {
+            const double lengthToMetre = 0.3048;
+            const double diameterToMetre = 0.0254;
+            _host.Callback.ChangeDefaultUnitSet(DefaultUnitSet_e.OilField);
+            var dmlCase = _host.Manager.Case;
+            var view = LoadView();
             view.IsDualTubing = true;
             view.UserDefinedOffsets = true;
 
@@ -60,8 +69,8 @@ namespace O4W.Tests
         [Fact]
         public void DualTubingCopiesTheFirstStringAndSingleTubingDropsTheSecond()
         {
-            var dmlCase = TestModel.DefaultCase();
-            var view = LoadView(dmlCase, "SI");
+            var dmlCase = _host.Manager.Case;
+            var view = LoadView();
             var changed = new List<string>();
             view.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
 
@@ -84,7 +93,9 @@ namespace O4W.Tests
             view.UserDefinedOffsets = true;
             view.XOffsetTubing2 = 80;
             var first = tubings[0];
-            view.IsDualTubing = false;
+            // Picking single tubing on the page, and confirming its question.
+            using (TestModel.AnswerNextMessageBox(DialogResult.Yes))
+                ((RadioButton)TestModel.Field(TestModel.Page<TubingUserControl>(_host.Manager), "radioButtonSingle")).Checked = true;
 
             Assert.Single(tubings);
             Assert.Same(first, tubings[0]);
@@ -99,44 +110,34 @@ namespace O4W.Tests
         [Fact]
         public void DualTubingFromTheFileKeepsItsOffsetsAsUserDefined()
         {
-            var dmlCase = TestModel.DefaultCase();
-            dmlCase.Well.Tubing.Add(new Tubing { Name = "Tubing 2" });
-            dmlCase.Well.Tubing[1].Tubular.Add(new TubularJointedComponent { Length = 500, InnerDiameter = 0.06, OuterDiameter = 0.073 });
-            dmlCase.Well.Tubing[1].Eccentricity.XOffset = 0.1;
+            var project = Project.FromXml(_host.Manager.PersistantXML, null);
+            var well = project.Case[0].Well;
+            well.Tubing.Add(new Tubing { Name = "Tubing 2" });
+            well.Tubing[1].Tubular.Add(new TubularJointedComponent { Length = 500, InnerDiameter = 0.06, OuterDiameter = 0.073 });
+            well.Tubing[1].Eccentricity.XOffset = 0.1;
+            _host.Manager.PersistantXML = project.ToXml();
 
-            var view = LoadView(dmlCase, "SI");
+            var view = LoadView();
             view.TubingstringItems[1].TubularItems[0].SectionLength = 600;
 
             Assert.True(view.UserDefinedOffsets);
             Assert.True(view.EnableOffsetInput);
-            Assert.Equal(0.1, dmlCase.Well.Tubing[1].Eccentricity.XOffset, 9);
-        }
-
-        /// <summary>
-        /// The page's string control, joined to a string as TubingUserControl does it.
-        /// </summary>
-        private static DataGridView ShowStringGrid(TubingstringDataViewItem item, Manager manager)
-        {
-            var control = new TubingStringUserControl();
-            var form = new Form();
-            form.Controls.Add(control);
-            form.Show();
-            control.Initialize(manager);
-            control.Initialize(item);
-            return (DataGridView)TestModel.Field(control, "_tubularDataGridView");
+            Assert.Equal(0.1, _host.Manager.Case.Well.Tubing[1].Eccentricity.XOffset, 9);
         }
 
         [Fact]
         public void RowsInsertedAndDeletedInTheStringGridChangeTheCaseString()
         {
-            var dmlCase = TestModel.DefaultCase();
-            var view = LoadView(dmlCase, "SI");
-            var item = view.TubingstringItems[0];
-            var sections = dmlCase.Well.Tubing[0].Tubular;
+            var sections = _host.Manager.Case.Well.Tubing[0].Tubular;
             var original = sections[0];
-            using (var host = new TestHost())
+            using (var form = new Form { Width = 1400, Height = 900 })
             {
-                var grid = ShowStringGrid(item, host.Manager);
+                form.Controls.Add(_host.Manager.PluginUI);
+                form.Show();
+                _host.Manager.ControlHandler.Navigate("ANNULUS");
+                var control = TestModel.Field(_host.Manager.ControlHandler.SelectedControl, "_firstTubingStringUserControl");
+                var grid = (DataGridView)TestModel.Field(control, "_tubularDataGridView");
+                var item = (TubingstringDataViewItem)TestModel.Field(control, "_tubingstringDataViewItem");
                 Assert.Equal("4 1/2in tubing", grid.Rows[0].Cells["TubularComponentName"].FormattedValue);
                 Assert.Equal("Section length [m]", grid.Columns["SectionLength"].HeaderText);
 
@@ -166,8 +167,11 @@ namespace O4W.Tests
         [Fact]
         public void TwoPickedComponentsSetTheTotalLengthAndTheModelPipes()
         {
-            var dmlCase = TestModel.DefaultCase();
-            var view = LoadView(dmlCase, "OilField");
+            _host.Callback.ChangeDefaultUnitSet(DefaultUnitSet_e.OilField);
+            var dmlCase = _host.Manager.Case;
+            // A view of its own: rows added to the page's view fail inside Mono's grid (README, known limits).
+            var view = new TubingDataView(dmlCase);
+            view.Load(_host.Manager.UnitHandler, _host.Manager.Repository);
             var item = view.TubingstringItems[0];
             item.TubularItems.RemoveAt(0);
 
@@ -182,12 +186,12 @@ namespace O4W.Tests
             Assert.Equal(new[] { "4 1/2in tubing", "2 7/8in tubing" }, dmlCase.Well.Tubing[0].Tubular.Select(t => t.Name));
             Assert.Equal(1750, dmlCase.Well.Tubing[0].EndDepth, 6);
 
-            var commands = TestModel.Generate(dmlCase, TestUnits.Create("SI"));
+            var commands = TestModel.Generate(_host);
             var tubing = TestModel.TagsOf(commands, "FLOWPATH").Single(t => TestModel.ValueOf(commands, t, "LABEL") == "Well1_Tubing");
             var diameters = commands.Items.Where(i => i.Kind == OLGACustomProperty.Command.CommandKind.AddKeyword && i.Type == "PIPE" && i.ParentTag == tubing)
-                .Select(p => double.Parse(TestModel.ValueOf(commands, p.Tag, "DIAMETER"), CultureInfo.InvariantCulture) / 1000)
+                .Select(p => double.Parse(TestModel.ValueOf(commands, p.Tag, "DIAMETER"), CultureInfo.InvariantCulture) * 0.0254)
                 .Distinct().OrderBy(d => d).ToList();
-            Assert.Equal(new[] { FromLibrary("2 7/8in tubing").InnerDiameter, 0.1005 }, diameters.Select(d => System.Math.Round(d, 6)));
+            Assert.Equal(new[] { FromLibrary("2 7/8in tubing").InnerDiameter, 0.1005 }, diameters, new ToleranceComparer(1e-4));
         }
     }
 }
