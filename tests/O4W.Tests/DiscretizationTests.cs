@@ -24,8 +24,7 @@ namespace O4W.Tests
         /// <summary>The Discretization page the control handler built.</summary>
         private static DiscretizationUserControl Page(Manager manager)
         {
-            return manager.ControlHandler.TabControlContainer.TabControl.TabPages.Cast<TabPage>()
-                .SelectMany(p => p.Controls.Cast<Control>()).OfType<DiscretizationUserControl>().Single();
+            return TestModel.Page<DiscretizationUserControl>(manager);
         }
 
         /// <summary>The boundary marks the page gave the schematic: MD → true for a pipe boundary.</summary>

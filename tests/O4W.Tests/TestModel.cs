@@ -5,16 +5,12 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Dml;
-using O4W.DmlToOlga;
-using OLGACustomProperty;
 using OLGACustomProperty.Command;
-using SPTToolBox;
-using UnitConversion;
 
 namespace O4W.Tests
 {
     /// <summary>
-    /// The embedded default well, and model generation as OlgaModelGenerator.BuildCommands runs it.
+    /// The embedded default well, the pages and the applied model of the started plug-in, and readers of its commands.
     /// </summary>
     internal static class TestModel
     {
@@ -23,21 +19,6 @@ namespace O4W.Tests
             using (var stream = typeof(Manager).Assembly.GetManifestResourceStream("O4W.Resources.O4WDeafultWell.xml"))
             using (var reader = new StreamReader(stream))
                 return Project.FromXml(reader.ReadToEnd(), null).Case[0];
-        }
-
-        public static Commands Generate(Case dmlCase, IUnitHandler units, List<string> messages = null)
-        {
-            var commands = new Commands(Guid.NewGuid());
-            var options = new Options();
-            Manager.Reporter feedback = (type, id, message) => { if (messages != null) messages.Add(message); };
-            using (var converter = new DmlToOlgaConverter(new Version(), options, units, dmlCase,
-                new ReportMessage(units, feedback), "Well1"))
-            {
-                var tag = new Tag { TagDictionary = new Dictionary<string, string>() };
-                foreach (ICommandBuilder builder in converter.Convert())
-                    builder.BuildCommands(units, tag, true, commands);
-            }
-            return commands;
         }
 
         /// <summary>
@@ -69,7 +50,7 @@ namespace O4W.Tests
         }
 
         /// <summary>
-        /// Generates the model as the host's Verify does and returns the batch the host kept for the plug-in.
+        /// Generates the model through the plug-in's OlgaModelGenerator and returns the batch the host kept for it.
         /// </summary>
         public static Commands Generate(TestHost host)
         {
