@@ -165,9 +165,9 @@ namespace O4W.Tests
         [Fact]
         public void TurningOffFlowInAnnulusDropsTheSecondTubingAndUndoRestoresIt()
         {
-            // A case outside the started plug-in: there, the Initial conditions page fails under Mono when the undo
-            // brings the second string back.
-            var dmlCase = TestModel.DefaultCase();
+            // A copy of the started plug-in's case: in the plug-in, the Initial conditions page fails under Mono when
+            // the undo brings the second string back.
+            var dmlCase = Project.FromXml(_host.Manager.PersistantXML, null).Case[0];
             dmlCase.Well.Tubing.Add(new Tubing { Name = "Tubing 2" });
             var secondBoundary = dmlCase.Production.ProductionBoundaryCondition[1];
             secondBoundary.UseDrillingFluid = true;

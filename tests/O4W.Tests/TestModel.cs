@@ -1,26 +1,17 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Dml;
 using OLGACustomProperty.Command;
 
 namespace O4W.Tests
 {
     /// <summary>
-    /// The embedded default well, the pages and the applied model of the started plug-in, and readers of its commands.
+    /// The pages and the applied model of the started plug-in, and readers of its commands.
     /// </summary>
     internal static class TestModel
     {
-        public static Case DefaultCase()
-        {
-            using (var stream = typeof(Manager).Assembly.GetManifestResourceStream("O4W.Resources.O4WDeafultWell.xml"))
-            using (var reader = new StreamReader(stream))
-                return Project.FromXml(reader.ReadToEnd(), null).Case[0];
-        }
-
         /// <summary>
         /// The page of a type the control handler built.
         /// </summary>
