@@ -1,42 +1,52 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using Dml;
-using O4W.DmlToOlga;
-using OLGACustomProperty;
+using System.Windows.Forms;
 using OLGACustomProperty.Command;
-using SPTToolBox;
-using UnitConversion;
 
 namespace O4W.Tests
 {
     /// <summary>
-    /// The embedded default well, and model generation as OlgaModelGenerator.BuildCommands runs it.
+    /// The pages and the applied model of the started plug-in, and readers of its commands.
     /// </summary>
     internal static class TestModel
     {
-        public static Case DefaultCase()
+        /// <summary>
+        /// The page of a type the control handler built.
+        /// </summary>
+        public static T Page<T>(Manager manager) where T : Control
         {
-            using (var stream = typeof(Manager).Assembly.GetManifestResourceStream("O4W.Resources.O4WDeafultWell.xml"))
-            using (var reader = new StreamReader(stream))
-                return Project.FromXml(reader.ReadToEnd(), null).Case[0];
+            return manager.ControlHandler.TabControlContainer.TabControl.TabPages.Cast<TabPage>()
+                .SelectMany(p => p.Controls.Cast<Control>()).OfType<T>().Single();
         }
 
-        public static Commands Generate(Case dmlCase, IUnitHandler units, List<string> messages = null)
+        /// <summary>
+        /// Answers the next modal message box (e.g. Manager's "Overwrite existing well input?") with the given button.
+        /// </summary>
+        public static Timer AnswerNextMessageBox(DialogResult answer)
         {
-            var commands = new Commands(Guid.NewGuid());
-            var options = new Options();
-            Manager.Reporter feedback = (type, id, message) => { if (messages != null) messages.Add(message); };
-            using (var converter = new DmlToOlgaConverter(new Version(), options, units, dmlCase,
-                new ReportMessage(units, feedback), "Well1"))
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
             {
-                var tag = new Tag { TagDictionary = new Dictionary<string, string>() };
-                foreach (ICommandBuilder builder in converter.Convert())
-                    builder.BuildCommands(units, tag, true, commands);
-            }
-            return commands;
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (box != null)
+                {
+                    timer.Stop();
+                    box.DialogResult = answer;
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>
+        /// Generates the model through the plug-in's OlgaModelGenerator and returns the batch the host kept for it.
+        /// </summary>
+        public static Commands Generate(TestHost host)
+        {
+            Xunit.Assert.True(host.Manager.OlgaModelGenerator.Apply(false));
+            return host.Callback.Model.Batches.Single(b => b.OwnerId == host.Manager.InstanceID);
         }
 
         /// <summary>
