@@ -16,16 +16,12 @@ namespace O4W.Tests
         public void MaterialLibraryPageListsTheRepository()
         {
             using (var host = new TestHost())
-            using (var form = new Form { Width = 1400, Height = 900 })
             {
-                form.Controls.Add(host.Manager.PluginUI);
-                form.Show();
-                host.Manager.ControlHandler.Navigate("MATERIAL");
+                var grid = (DataGridView)TestModel.Field(host.ShowPage("MATERIAL"), "repositoryView");
                 Application.DoEvents();
-
-                var grid = (DataGridView)TestModel.Field(host.Manager.ControlHandler.SelectedControl, "repositoryView");
                 var name = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "Name").Index;
-                var shown = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[name].FormattedValue);
+                // Every row is a component: the read-only grid has no new-row line.
+                var shown = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[name].FormattedValue);
                 var library = Dml.Repository.FromXml(Properties.Resources.Repository).TubularComponents.Select(c => c.Name);
                 Assert.NotEmpty(library);
                 Assert.Equal(library, shown);
@@ -59,10 +55,8 @@ namespace O4W.Tests
         public void HostCopyAndPasteCarryGridCellsIntoTheCase()
         {
             using (var host = new TestHost())
-            using (var form = new Form { Width = 1400, Height = 900 })
             {
-                form.Controls.Add(host.Manager.PluginUI);
-                form.Show();
+                host.ShowPage("OPTIONS");
                 // The Discretization tab, as the user picks it (no host keyword leads there).
                 var page = TestModel.Page<DiscretizationUserControl>(host.Manager);
                 host.Manager.ControlHandler.TabControlContainer.TabControl.SelectedTab = (TabPage)page.Parent;
