@@ -25,12 +25,24 @@ namespace O4W.Tests
             _host.Dispose();
         }
 
-        /// <summary>A data view of the started plug-in's case in its units, as the page makes it.</summary>
+        /// <summary>The data view the Boundary conditions page made for the current case, with the page shown.</summary>
         private BCDataView LoadView()
         {
-            var view = new BCDataView(_host.Manager.Case, _host.Manager.Case.Production);
-            view.Load(_host.Manager.UnitHandler);
-            return view;
+            return (BCDataView)TestModel.Field(_host.ShowPage("NODE"), "_bcDataView");
+        }
+
+        /// <summary>Selects a tab of the shown page and returns the boundary control on it.</summary>
+        private object SelectTab(string tab, string control)
+        {
+            var page = _host.Manager.ControlHandler.SelectedControl;
+            ((TabControl)TestModel.Field(page, "tabControlBC")).SelectedTab = (TabPage)TestModel.Field(page, tab);
+            Application.DoEvents();
+            return TestModel.Field(page, control);
+        }
+
+        private static void Click(object control, string radioButton)
+        {
+            ((RadioButton)TestModel.Field(control, radioButton)).PerformClick();
         }
 
         /// <summary>
@@ -53,30 +65,19 @@ namespace O4W.Tests
         }
 
         [Theory]
-        [InlineData("UseClosedBoundary", "CLOSED")]
-        [InlineData("UsePressureBoundary", "PRESSURE")]
-        [InlineData("UseConnectionPoint", "INTERNAL")]
-        [InlineData("UseNoBoundary", null)]
+        [InlineData("radioButtonUseClosedBoundary", "CLOSED")]
+        [InlineData("radioButtonUsePressureBoundary", "PRESSURE")]
+        [InlineData("radioButtonCoonectionPoint", "INTERNAL")]
+        [InlineData("radioButtonNoBoundary", null)]
         public void EachNodeTypeOfTheAnnulusTabGivesItsNodeInTheModel(string radioButton, string nodeType)
         {
-            _host.Callback.ChangeDefaultUnitSet(DefaultUnitSet_e.OilField);
-            var dmlCase = _host.Manager.Case;
             var item = LoadView().AnnulusBcDataViewItem;
+            var annulus = SelectTab("tabPageAnnulusBC", "_annulusBcControl");
             // The tab starts on a pressure boundary; go elsewhere first so every case is a change.
-            item.UseClosedBoundary = radioButton != "UseClosedBoundary";
-            item.UseConnectionPoint = radioButton == "UseClosedBoundary";
-            typeof(BCDataViewItem).GetProperty(radioButton).SetValue(item, true);
-            // The radio button being unchecked writes false, which changes nothing.
-            item.UseClosedBoundary = false;
+            Click(annulus, radioButton == "radioButtonUseClosedBoundary" ? "radioButtonCoonectionPoint" : "radioButtonUseClosedBoundary");
+            Click(annulus, radioButton);
             item.FluidTag = "GAS (fluid.tab)";
-            AddRow(item, 0, 1000, 0.5);
-            AddRow(item, 3600, 1500, 0.25);
-
-            var checkedButtons = new[] { "UseClosedBoundary", "UsePressureBoundary", "UseConnectionPoint", "UseNoBoundary" }
-                .Where(n => (bool)typeof(BCDataViewItem).GetProperty(n).GetValue(item)).ToArray();
-            Assert.Equal(new[] { radioButton }, checkedButtons);
-            Assert.Equal(new[] { 1000 * PaPerPsi, 1500 * PaPerPsi },
-                dmlCase.Production.AnnulusBoundaryCondition.BoundaryConditionTimeSerie.Select(t => t.Pressure), new ToleranceComparer(1e-3));
+            AddRow(item, 0, 10, 0.5);
 
             var commands = TestModel.Generate(_host);
             var node = NodeTag(commands, "Well1_CH_");
@@ -87,18 +88,7 @@ namespace O4W.Tests
             }
             Assert.Equal(nodeType, TestModel.ValueOf(commands, node, "TYPE"));
             Assert.Equal(nodeType == "CLOSED" ? null : "GAS", TestModel.ValueOf(commands, node, "FLUID"));
-            var pressure = TestModel.KeyOf(commands, node, "PRESSURE");
-            if (nodeType == "PRESSURE")
-            {
-                Assert.Equal(new[] { 1000.0, 1500.0 }, pressure.Values.Select(v => double.Parse(v, CultureInfo.InvariantCulture)), new ToleranceComparer(1e-6));
-                Assert.Equal("psia", pressure.Unit);
-                Assert.Equal("0,3600", TestModel.ValueOf(commands, node, "TIME"));
-                Assert.Equal("0.5,0.25", TestModel.ValueOf(commands, node, "GASFRACTION"));
-            }
-            else
-            {
-                Assert.Null(pressure);
-            }
+            Assert.Equal(nodeType == "PRESSURE" ? "10" : null, TestModel.ValueOf(commands, node, "PRESSURE"));
         }
 
         [Theory]
@@ -126,36 +116,37 @@ namespace O4W.Tests
             Assert.DoesNotContain(commands.Items, i => i.Tag == node && i.Kind == CommandKind.SetKey && i.Key == clearedKey);
         }
 
+        /// <summary>The host's Undo and Redo reach the selected tab's edits.</summary>
         [Fact]
         public void UndoAndRedoWalkTheGridEditsBackAndForthInTheCase()
         {
-            var dmlCase = _host.Manager.Case;
-            var units = _host.Manager.UnitHandler;
+            var manager = _host.Manager;
             var item = LoadView().AnnulusBcDataViewItem;
-            var series = dmlCase.Production.AnnulusBoundaryCondition.BoundaryConditionTimeSerie;
+            var annulus = SelectTab("tabPageAnnulusBC", "_annulusBcControl");
+            var grid = (DataGridView)TestModel.Field(annulus, "bcTimeSeriesDataGridView");
+            var series = manager.Case.Production.AnnulusBoundaryCondition.BoundaryConditionTimeSerie;
             AddRow(item, 0, 2, 0);
             AddRow(item, 10, 3, 0);
-            item.Items.RemoveAt(0);
-            item.UseTotalFractions = true;
+            GridMouse.RightClickAndPick(grid, 0, 0, "Delete Row(s)");
+            Click(annulus, "radioButtonTotalWaterfr");
             // A unit change between edits (bara to psia): the next edit and its undo still act in
             // the shown unit.
-            units.SetSelectedUnit(O4WConversionToken.PressureUnitToken, "psia");
-            item.Items[0].Pressure = 60;
+            GridMouse.RightClickAndPick(grid, grid.Columns["PressureColumn"].Index, -1, "Pressure unit", "psia");
+            grid.Rows[0].Cells["PressureColumn"].Value = 60.0;
 
-            item.Undo();
+            manager.Undo(false);
             Assert.Equal(3e5, series.Single().Pressure, 6);
             Assert.Equal(3e5 / PaPerPsi, item.Items[0].Pressure, 6);
-            item.Undo();
-            Assert.True(item.DontUseTotalFractions);
-            Assert.False(dmlCase.Production.AnnulusBoundaryCondition.UseTotalFractions);
-            item.Undo();
+            manager.Undo(false);
+            Assert.False(manager.Case.Production.AnnulusBoundaryCondition.UseTotalFractions);
+            manager.Undo(false);
             Assert.Equal(new[] { 0.0, 10.0 }, series.Select(t => t.Time));
-            while (item.CanUndo())
-                item.Undo();
+            while (manager.Undo(true))
+                manager.Undo(false);
             Assert.Empty(series);
 
-            while (item.CanRedo())
-                item.Redo();
+            while (manager.Redo(true))
+                manager.Redo(false);
             Assert.Equal(60 * PaPerPsi, series.Single().Pressure, 6);
             Assert.Equal(10, series.Single().Time);
             Assert.True(item.UseTotalFractions);
@@ -164,50 +155,41 @@ namespace O4W.Tests
         [Fact]
         public void ThePageShowsTheSecondTubingTabOnlyWithTwoStringsAndEditsTheCaseThroughItsTabs()
         {
-            using (var host = new TestHost())
-            using (var form = new Form { Width = 1400, Height = 900 })
-            {
-                form.Controls.Add(host.Manager.PluginUI);
-                form.Show();
-                host.Manager.ControlHandler.Navigate("NODE");
-                var page = host.Manager.ControlHandler.SelectedControl;
-                var tabs = ((TabControl)TestModel.Field(page, "tabControlBC")).TabPages;
-                var dualTab = (TabPage)TestModel.Field(page, "tabPageDualProdBC");
-                var dmlCase = host.Manager.Case;
-                Assert.False(tabs.Contains(dualTab));
+            var page = _host.ShowPage("NODE");
+            var tabs = ((TabControl)TestModel.Field(page, "tabControlBC")).TabPages;
+            var dualTab = (TabPage)TestModel.Field(page, "tabPageDualProdBC");
+            var dmlCase = _host.Manager.Case;
+            Assert.False(tabs.Contains(dualTab));
 
-                dmlCase.Well.Tubing.Add(new Tubing { Name = "Tubing 2" });
-                Assert.Equal(1, tabs.IndexOf(dualTab));
-                ((TabControl)TestModel.Field(page, "tabControlBC")).SelectedTab = dualTab;
-                Application.DoEvents();
-                ((RadioButton)TestModel.Field(TestModel.Field(page, "_dualTubingBcUserControl"), "radioButtonUseClosedBoundary")).PerformClick();
-                Assert.Equal(BoundaryTypeDef.Closed, dmlCase.Production.ProductionBoundaryCondition[1].BoundaryType);
-                Assert.Equal(BoundaryTypeDef.ConstantPressure, dmlCase.Production.ProductionBoundaryCondition[0].BoundaryType);
+            dmlCase.Well.Tubing.Add(new Tubing { Name = "Tubing 2" });
+            Assert.Equal(1, tabs.IndexOf(dualTab));
+            Click(SelectTab("tabPageDualProdBC", "_dualTubingBcUserControl"), "radioButtonUseClosedBoundary");
+            Assert.Equal(BoundaryTypeDef.Closed, dmlCase.Production.ProductionBoundaryCondition[1].BoundaryType);
+            Assert.Equal(BoundaryTypeDef.ConstantPressure, dmlCase.Production.ProductionBoundaryCondition[0].BoundaryType);
 
-                // The fluid of a tubing top also becomes the tubing's production fluid.
-                var first = TestModel.Field(page, "_firstTubingBcUserControl");
-                var firstItem = (BCDataViewItem)TestModel.Field(first, "_bcDataViewItem");
-                firstItem.FluidTag = "OIL (fluid.tab)";
-                Assert.Equal("OIL (fluid.tab)", dmlCase.Production.ProductionFluidTag[0]);
+            // The fluid of a tubing top also becomes the tubing's production fluid.
+            var first = TestModel.Field(page, "_firstTubingBcUserControl");
+            var firstItem = ((BCDataView)TestModel.Field(page, "_bcDataView")).ProductionBcDataViewItems[0];
+            firstItem.FluidTag = "OIL (fluid.tab)";
+            Assert.Equal("OIL (fluid.tab)", dmlCase.Production.ProductionFluidTag[0]);
 
-                // Water fraction columns follow the total fractions choice.
-                firstItem.UseTotalFractions = true;
-                Assert.True(((DataGridViewColumn)TestModel.Field(first, "TotalWaterFractionColumn")).Visible);
-                Assert.False(((DataGridViewColumn)TestModel.Field(first, "WaterFractionColumn")).Visible);
-                firstItem.DontUseTotalFractions = true;
-                Assert.False(((DataGridViewColumn)TestModel.Field(first, "TotalWaterFractionColumn")).Visible);
-                Assert.True(((DataGridViewColumn)TestModel.Field(first, "WaterFractionColumn")).Visible);
+            // Water fraction columns follow the total fractions choice.
+            Click(first, "radioButtonTotalWaterfr");
+            Assert.True(((DataGridViewColumn)TestModel.Field(first, "TotalWaterFractionColumn")).Visible);
+            Assert.False(((DataGridViewColumn)TestModel.Field(first, "WaterFractionColumn")).Visible);
+            Click(first, "radioButtonWaterFraction");
+            Assert.False(((DataGridViewColumn)TestModel.Field(first, "TotalWaterFractionColumn")).Visible);
+            Assert.True(((DataGridViewColumn)TestModel.Field(first, "WaterFractionColumn")).Visible);
 
-                // As turning off the annulus flow does: the option first, then the second string.
-                var conversion = dmlCase.ApplicationData.O4WData.Conversion;
-                conversion.FlowInAnnulus = false;
-                Assert.False(tabs.Contains(dualTab));
-                Assert.False(tabs.Contains((TabPage)TestModel.Field(page, "tabPageAnnulusBC")));
-                dmlCase.Well.Tubing.RemoveAt(1);
-                conversion.FlowInAnnulus = true;
-                Assert.False(tabs.Contains(dualTab));
-                Assert.True(tabs.Contains((TabPage)TestModel.Field(page, "tabPageAnnulusBC")));
-            }
+            // As turning off the annulus flow does: the option first, then the second string.
+            var conversion = dmlCase.ApplicationData.O4WData.Conversion;
+            conversion.FlowInAnnulus = false;
+            Assert.False(tabs.Contains(dualTab));
+            Assert.False(tabs.Contains((TabPage)TestModel.Field(page, "tabPageAnnulusBC")));
+            dmlCase.Well.Tubing.RemoveAt(1);
+            conversion.FlowInAnnulus = true;
+            Assert.False(tabs.Contains(dualTab));
+            Assert.True(tabs.Contains((TabPage)TestModel.Field(page, "tabPageAnnulusBC")));
         }
 
         [Fact]

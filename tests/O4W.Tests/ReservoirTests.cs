@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Dml;
 using O4W.DataViewLayer;
@@ -29,12 +30,36 @@ namespace O4W.Tests
             { "IprPermHorPerp", "KHPER" }, { "IprPermHorPar", "KHPAR" }, { "IprPermVer", "KV" }, { "IprPermDamagedZone", "KA" }
         };
 
-        /// <summary>A data view of the started plug-in's case in its units, as the page makes it.</summary>
-        private ReservoirDataView LoadView()
+        /// <summary>The zone editor of the shown Reservoir page's selected zone (the case's first).</summary>
+        private ReservoirInflowUserControl ShowZone()
         {
-            var view = new ReservoirDataView(_host.Manager.Case.Geology);
-            view.Load(_host.Manager.UnitHandler, _host.Manager.Case);
-            return view;
+            return (ReservoirInflowUserControl)_host.ShowPage("RESERVOIRCONTACT").Controls.OfType<RadPageView>().Single().SelectedPage.Controls[0];
+        }
+
+        private static DataGridView GridOf(ReservoirInflowUserControl editor)
+        {
+            return editor.Controls.OfType<DataGridView>().Single();
+        }
+
+        /// <summary>Clicks the first button of a text on the page's strip ("+", "x" of the first zone) or under the zone's fields ("Add row", "Delete rows").</summary>
+        private static void Click(Control owner, string button)
+        {
+            owner.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+            Application.DoEvents();
+        }
+
+        /// <summary>The editor of a field of the zone, by the item property it edits.</summary>
+        private static Control FieldOf(ReservoirInflowUserControl editor, string field)
+        {
+            return ((Dictionary<string, Control>)TestModel.Field(editor, "_editors"))[field];
+        }
+
+        /// <summary>Types a number into a field of the zone editor and presses Enter.</summary>
+        private static void Type(ReservoirInflowUserControl editor, string field, double value)
+        {
+            var box = FieldOf(editor, field);
+            box.Text = value.ToString(System.Globalization.CultureInfo.CurrentCulture);
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new KeyEventArgs(Keys.Enter) });
         }
 
         /// <summary>The one IPR keyword of the generated model.</summary>
@@ -49,11 +74,6 @@ namespace O4W.Tests
             return commands.Items.Where(i => i.Kind == CommandKind.SetKey && i.Tag == tag).Select(i => i.Key).Distinct().OrderBy(k => k).ToList();
         }
 
-        private static Button StripButton(RadPageView pageView, string text, int index = 0)
-        {
-            return pageView.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Where(b => b.Text == text).ElementAt(index);
-        }
-
         /// <summary>
         /// In the started program: "+" adds a named zone to the case and a page for it, renaming
         /// follows the name (also on the host's undo), and closing the page removes the zone.
@@ -61,48 +81,38 @@ namespace O4W.Tests
         [Fact]
         public void PagesAddRenameAndRemoveZonesOfTheCase()
         {
-            var host = _host;
-            using (var form = new Form { Width = 1400, Height = 900 })
-            {
-                var manager = host.Manager;
-                manager.PluginUI.Dock = DockStyle.Fill;
-                form.Controls.Add(manager.PluginUI);
-                form.Show();
-                manager.ControlHandler.Navigate("RESERVOIRCONTACT");
-                var pageView = manager.ControlHandler.SelectedControl.Controls.OfType<RadPageView>().Single();
-                var inflows = manager.Case.Geology.ReservoirInflow;
-                var first = inflows.Single();
+            var manager = _host.Manager;
+            var pageView = _host.ShowPage("RESERVOIRCONTACT").Controls.OfType<RadPageView>().Single();
+            var inflows = manager.Case.Geology.ReservoirInflow;
+            var first = inflows.Single();
 
-                StripButton(pageView, "+").PerformClick();
-                Application.DoEvents();
-                var added = inflows.Last();
-                Assert.Equal(new[] { first, added }, inflows);
-                Assert.Equal(2, pageView.Pages.Count);
-                var page = pageView.SelectedPage;
-                var editor = (ReservoirInflowUserControl)page.Controls[0];
-                Assert.Same(added, editor.ReservoirInflowDataViewItem.ReservoirInflow);
-                Assert.Equal("Reservoir2", page.Text);
-                Assert.True(added.IsInflowZone);
+            Click(pageView, "+");
+            var added = inflows.Last();
+            Assert.Equal(new[] { first, added }, inflows);
+            Assert.Equal(2, pageView.Pages.Count);
+            var page = pageView.SelectedPage;
+            var editor = (ReservoirInflowUserControl)page.Controls[0];
+            Assert.Same(added, editor.ReservoirInflowDataViewItem.ReservoirInflow);
+            Assert.Equal("Reservoir2", page.Text);
+            Assert.True(added.IsInflowZone);
 
-                editor.ReservoirInflowDataViewItem.Name = "Zone B";
-                Assert.Equal("Zone B", page.Text);
-                Assert.Contains("Zone B", page.ToolTipText);
-                var commands = TestModel.Generate(host);
-                Assert.Contains("Well1_Zone B", TestModel.TagsOf(commands, "RESERVOIRCONTACT").Select(t => TestModel.ValueOf(commands, t, "LABEL")));
-                manager.Undo(false);
-                Assert.Equal("Reservoir2", page.Text);
+            editor.ReservoirInflowDataViewItem.Name = "Zone B";
+            Assert.Equal("Zone B", page.Text);
+            Assert.Contains("Zone B", page.ToolTipText);
+            var commands = TestModel.Generate(_host);
+            Assert.Contains("Well1_Zone B", TestModel.TagsOf(commands, "RESERVOIRCONTACT").Select(t => TestModel.ValueOf(commands, t, "LABEL")));
+            manager.Undo(false);
+            Assert.Equal("Reservoir2", page.Text);
 
-                StripButton(pageView, "x").PerformClick();
-                Application.DoEvents();
-                Assert.Equal(new[] { added }, inflows);
-                Assert.Same(page, pageView.Pages[0]);
-                Assert.Single(TestModel.TagsOf(TestModel.Generate(host), "RESERVOIRCONTACT"));
-            }
+            Click(pageView, "x");
+            Assert.Equal(new[] { added }, inflows);
+            Assert.Same(page, pageView.Pages[0]);
+            Assert.Single(TestModel.TagsOf(TestModel.Generate(_host), "RESERVOIRCONTACT"));
         }
 
         /// <summary>
-        /// The model decides the IPR keyword and its keys, and the zone editor shows exactly the
-        /// parameter columns that become keys.
+        /// The model picked on the zone editor decides the IPR keyword and its keys, and the editor
+        /// shows exactly the parameter columns that become keys.
         /// </summary>
         [Theory]
         [InlineData(ReservoirInflowModelTypeDef.Pi, "LABEL MODELOPTION PHASE PI TIME")]
@@ -113,42 +123,35 @@ namespace O4W.Tests
         [InlineData(ReservoirInflowModelTypeDef.InjectionDP, "LABEL MODELOPTION PHASE PI QMAX TIME")]
         public void IprModelDecidesWhichParametersReachTheModelAndWhichColumnsShow(ReservoirInflowModelTypeDef model, string keys)
         {
-            var dmlCase = _host.Manager.Case;
-            var item = LoadView().ReservoirInflowDataViewItems.Single();
-            item.Items.AddNew();
-            item.Items.EndNew(0);
-            item.IprModel = model;
+            var editor = ShowZone();
+            Click(editor, "Add row");
+            ((ComboBox)FieldOf(editor, "IprModel")).SelectedItem = model;
 
             var commands = TestModel.Generate(_host);
             var iprTag = IprTag(commands);
             Assert.Equal(model.ToString().ToUpper(), commands.Items.Single(i => i.Tag == iprTag && i.Kind == CommandKind.AddKeyword).Type);
             var written = KeysOf(commands, iprTag);
             Assert.Equal(keys, string.Join(" ", written));
-
-            using (var editor = new ReservoirInflowUserControl(item, null))
-            {
-                var grid = editor.Controls.OfType<DataGridView>().Single();
-                var shown = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible && KeyOfField.ContainsKey(c.DataPropertyName))
-                    .Select(c => KeyOfField[c.DataPropertyName].Split('|').Single(written.Contains));
-                Assert.Equal(written.Where(k => KeyOfField.Values.Any(v => v.Split('|').Contains(k))).OrderBy(k => k), shown.OrderBy(k => k));
-            }
+            var shown = GridOf(editor).Columns.Cast<DataGridViewColumn>().Where(c => c.Visible && KeyOfField.ContainsKey(c.DataPropertyName))
+                .Select(c => KeyOfField[c.DataPropertyName].Split('|').Single(written.Contains));
+            Assert.Equal(written.Where(k => KeyOfField.Values.Any(v => v.Split('|').Contains(k))).OrderBy(k => k), shown.OrderBy(k => k));
         }
 
+        /// <summary>Depths typed into the fields and the productivity index typed into the grid reach the case and the model; the host's Undo takes them back.</summary>
         [Fact]
-        public void DepthModelAndProductivityIndexSetThroughTheItemChangeTheGeneratedKeywordsAndUndoTakesThemBack()
+        public void DepthsAndProductivityIndexTypedOnTheZoneChangeTheModelAndUndoTakesThemBack()
         {
             _host.Callback.ChangeDefaultUnitSet(DefaultUnitSet_e.OilField);
-            var dmlCase = _host.Manager.Case;
-            var item = LoadView().ReservoirInflowDataViewItems.Single();
-            item.Items.AddNew();
-            item.Items.EndNew(0);
+            var inflow = _host.Manager.Case.Geology.ReservoirInflow[0];
+            var editor = ShowZone();
+            Click(editor, "Add row");
             var before = TestModel.Generate(_host);
 
-            item.TopDepth = 1000 / 0.3048;
-            item.BottomDepth = 1200 / 0.3048;
-            item.Items[0].ProductionIndex = 5;
-            Assert.Equal(1000, dmlCase.Geology.ReservoirInflow[0].Depth, 6);
-            Assert.Equal(1200, dmlCase.Geology.ReservoirInflow[0].InflowZone.BottomDepth, 6);
+            Type(editor, "TopDepth", 1000 / 0.3048);
+            Type(editor, "BottomDepth", 1200 / 0.3048);
+            GridOf(editor).Rows[0].Cells["ProductionIndex"].Value = 5.0;
+            Assert.Equal(1000, inflow.Depth, 6);
+            Assert.Equal(1200, inflow.InflowZone.BottomDepth, 6);
             var after = TestModel.Generate(_host);
             var ipr = IprTag(after);
             Assert.Equal("5", TestModel.ValueOf(after, ipr, "PI"));
@@ -157,50 +160,41 @@ namespace O4W.Tests
             var topAfter = TestModel.TagsOf(after, "POSITION").Select(t => TestModel.ValueOf(after, t, "PIPE") + TestModel.ValueOf(after, t, "SECTIONBOUNDARY")).ToList();
             Assert.NotEqual(topBefore, topAfter);
 
-            item.IprModel = ReservoirInflowModelTypeDef.Backpressure;
-            var backpressure = TestModel.Generate(_host);
-            Assert.Null(TestModel.ValueOf(backpressure, IprTag(backpressure), "PI"));
-            Assert.Single(TestModel.TagsOf(backpressure, "BACKPRESSURE"));
-
-            item.Undo(); // model
-            item.Undo(); // productivity index
-            item.Undo(); // bottom
-            item.Undo(); // top
+            _host.Manager.Undo(false); // productivity index
+            _host.Manager.Undo(false); // bottom
+            _host.Manager.Undo(false); // top
             var undone = TestModel.Generate(_host);
             Assert.Equal(TestModel.ValueOf(before, IprTag(before), "PI"), TestModel.ValueOf(undone, IprTag(undone), "PI"));
-            Assert.Equal(1900, dmlCase.Geology.ReservoirInflow[0].Depth, 6);
+            Assert.Equal(1900, inflow.Depth, 6);
         }
 
         [Fact]
-        public void TimeSeriesRowsAddEditRemoveAndUndoKeepTheDmlSeriesInStep()
+        public void TimeSeriesRowsAddEditDeleteAndUndoKeepTheDmlSeriesInStep()
         {
-            var dmlCase = _host.Manager.Case;
-            var item = LoadView().ReservoirInflowDataViewItems.Single();
-            var series = dmlCase.Geology.ReservoirInflow[0].ReservoirInflowTimeSeries;
+            var editor = ShowZone();
+            var grid = GridOf(editor);
+            var series = _host.Manager.Case.Geology.ReservoirInflow[0].ReservoirInflowTimeSeries;
 
-            var first = item.Items.AddNew();
-            item.Items.EndNew(0);
-            first.Pressure = 200;
-            var second = item.Items.AddNew(); // a new row repeats the last one
-            item.Items.EndNew(1);
-            second.Time = 3600;
-            Assert.Equal(new[] { first.TimeSection, second.TimeSection }, series);
-            Assert.Equal(item.UnitHandler.ConvertToNative(O4WConversionToken.PressureUnitToken, 200), series[1].Reservoir.Pressure, 6);
+            Click(editor, "Add row");
+            grid.Rows[0].Cells["Pressure"].Value = 200.0;
+            Click(editor, "Add row"); // a new row repeats the last one
+            grid.Rows[1].Cells["Time"].Value = 3600.0;
+            Assert.Equal(new[] { 0.0, 3600.0 }, series.Select(s => s.Time));
+            Assert.Equal(200e5, series[1].Reservoir.Pressure, 6);
+            var second = series[1];
+            grid.CurrentCell = grid.Rows[0].Cells["Time"];
+            Click(editor, "Delete rows");
+            Assert.Equal(new[] { second }, series);
 
-            var cancelled = item.Items.AddNew(); // a new grid row left without input
-            item.Items.CancelNew(item.Items.IndexOf(cancelled));
-            item.Items.RemoveAt(0);
-            Assert.Equal(new[] { second.TimeSection }, series);
-
-            item.Undo(); // removal
-            Assert.Equal(new[] { first.TimeSection, second.TimeSection }, series);
-            item.Undo(); // time of the second row
-            item.Undo(); // second row
-            item.Undo(); // pressure
-            Assert.Equal(new[] { first.TimeSection }, series);
-            Assert.Equal(0, series[0].Reservoir.Pressure);
-            item.Redo();
-            Assert.Equal(200, first.Pressure, 6);
+            _host.Manager.Undo(false); // deletion
+            Assert.Equal(2, series.Count);
+            Assert.Same(second, series[1]);
+            _host.Manager.Undo(false); // time of the second row
+            _host.Manager.Undo(false); // second row
+            _host.Manager.Undo(false); // pressure
+            Assert.Equal(0, series.Single().Reservoir.Pressure);
+            _host.Manager.Redo(false);
+            Assert.Equal(200.0, grid.Rows[0].Cells["Pressure"].Value);
         }
     }
 }

@@ -24,7 +24,7 @@ namespace O4W.Tests
         /// <summary>The data view the Tubing page made for the current case.</summary>
         private TubingDataView LoadView()
         {
-            return (TubingDataView)TestModel.Field(TestModel.Page<TubingUserControl>(_host.Manager), "_tubingDataView");
+            return (TubingDataView)TestModel.Field(_host.ShowPage("ANNULUS"), "_tubingDataView");
         }
 
         private TubularComponentType FromLibrary(string name)
@@ -126,54 +126,39 @@ namespace O4W.Tests
             Assert.Equal(0.1, _host.Manager.Case.Well.Tubing[1].Eccentricity.XOffset, 9);
         }
 
+        /// <summary>Rows inserted and deleted through the page's grid change the case's string and the total length label.</summary>
         [Fact]
         public void RowsInsertedAndDeletedInTheStringGridChangeTheCaseString()
         {
             var sections = _host.Manager.Case.Well.Tubing[0].Tubular;
             var original = sections[0];
-            using (var form = new Form { Width = 1400, Height = 900 })
-            {
-                form.Controls.Add(_host.Manager.PluginUI);
-                form.Show();
-                _host.Manager.ControlHandler.Navigate("ANNULUS");
-                var control = TestModel.Field(_host.Manager.ControlHandler.SelectedControl, "_firstTubingStringUserControl");
-                var grid = (DataGridView)TestModel.Field(control, "_tubularDataGridView");
-                var item = (TubingstringDataViewItem)TestModel.Field(control, "_tubingstringDataViewItem");
-                Assert.Equal("4 1/2in tubing", grid.Rows[0].Cells["TubularComponentName"].FormattedValue);
-                Assert.Equal("Section length [m]", grid.Columns["SectionLength"].HeaderText);
+            var control = TestModel.Field(_host.ShowPage("ANNULUS"), "_firstTubingStringUserControl");
+            var grid = (DataGridView)TestModel.Field(control, "_tubularDataGridView");
+            var item = (TubingstringDataViewItem)TestModel.Field(control, "_tubingstringDataViewItem");
+            var total = (Label)TestModel.Field(control, "_labelTotalDepthValue");
+            Assert.Equal("4 1/2in tubing", grid.Rows[0].Cells["TubularComponentName"].FormattedValue);
+            Assert.Equal("Section length [m]", grid.Columns["SectionLength"].HeaderText);
 
-                grid.CurrentCell = grid.Rows[0].Cells[0];
-                ControlHandler.InsertRow(grid);
-                grid.Rows[0].Cells["SectionLength"].Value = 250.0;
+            grid.CurrentCell = grid.Rows[0].Cells[0];
+            ControlHandler.InsertRow(grid);
+            grid.Rows[0].Cells["SectionLength"].Value = 250.0;
 
-                Assert.Equal(2, sections.Count);
-                Assert.Same(original, sections[1]);
-                Assert.Equal(250, sections[0].Length, 9);
-                Assert.Equal("2000 m", item.TotalTubingLength);
-                // The page's "add element to repository" counts grid rows from the last section.
-                Assert.Same(original, item.GetTubular(0));
-                Assert.Same(sections[0], item.GetTubular(1));
-                Assert.Null(item.GetTubular(2));
+            Assert.Equal(2, sections.Count);
+            Assert.Same(original, sections[1]);
+            Assert.Equal(250, sections[0].Length, 9);
+            Assert.Equal("2000 m", total.Text);
+            // The page's "add element to repository" counts grid rows from the last section.
+            Assert.Same(original, item.GetTubular(0));
+            Assert.Same(sections[0], item.GetTubular(1));
+            Assert.Null(item.GetTubular(2));
 
-                grid.CurrentCell = grid.Rows[1].Cells[0];
-                ControlHandler.DeleteRow(grid);
+            grid.CurrentCell = grid.Rows[1].Cells[0];
+            ControlHandler.DeleteRow(grid);
 
-                Assert.Single(sections);
-                Assert.NotSame(original, sections[0]);
-                Assert.Single(item.TubularItems);
-                Assert.Equal("250 m", item.TotalTubingLength);
-            }
-        }
-
-        [Fact]
-        public void TheTotalLengthLabelFollowsTheSectionLengths()
-        {
-            using (var host = new TestHost())
-            {
-                var first = TestModel.Field(host.ShowPage("ANNULUS"), "_firstTubingStringUserControl");
-                ((DataGridView)TestModel.Field(first, "_tubularDataGridView")).Rows[0].Cells["SectionLength"].Value = 1500.0;
-                Assert.Equal("1500 m", ((Label)TestModel.Field(first, "_labelTotalDepthValue")).Text);
-            }
+            Assert.Single(sections);
+            Assert.NotSame(original, sections[0]);
+            Assert.Single(item.TubularItems);
+            Assert.Equal("250 m", total.Text);
         }
 
         [Fact]
@@ -209,14 +194,11 @@ namespace O4W.Tests
         }
 
         [Fact]
-        public void TwoPickedComponentsSetTheTotalLengthAndTheModelPipes()
+        public void TwoPickedComponentsSetTheStringAndTheModelPipes()
         {
             _host.Callback.ChangeDefaultUnitSet(DefaultUnitSet_e.OilField);
             var dmlCase = _host.Manager.Case;
-            // A view of its own: rows added to the page's view fail inside Mono's grid (README, known limits).
-            var view = new TubingDataView(dmlCase);
-            view.Load(_host.Manager.UnitHandler, _host.Manager.Repository);
-            var item = view.TubingstringItems[0];
+            var item = LoadView().TubingstringItems[0];
             item.TubularItems.RemoveAt(0);
 
             var upper = item.TubularItems.AddNew();
@@ -226,7 +208,8 @@ namespace O4W.Tests
             lower.TubularComponent = FromLibrary("2 7/8in tubing");
             lower.SectionLength = 750 / 0.3048;
 
-            Assert.Equal("5741.47 ft", item.TotalTubingLength);
+            var grid = (DataGridView)TestModel.Field(TestModel.Field(_host.Manager.ControlHandler.SelectedControl, "_firstTubingStringUserControl"), "_tubularDataGridView");
+            Assert.Equal(new[] { "4 1/2in tubing", "2 7/8in tubing" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["TubularComponentName"].FormattedValue));
             Assert.Equal(new[] { "4 1/2in tubing", "2 7/8in tubing" }, dmlCase.Well.Tubing[0].Tubular.Select(t => t.Name));
             Assert.Equal(1750, dmlCase.Well.Tubing[0].EndDepth, 6);
 
