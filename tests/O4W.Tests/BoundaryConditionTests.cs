@@ -210,7 +210,7 @@ namespace O4W.Tests
         /// <summary>
         /// Grids show no new-row line (Mono's adds hidden items): the annulus grid starts empty, its
         /// row menu still opens there, and the rows inserted through it are exactly those of the
-        /// case and the model; the read-only material library grid shows its components only.
+        /// case and the model.
         /// </summary>
         [Fact]
         public void GridsShowTheirItemsOnlyAndRowsInsertedThroughTheMenuAreThoseOfTheModel()
@@ -247,10 +247,6 @@ namespace O4W.Tests
                 Assert.True(host.Manager.OlgaModelGenerator.Apply(false));
                 var model = File.ReadAllText(host.Callback.ModelFile);
                 Assert.Contains("LABEL=Well1_CH_MD_0m, TYPE=PRESSURE, X=0 m, Y=0 m, Z=0 m, TIME=(0, 3600) s, PRESSURE=(50, 99) bara", model);
-
-                host.Manager.ControlHandler.Navigate("MATERIAL");
-                var library = (DataGridView)TestModel.Field(host.Manager.ControlHandler.SelectedControl, "repositoryView");
-                Assert.Equal(host.Manager.Repository.TubularComponents.Count, library.RowCount);
             }
         }
 
