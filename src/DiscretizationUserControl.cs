@@ -170,11 +170,6 @@ namespace O4W
         {
             if (_dataView != null)
             {
-                // Mono's bindings do not follow the view's property changes, so they are read again.
-                foreach (Binding binding in _dataViewBindingSource.CurrencyManager.Bindings)
-                {
-                    binding.ReadValue();
-                }
                 // Only IsDirty changes toggle the hint that a new preview is needed.
                 if (e.PropertyName == (_dataView.GetPropertyName(v => v.IsDirty)))
                 {
