@@ -52,6 +52,10 @@ namespace O4W
 
             if (_initialConditionTubingDataView != null)
             {
+                // Mono's chained source reads its parent's current row, not yet set, when the
+                // parent's empty list is swapped for a filled one: the members are set again below.
+                initialConditionTubingDataBindingSource.DataMember = "";
+                fluidNameItemsTubingBindingSource.DataMember = "";
                 // Bind the data view to the user controls
                 _dataViewBindingSource.DataSource = _initialConditionTubingDataView;
                 // The parent source feeds fluidNameItemsTubingBindingSource, which supplies the

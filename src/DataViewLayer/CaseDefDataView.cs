@@ -107,9 +107,10 @@ namespace O4W.DataViewLayer
             }
         }
 
+        /// <summary>Dual tubing needs annulus flow: while a redo has turned the flow off before the second string goes, there is none to confirm.</summary>
         public bool IsDualTubing
         {
-            get { return _case != null && _case.Well.Tubing.Count > 1; }
+            get { return FlowInAnnulus && _case.Well.Tubing.Count > 1; }
         }
 
         public bool UseSteadyState

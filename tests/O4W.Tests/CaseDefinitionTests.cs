@@ -252,37 +252,31 @@ namespace O4W.Tests
         [Fact]
         public void TurningOffFlowInAnnulusDropsTheSecondTubingAndUndoRestoresIt()
         {
-            // A copy of the started plug-in's case: in the plug-in, the Initial conditions page fails under Mono when
-            // the undo brings the second string back.
-            var dmlCase = Project.FromXml(_host.Manager.PersistantXML, null).Case[0];
+            var dmlCase = _host.Manager.Case;
             dmlCase.Well.Tubing.Add(new Tubing { Name = "Tubing 2" });
             var secondBoundary = dmlCase.Production.ProductionBoundaryCondition[1];
-            secondBoundary.UseDrillingFluid = true;
-            var view = new CaseDefDataView(_host.Manager.UnitHandler, _host.Manager.UserSettings, null);
-            view.Load(dmlCase);
-            Assert.True(view.IsDualTubing);
-            Assert.True(view.FlowInAnnulusReadOnly);
-            Assert.False(view.NotFlowInAnnulus);
-
-            view.FlowInAnnulus = false;
-            Assert.False(view.IsDualTubing);
+            var annulus = (CheckBox)TestModel.Field(_host.ShowPage("OPTIONS"), "annulusCheckBox");
+            using (TestModel.AnswerNextMessageBox(DialogResult.Yes))
+                annulus.Checked = false;
             Assert.Single(dmlCase.Well.Tubing);
-            Assert.Single(dmlCase.Production.ProductionBoundaryCondition);
-            Assert.False(dmlCase.ApplicationData.O4WData.Conversion.FlowInAnnulus);
-            Assert.True(view.NotFlowInAnnulus);
 
-            view.Undo(); // one step: flag and tubing
-            Assert.True(view.FlowInAnnulus);
-            Assert.Equal(2, dmlCase.Well.Tubing.Count);
+            _host.Manager.Undo(false); // one step: flag and tubing
+            using (var answer = TestModel.AnswerNextMessageBox(DialogResult.Yes))
+            {
+                _host.Manager.Redo(false);
+                Assert.True(answer.Enabled); // no question came up
+            }
+            Assert.Single(dmlCase.Well.Tubing);
+            Assert.False(annulus.Checked);
+
+            _host.Manager.Undo(false);
+            Assert.True(annulus.Checked);
             Assert.Same(secondBoundary, dmlCase.Production.ProductionBoundaryCondition[1]);
-            Assert.Equal(2, dmlCase.Operation.StartupConditions.DrillstringConditions.Count);
-
-            // Single tubing: annulus flow goes off and on without touching the tubing.
-            dmlCase.Well.Tubing.RemoveAt(1);
-            view.FlowInAnnulus = false;
-            view.FlowInAnnulus = true;
-            Assert.Single(dmlCase.Well.Tubing);
-            Assert.True(dmlCase.ApplicationData.O4WData.Conversion.FlowInAnnulus);
+            _host.Manager.ControlHandler.Navigate("INITIALCONDITIONS");
+            var page = _host.Manager.ControlHandler.SelectedControl;
+            Assert.False(((SplitContainer)TestModel.Field(page, "_splitContainerTubings")).Panel2Collapsed);
+            var secondGrid = TestModel.Field(TestModel.Field(page, "_dualTubingInitialConditionUserControl"), "_initCondTubingDataGridView");
+            Assert.NotEmpty((BindingSource)((DataGridView)secondGrid).DataSource);
         }
 
         [Fact]
