@@ -26,7 +26,9 @@ namespace UnitConversion
     }
 
     /// <summary>
-    /// A unit by name (the client unit of a token in GetUnitRow).
+    /// A unit by name (the client unit of a token in GetUnitRow). Rows of the same unit are equal, so a
+    /// combo box still listing a reloaded view's rows finds the unit it is given (Mono's combo box picks its
+    /// first row for an item it does not hold).
     /// </summary>
     public class UnitRow
     {
@@ -36,6 +38,16 @@ namespace UnitConversion
         }
 
         public string Name { get; }
+
+        public override bool Equals(object obj)
+        {
+            return obj is UnitRow row && row.Name == Name;
+        }
+
+        public override int GetHashCode()
+        {
+            return Name?.GetHashCode() ?? 0;
+        }
     }
 
     public class UnitHandlerFactory

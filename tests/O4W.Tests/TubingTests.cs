@@ -220,5 +220,26 @@ namespace O4W.Tests
                 .Distinct().OrderBy(d => d).ToList();
             Assert.Equal(new[] { FromLibrary("2 7/8in tubing").InnerDiameter, 0.1005 }, diameters, new ToleranceComparer(1e-4));
         }
+
+        [Fact]
+        public void TheHostsUnitSetSwitchAfterAPickedDepthUnitGivesTheNewSetsUnits()
+        {
+            LoadView();
+            var combo = (ComboBox)TestModel.Field(TestModel.Page<TubingUserControl>(_host.Manager), "_comboBoxTubingStartDepthUnit");
+            combo.SelectedIndex = combo.Items.Cast<UnitRow>().ToList().FindIndex(u => u.Name == "ft");
+
+            _host.Callback.ChangeDefaultUnitSet(DefaultUnitSet_e.OilField);
+            TestModel.Generate(_host);
+            var model = File.ReadAllText(_host.Callback.ModelFile);
+            Assert.Contains("LABEL=Well1_TH_MD_0ft", model);
+            Assert.Matches(@"LSEGMENT=\([-0-9.E, ]+\) ft", model);
+            Assert.Matches(@"TEMPERATURE=[-0-9.E]+ F,", model);
+
+            _host.Callback.ChangeDefaultUnitSet(DefaultUnitSet_e.SI);
+            TestModel.Generate(_host);
+            model = File.ReadAllText(_host.Callback.ModelFile);
+            Assert.Matches(@"LSEGMENT=\([-0-9.E, ]+\) m", model);
+            Assert.Matches(@"TEMPERATURE=[-0-9.E]+ C,", model);
+        }
     }
 }
