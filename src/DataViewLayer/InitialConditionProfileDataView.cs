@@ -10,8 +10,8 @@ namespace O4W.DataViewLayer
     /// <summary>
     /// The initial conditions of one flow path (the annulus or a tubing string) as grid rows by MD.
     /// The rows are read from the case's lists (the union of their depths, values interpolated
-    /// linearly in MD between entries) and, after a reload and every edit, written back as one entry
-    /// per row, so the model gets what the page shows.
+    /// linearly in MD between entries) and, after a reload within the stored range and every edit,
+    /// written back as one entry per row, so the model gets what the page shows.
     /// The first and last rows sit at the top and bottom of the flow path.
     /// </summary>
     public abstract class InitialConditionProfileDataView<TItem> : DataViewBase, IUnitTokenResolver, IInitialConditionItemOwner
@@ -102,11 +102,10 @@ namespace O4W.DataViewLayer
             var top = TopMd;
             var bottom = BottomMd;
             var depths = new List<double> { top };
-            depths.AddRange(DmlTemperature.Select(t => t.Depth)
+            var stored = DmlTemperature.Select(t => t.Depth)
                 .Concat(DmlPressure.Concat(DmlVoidfraction).Concat(DmlWatercut).Concat(DmlMassflow).Select(p => p.Property))
-                .Concat(DmlDrillingFluid.Select(f => f.Property))
-                .Where(d => Scientific.IsGreater(d, top) && Scientific.IsLess(d, bottom))
-                .OrderBy(d => d));
+                .Concat(DmlDrillingFluid.Select(f => f.Property)).ToList();
+            depths.AddRange(stored.Where(d => Scientific.IsGreater(d, top) && Scientific.IsLess(d, bottom)).OrderBy(d => d));
             if (Scientific.IsGreater(bottom, top))
             {
                 depths.Add(bottom);
@@ -134,7 +133,11 @@ namespace O4W.DataViewLayer
                 _items.Add(item);
             }
             _items.RaiseListChangedEvents = true;
-            WriteBack();
+            // Stored entries outside a narrower range (no flow in the annulus, a shorter string) stay as they are.
+            if (stored.All(d => !Scientific.IsLess(d, top) && !Scientific.IsGreater(d, bottom)))
+            {
+                WriteBack();
+            }
             ClearUndo();
             _items.ResetBindings();
         }

@@ -194,6 +194,26 @@ namespace O4W.Tests
         }
 
         [Fact]
+        public void AnnulusFlowTurnedOffAndOnKeepsTheStoredAnnulusValues()
+        {
+            var stored = _manager.Case.TemperatureProperties.AnnulusTemperature.TemperatureSection.Select(t => Tuple.Create(t.Depth, t.Temperature)).ToList();
+            Assert.Equal(Tuple.Create(0.0, 10.0), stored[0]);
+            _manager.ControlHandler.Navigate("OPTIONS");
+            var annulus = (CheckBox)TestModel.Field(_manager.ControlHandler.SelectedControl, "annulusCheckBox");
+            annulus.Checked = false;
+            annulus.Checked = true;
+            _manager.FileSave(false);
+
+            var saved = Project.FromXml(File.ReadAllText(_host.Callback.WellFile), null).Case[0].TemperatureProperties.AnnulusTemperature.TemperatureSection;
+            Assert.Equal(stored, saved.Select(t => Tuple.Create(t.Depth, t.Temperature)));
+            Assert.True(_manager.OlgaModelGenerator.Apply(false));
+            var model = File.ReadAllText(_host.Callback.ModelFile);
+            var initials = Regex.Match(model.Substring(model.IndexOf("FLOWPATH LABEL=Well1_Annulus")), "INITIALCONDITIONS (.*)").Groups[1].Value;
+            // Section values: the first lies just below the 10 C at the surface (71.25 C once that is lost).
+            Assert.InRange(double.Parse(Regex.Match(initials, @"TEMPERATURE=\(([-0-9.E]+)").Groups[1].Value, CultureInfo.InvariantCulture), 10, 15);
+        }
+
+        [Fact]
         public void CasingRowsAreHiddenWhenTheModelHasNoAnnulusFlowPath()
         {
             var view = (InitialConditionDataView)((BindingSource)TestModel.Field(_page, "_dataViewBindingSource")).DataSource;
