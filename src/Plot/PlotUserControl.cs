@@ -1318,6 +1318,7 @@ namespace O4W.Plot
             this.tabPageDefault.TabIndex = 0;
             this.tabPageDefault.Text = "Default plots";
             this.tabPageDefault.UseVisualStyleBackColor = true;
+            this.tabPageDefault.Resize += new EventHandler(this.splitContainer2_Panel2_Resize);
             // 
             // splitterPanelDefault
             // 

@@ -331,6 +331,21 @@ namespace O4W.Tests
         }
 
         [Fact]
+        public void ARefusedEntryMarksItsRowUntilTheEditIsCancelled()
+        {
+            var grid = (DataGridView)TestModel.Field(TestModel.Field(_host.ShowPage("NODE"), "_firstTubingBcUserControl"), "bcTimeSeriesDataGridView");
+            grid.CurrentCell = grid.Rows[0].Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == "Temperature").Index];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "abc";
+
+            Assert.False(grid.EndEdit());
+            Assert.NotEmpty(grid.Rows[0].ErrorText);
+            grid.CancelEdit();
+            Assert.Empty(grid.Rows[0].ErrorText);
+            Assert.Equal(20.0, _host.Manager.Case.Production.ProductionBoundaryCondition[0].BoundaryConditionTimeSerie[0].Temperature);
+        }
+
+        [Fact]
         public void PressureHeaderMenuChangesTheColumnUnitAndTheModelKeepsThePressure()
         {
             using (var host = new TestHost())

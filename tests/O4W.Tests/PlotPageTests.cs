@@ -118,6 +118,20 @@ namespace O4W.Tests
             }
         }
 
+        [Fact]
+        public void TheDefaultPlotsFillTheirPageWhenItIsFirstShown()
+        {
+            using (var host = new TestHost())
+            {
+                host.ShowPage("OPTIONS");
+                ((TabControlContainer)host.Manager.PluginUI).TabControl.SelectedTab = (TabPage)host.Manager.PlotControl.Parent;
+                Application.DoEvents();
+
+                var page = ((TabControl)TestModel.Field(host.Manager.PlotControl, "tabControl1")).TabPages[0];
+                Assert.Equal(page.ClientSize, page.Controls.Cast<Control>().Single().Size);
+            }
+        }
+
         /// <summary>
         /// The plug-in started by TestHost in a case folder holding the given result files, its well
         /// read again from XML after the arrange step edited the saved plot data, and its UI shown in

@@ -11,6 +11,8 @@ namespace SPTToolBox.DataGridViewSupport
             grid.DataError += OnDataError;
             grid.CellEndEdit -= OnCellEndEdit;
             grid.CellEndEdit += OnCellEndEdit;
+            grid.ControlRemoved -= OnEditingControlRemoved;
+            grid.ControlRemoved += OnEditingControlRemoved;
         }
 
         private static void OnDataError(object sender, DataGridViewDataErrorEventArgs e)
@@ -35,6 +37,18 @@ namespace SPTToolBox.DataGridViewSupport
             if (e.RowIndex >= 0 && e.RowIndex < grid.RowCount)
             {
                 grid.Rows[e.RowIndex].ErrorText = string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// Mono's grid raises no CellEndEdit when Esc cancels an edit; it only takes the editor away.
+        /// </summary>
+        private static void OnEditingControlRemoved(object sender, ControlEventArgs e)
+        {
+            var cell = ((DataGridView)sender).CurrentCell;
+            if (cell != null)
+            {
+                OnCellEndEdit(sender, new DataGridViewCellEventArgs(cell.ColumnIndex, cell.RowIndex));
             }
         }
     }
