@@ -745,7 +745,7 @@ namespace O4W
             }
 
             // show column unit
-            if (e.RowIndex < 0 && e.ColumnIndex >= 0 && e.ColumnIndex < grid.Columns.Count)
+            if (_initialConditionCasingDataView != null && e.RowIndex < 0 && e.ColumnIndex >= 0 && e.ColumnIndex < grid.Columns.Count)
             {
                 // The header tooltip mentions unit changes only when the unit converter knows the
                 // column's variable.
