@@ -184,9 +184,12 @@ namespace O4W
             
             UpdatePlot();
 
-            var scaleFactor = Manager.UnitConverter.Convert(O4WConversionToken.LengthUnitToken, SiDefaultDepthUnit, e.strNewUnit, 1.0);
+            if (e.strVariableName == O4WConversionToken.LengthUnitToken)
+            {
+                var scaleFactor = Manager.UnitConverter.Convert(O4WConversionToken.LengthUnitToken, SiDefaultDepthUnit, e.strNewUnit, 1.0);
 
-            _wellSchematic.SetDepthUnit(e.strNewUnit, scaleFactor);
+                _wellSchematic.SetDepthUnit(e.strNewUnit, scaleFactor);
+            }
 
             // A length unit change alters every length shown in the grid, so the bindings are
             // re-read.

@@ -364,6 +364,8 @@ namespace O4W.Tests
 
                 var psia = 20e5 / PaPerPsi;
                 Assert.Equal("Pressure [psia]", column.HeaderText);
+                // A unit that is no length leaves the Discretization page's schematic depths in metres.
+                Assert.Equal("m", TestModel.Field(TestModel.Field(TestModel.Page<DiscretizationUserControl>(host.Manager), "_wellSchematic"), "_depthUnit"));
                 Assert.Equal(psia, System.Convert.ToDouble(grid.Rows[0].Cells[column.Index].Value), 6);
                 Assert.True(host.Manager.OlgaModelGenerator.Apply(false));
                 var node = System.IO.File.ReadAllLines(host.Callback.ModelFile).Single(l => l.Contains("LABEL=Well1_TH_"));
