@@ -162,8 +162,9 @@ namespace O4W
             _case.Operation.StartupConditions.AnnulusDrillingFluid.ListChanged += OnListChanged;
             _case.Operation.StartupConditions.AnnulusMassflow.ListChanged += OnListChanged;
             _case.TemperatureProperties.AnnulusTemperature.TemperatureSection.ListChanged += OnListChanged;
-            // The DrillstringConditions list itself gets no ListChanged handler, unlike the other
-            // lists here. Adding or removing a drillstring condition is therefore not detected.
+            // The DrillstringConditions list gets a ListChanged handler like the other lists here,
+            // so adding or removing a drillstring condition is detected.
+            _case.Operation.StartupConditions.DrillstringConditions.ListChanged += OnListChanged;
             foreach (var drillstringCondition in _case.Operation.StartupConditions.DrillstringConditions)
             {
                 drillstringCondition.PropertyChanged += OnPropertyChanged;
@@ -300,6 +301,7 @@ namespace O4W
             _case.Operation.StartupConditions.AnnulusDrillingFluid.ListChanged -= OnListChanged;
             _case.Operation.StartupConditions.AnnulusMassflow.ListChanged -= OnListChanged;
             _case.TemperatureProperties.AnnulusTemperature.TemperatureSection.ListChanged -= OnListChanged;
+            _case.Operation.StartupConditions.DrillstringConditions.ListChanged -= OnListChanged;
             foreach (var drillstringCondition in _case.Operation.StartupConditions.DrillstringConditions)
             {
                 drillstringCondition.PropertyChanged -= OnPropertyChanged;
