@@ -206,11 +206,15 @@ namespace O4W
         }
 
         /// <summary>
-        /// Every unit change redraws the chart. Only a length-unit change rescales the schematic.
+        /// Every unit change redraws the chart once a data view is loaded. Only a length-unit
+        /// change rescales the schematic.
         /// </summary>
         private void OnUnitChanged(IVarUnitManager sender, VarUnitChangedEventArgs e)
         {
-            RedrawChart();
+            if (_initCondDataView != null)
+            {
+                RedrawChart();
+            }
             if (e.strVariableName == O4WConversionToken.LengthUnitToken)
             {
                 var depthScale = Manager.UnitConverter.Convert(O4WConversionToken.LengthUnitToken, SiDefaultDepthUnit, e.strNewUnit, 1);
