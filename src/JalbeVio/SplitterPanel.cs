@@ -1702,6 +1702,8 @@ namespace JalbeVio
         /// </summary>
         private void seriesToolStripMenuItem_DropDownOpening(object sender, EventArgs e)
         {
+            removeSeriesToolStripMenuItem.Click -= new EventHandler(removeAllSeriesToolStripMenuItem_Click);
+            copySeriesDataToolStripMenuItem.Click -= new EventHandler(copyDataToolStripMenuItem_Click);
             removeSeriesToolStripMenuItem.Enabled = false;
             removeSeriesToolStripMenuItem.HideDropDown();
             removeAllSeriesToolStripMenuItem.Enabled = false;
@@ -4473,7 +4475,7 @@ namespace JalbeVio
         public class VariableDragTag
         {
             public VariableDragTag() :
-                this(null, null)
+                this(new ChartTag(), new VarTag())
             {
                 
             }
