@@ -166,12 +166,18 @@ namespace O4W
 
         public static void WriteToLog(String msg, EventLogEntryType eEventType)
         {
-            // Creating an event source needs administrative rights; without them this throws to
-            // the caller.
-            if (!EventLog.SourceExists("OLGA Wells"))
-                EventLog.CreateEventSource("OLGA Wells", "Application");
+            // Creating an event source needs administrative rights; without them the entry is
+            // not written.
+            try
+            {
+                if (!EventLog.SourceExists("OLGA Wells"))
+                    EventLog.CreateEventSource("OLGA Wells", "Application");
 
-            EventLog.WriteEntry("OLGA Wells", msg, eEventType);
+                EventLog.WriteEntry("OLGA Wells", msg, eEventType);
+            }
+            catch (System.Security.SecurityException)
+            {
+            }
         }
 
         public bool LoadWell()
