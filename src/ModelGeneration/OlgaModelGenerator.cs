@@ -95,15 +95,26 @@ namespace O4W.ModelGeneration
         private bool ConvertToOlgaModel()
         {
             // The listeners are stopped while this editor removes and rebuilds its own objects, so
-            // that its own edits are not picked up as outside changes. They are restarted only
-            // after the undo/redo buffer is cleared.
+            // that its own edits are not picked up as outside changes. They are restarted after
+            // the undo/redo buffer is cleared; when any of these steps throws, the model listener
+            // is restarted and the case stays modified, as no model was generated from it.
             _manager.OlgaModelListener.Stop();
             _manager.DmlListener.Stop();
 
-            _manager.Callback.RemoveObjects(_manager.InstanceID);
-            bool result = _manager.Callback.Apply(BuildCommands());
-            _manager.UseVerticalLayout = _manager.IsTheOnlyObjectInTheCase;
-            _manager.Callback.ClearUndoRedoBuffer();
+            bool result;
+            try
+            {
+                _manager.Callback.RemoveObjects(_manager.InstanceID);
+                result = _manager.Callback.Apply(BuildCommands());
+                _manager.UseVerticalLayout = _manager.IsTheOnlyObjectInTheCase;
+                _manager.Callback.ClearUndoRedoBuffer();
+            }
+            catch
+            {
+                _manager.OlgaModelListener.Start();
+                _manager.DmlListener.IsModified = true;
+                throw;
+            }
 
             _manager.OlgaModelListener.Start();
             _manager.DmlListener.Start();

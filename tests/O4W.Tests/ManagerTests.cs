@@ -5,6 +5,8 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Dml;
 using OLGACustomProperty;
+using SPT.Olga.Contract.DomainModel;
+using SPT.Olga.Contract.DomainModel.Events;
 using Xunit;
 
 namespace O4W.Tests
@@ -60,6 +62,16 @@ namespace O4W.Tests
                 Assert.Single(Regex.Matches(model, "^OWNER " + host.Manager.InstanceID, RegexOptions.Multiline));
                 // The host case's OPTIONS give the well's model a real COMPOSITIONAL setting.
                 Assert.Contains("COMPOSITIONAL=OFF", model);
+
+                // A generation that fails leaves a freshly loaded well modified and still hears outside edits.
+                var project = Project.FromXml(host.Manager.PersistantXML, null);
+                project.Case[0].ApplicationData.O4WData.Conversion.FlowInAnnulus = false;
+                project.Case[0].Well.WellboreGeometry.AnnulusFluid.Clear();
+                host.Manager.PersistantXML = project.ToXml();
+                Assert.False(host.Manager.OlgaModelGenerator.Apply(false));
+                Assert.True(host.Manager.DmlListener.IsModified);
+                host.Callback.Events.GetEvent<NodeChangedEvent>().Publish(new NodeChangedEventArgs(host.Manager.InstanceID.ToString(), host.Callback.OLGACaseRulesId));
+                Assert.True(host.Manager.OlgaModelListener.IsModified);
             }
         }
 
