@@ -66,12 +66,14 @@ namespace O4W.Plot
             double minYValue = _tChart.Axes.Left.MinYValue;
             double maxYValue = _tChart.Axes.Left.MaxYValue;
 
-            // The air band is switched off in every case, and any other wellhead type leaves the
-            // bands as they were.
+            // The air band is shown only above sea or surface level, and any other wellhead type
+            // leaves the bands as they were.
             switch (wellHeadType)
             {
                 case WellHeadTypeDef.Subsea:
-                    _bandAir.Active = false;
+                    _bandAir.Active = true;
+                    _bandAir.Start = minYValue;
+                    _bandAir.End = meanSeaLevel;
                     _bandWater.Active = true;
                     _bandWater.Start = meanSeaLevel;
                     _bandWater.End = seaBedLevel;
@@ -81,7 +83,9 @@ namespace O4W.Plot
                     break;
 
                 case WellHeadTypeDef.Surface:
-                    _bandAir.Active = false;
+                    _bandAir.Active = true;
+                    _bandAir.Start = minYValue;
+                    _bandAir.End = surfaceLevel;
                     _bandWater.Active = false;
                     _bandSoil.Active = true;
                     _bandSoil.Start = surfaceLevel;
