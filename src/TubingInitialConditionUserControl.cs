@@ -781,7 +781,8 @@ namespace O4W
                 return;
             }
 
-            if (e.RowIndex < 0 && e.ColumnIndex >= 0 && e.ColumnIndex < dataGridView.Columns.Count)
+            if (e.RowIndex < 0 && e.ColumnIndex >= 0 && e.ColumnIndex < dataGridView.Columns.Count &&
+                _initialConditionTubingDataView != null)
             {
                 string unit = _initialConditionTubingDataView.ResolveUnitToken(dataGridView.Columns[e.ColumnIndex].DataPropertyName);
                 // Header tooltips mention unit switching only for columns whose token is a known
