@@ -321,7 +321,7 @@ namespace O4W
 
         private void OnCellToolTipTextNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
         {
-            if (sender is DataGridView dataGridView && (e.RowIndex < 0 && e.ColumnIndex >= 0 && e.ColumnIndex < dataGridView.Columns.Count))
+            if (_tubingstringDataViewItem != null && sender is DataGridView dataGridView && (e.RowIndex < 0 && e.ColumnIndex >= 0 && e.ColumnIndex < dataGridView.Columns.Count))
             {
                 var columnName = dataGridView.Columns[e.ColumnIndex].DataPropertyName;
                 // The hint is shown only for columns whose unit token resolves to a known
