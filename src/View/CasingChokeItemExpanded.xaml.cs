@@ -24,7 +24,7 @@ namespace O4W.View
         public static RoutedCommand CommandDeleteItems = new RoutedCommand();
         public static RoutedCommand CommandAddNewItem = new RoutedCommand();
 
-        private readonly TelerikRadGridViewBindColumnHeaders _bindColumnHeaders;
+        private TelerikRadGridViewBindColumnHeaders _bindColumnHeaders;
 
         public CasingChokeItemExpanded()
         {
@@ -36,16 +36,31 @@ namespace O4W.View
             CommandDeleteItems.InputGestures.Add(new KeyGesture(Key.Delete, ModifierKeys.Control));
             // Initialize the instance of the '_bindColumnHeaders' class variable.
             _bindColumnHeaders = new TelerikRadGridViewBindColumnHeaders(_timeSeriesItemsGridView);
+            _timeSeriesItemsGridView.Loaded += ItemsGridView_Loaded;
+        }
+
+        /// <summary>
+        /// Recreates the header binding when the grid is loaded again after an unload.
+        /// </summary>
+        private void ItemsGridView_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (_bindColumnHeaders == null)
+            {
+                _bindColumnHeaders = new TelerikRadGridViewBindColumnHeaders(_timeSeriesItemsGridView);
+            }
         }
 
         /// <summary>
         /// Disposing here ties the header binding's lifetime to the grid; a control that is
-        /// unloaded and loaded again keeps the disposed instance, because it is created only in the
-        /// constructor.
+        /// unloaded and loaded again gets a new instance when the grid is loaded.
         /// </summary>
         private void ItemsGridView_Unloaded(object sender, RoutedEventArgs e)
         {
-            _bindColumnHeaders.Dispose();
+            if (_bindColumnHeaders != null)
+            {
+                _bindColumnHeaders.Dispose();
+                _bindColumnHeaders = null;
+            }
         }
 
         /// <summary>
