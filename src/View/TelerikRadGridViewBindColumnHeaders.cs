@@ -22,6 +22,8 @@ namespace O4W.View
       // Binding paths are read once here; columns added later get no header updates.
       RegisterColumnHeaderBindings();
       HookRadGridViewEvents();
+      HookDataViewEvents(_rgv.DataContext as INotifyPropertyChanged);
+      RefreshColumnHeaders();
     }
 
     public void Dispose()
