@@ -28,13 +28,26 @@ namespace O4W.View
 
             // The header binder belongs to this panel and is disposed only when the grid unloads.
             _bindColumnHeaders = new TelerikRadGridViewBindColumnHeaders(_timeSeriesItemsGridView);
+            _timeSeriesItemsGridView.Loaded += ItemsGridView_Loaded;
+        }
+
+        private void ItemsGridView_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (_bindColumnHeaders == null)
+            {
+                _bindColumnHeaders = new TelerikRadGridViewBindColumnHeaders(_timeSeriesItemsGridView);
+            }
         }
 
         private void ItemsGridView_Unloaded(object sender, RoutedEventArgs e)
         {
-            // The grid can be loaded again after Unloaded, but _bindColumnHeaders is readonly and
-            // is not rebuilt, so it stays disposed.
-            _bindColumnHeaders.Dispose();
+            // The grid can be loaded again after Unloaded; ItemsGridView_Loaded then rebuilds
+            // _bindColumnHeaders.
+            if (_bindColumnHeaders != null)
+            {
+                _bindColumnHeaders.Dispose();
+                _bindColumnHeaders = null;
+            }
         }
 
         private void ButtonPlotVariables_Click(object sender, RoutedEventArgs e)
@@ -245,7 +258,7 @@ namespace O4W.View
             row.IsSelected = true;
         }
          
-        private readonly TelerikRadGridViewBindColumnHeaders _bindColumnHeaders;
+        private TelerikRadGridViewBindColumnHeaders _bindColumnHeaders;
         #endregion End Keyboard commands
     }
 }
