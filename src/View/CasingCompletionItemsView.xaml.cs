@@ -29,7 +29,7 @@ namespace O4W.View
         /// <summary>
         /// Reference to the class that allow to optimize the search of column headers while scrolling.
         /// </summary>
-        private readonly TelerikRadGridViewBindColumnHeaders _bindColumnHeaders;
+        private TelerikRadGridViewBindColumnHeaders _bindColumnHeaders;
 
         /// <summary>
         /// Create an instance of the casing page. Bind commands to this page context menu.
@@ -44,6 +44,7 @@ namespace O4W.View
 
             // Initialize the class that allow to bind column headers to renew search bounds on column changed events. 
             _bindColumnHeaders = new TelerikRadGridViewBindColumnHeaders(_itemsGridView);
+            _itemsGridView.Loaded += ItemsGridView_Loaded;
 
             // Workaround: It is a feature that allows details element to always have focus on cell selected event. This is useful in cases when you need to enter/change details element data.
             TelerikRadGridViewFocusDetailsElement.AutoFocusDetailsElement(_itemsGridView);
@@ -57,7 +58,22 @@ namespace O4W.View
         private void ItemsGridView_Unloaded(object sender, RoutedEventArgs e)
         {
             // Disconnect event handler from LoadedEvent.
-            _bindColumnHeaders.Dispose();
+            if (_bindColumnHeaders != null)
+            {
+                _bindColumnHeaders.Dispose();
+                _bindColumnHeaders = null;
+            }
+        }
+
+        /// <summary>
+        /// Recreates the column header binding when the grid is loaded again after an unload.
+        /// </summary>
+        private void ItemsGridView_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (_bindColumnHeaders == null)
+            {
+                _bindColumnHeaders = new TelerikRadGridViewBindColumnHeaders(_itemsGridView);
+            }
         }
 
 

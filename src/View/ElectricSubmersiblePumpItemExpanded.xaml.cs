@@ -15,7 +15,7 @@ namespace O4W.View
     public static RoutedCommand CommandDeleteItems = new RoutedCommand();
     public static RoutedCommand CommandAddNewItem = new RoutedCommand();
 
-    private readonly TelerikRadGridViewBindColumnHeaders _bindColumnHeaders;
+    private TelerikRadGridViewBindColumnHeaders _bindColumnHeaders;
 
     public ElectricSubmersiblePumpItemExpanded()
     {
@@ -28,13 +28,27 @@ namespace O4W.View
       // Must run after InitializeComponent, because the helper reads the grid's columns and their
       // header bindings when constructed.
       _bindColumnHeaders = new TelerikRadGridViewBindColumnHeaders(_timeSeriesItemsGridView);
+      _timeSeriesItemsGridView.Loaded += ItemsGridView_Loaded;
+    }
+
+    private void ItemsGridView_Loaded(object sender, RoutedEventArgs e)
+    {
+      if (_bindColumnHeaders == null)
+      {
+        _bindColumnHeaders = new TelerikRadGridViewBindColumnHeaders(_timeSeriesItemsGridView);
+      }
     }
 
     private void ItemsGridView_Unloaded(object sender, RoutedEventArgs e)
     {
       // Detaches the helper from the grid and the data view so the data view no longer holds this
-      // panel alive through its event handler.
-      _bindColumnHeaders.Dispose();
+      // panel alive through its event handler. ItemsGridView_Loaded builds a new one if the grid is
+      // loaded again.
+      if (_bindColumnHeaders != null)
+      {
+        _bindColumnHeaders.Dispose();
+        _bindColumnHeaders = null;
+      }
     }
 
     private void MdUnitMenu_Opened(object sender, RoutedEventArgs e)
