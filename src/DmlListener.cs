@@ -162,8 +162,6 @@ namespace O4W
             _case.Operation.StartupConditions.AnnulusDrillingFluid.ListChanged += OnListChanged;
             _case.Operation.StartupConditions.AnnulusMassflow.ListChanged += OnListChanged;
             _case.TemperatureProperties.AnnulusTemperature.TemperatureSection.ListChanged += OnListChanged;
-            // The DrillstringConditions list gets a ListChanged handler like the other lists here,
-            // so adding or removing a drillstring condition is detected.
             _case.Operation.StartupConditions.DrillstringConditions.ListChanged += OnListChanged;
             foreach (var drillstringCondition in _case.Operation.StartupConditions.DrillstringConditions)
             {
