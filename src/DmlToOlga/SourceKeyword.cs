@@ -185,12 +185,12 @@ namespace O4W.DmlToOlga
                     switch (m_phase)
                     {
                         case PhaseTypeDef.Gas:
-                            m_gor.Clear = false;
-                            m_watercut.Clear = false;
-                            break;
-                        case PhaseTypeDef.Liquid:
                             m_cgr.Clear = false;
                             m_wgr.Clear = false;
+                            break;
+                        case PhaseTypeDef.Liquid:
+                            m_gor.Clear = false;
+                            m_watercut.Clear = false;
                             break;
                         case PhaseTypeDef.Fluid:
                         case PhaseTypeDef.WetGas:

@@ -157,9 +157,9 @@ namespace O4W.Plot
                 TimeValueIdx = _plot.TimevalueIdx;
 
                 // Fallback in case of null or empty value
-                if (CurrentTimeUnit.Equals(string.Empty))
+                if (string.IsNullOrEmpty(CurrentTimeUnit))
                     CurrentTimeUnit = DefaultTimeUnit;
-                if (CurrentDeptUnit.Equals(string.Empty))
+                if (string.IsNullOrEmpty(CurrentDeptUnit))
                     CurrentDeptUnit = DefaultSiDepthUnit;
 
                 //Reload saved plots
@@ -755,7 +755,7 @@ namespace O4W.Plot
                             if (!treeNodeHeaderMap.TryGetValue(branch, out TreeNode pipeHeader))
                             {
                                 pipeHeader = new TreeNode(branch) {Tag = "Header"};
-                                TreeNode profileNode = treeView1.Nodes[0];
+                                TreeNode profileNode = treeView1.Nodes[bTrend ? 0 : 1];
                                 profileNode.Nodes.Add(pipeHeader);
                                 treeNodeHeaderMap.Add(branch, pipeHeader);
                             }

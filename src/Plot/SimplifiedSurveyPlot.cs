@@ -63,9 +63,9 @@ namespace O4W.Plot
 
             foreach (GeometryNode item in dmlCase.WellGeometry)
             {
-                // Both the deviation and EndTvd are length values, so each is converted with the
-                // length unit token.
-                double x = unitHandler.ConvertToClient(O4WConversionToken.LengthUnitToken, item.Deviation);
+                // The deviation is a horizontal distance and EndTvd a length, each converted with
+                // its own unit token.
+                double x = unitHandler.ConvertToClient(O4WConversionToken.HorizontalDistanceUnitToken, item.Deviation);
                 double depth = unitHandler.ConvertToClient(O4WConversionToken.LengthUnitToken, item.EndTvd);
                 _nodes.Add(new ChartDrawLineData(x, depth));
             }

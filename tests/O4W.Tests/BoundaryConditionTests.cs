@@ -313,6 +313,16 @@ namespace O4W.Tests
             Assert.Equal(new[] { 10.0, 20.0 }, TestModel.KeyOf(commands, keyword, "MASSFLOW").Values
                 .Select(v => double.Parse(v, CultureInfo.InvariantCulture) * 0.45359237), new ToleranceComparer(1e-6));
             Assert.Equal(CommandKind.SetKey, TestModel.KeyOf(commands, keyword, "TOTALWATERFRACTION").Kind);
+
+            // A gas volume rate takes the gas-relative ratios.
+            source.FlowrateInputOption = SourceInflowInputOptionTypeDef.SIFVolume;
+            source.SourceInflowTimeSeries[0].Source.Gas.CondensateGasRatio = 1e-4;
+            commands = TestModel.Generate(_host);
+            keyword = TestModel.TagsOf(commands, "SOURCE").Single();
+            Assert.Equal("GAS", TestModel.ValueOf(commands, keyword, "PHASE"));
+            Assert.Equal("0.0001,0", TestModel.ValueOf(commands, keyword, "CGR"));
+            Assert.NotNull(TestModel.KeyOf(commands, keyword, "WGR"));
+            Assert.Null(TestModel.KeyOf(commands, keyword, "GOR"));
         }
 
         [Fact]

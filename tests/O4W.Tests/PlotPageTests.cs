@@ -93,6 +93,12 @@ namespace O4W.Tests
                 host.Slider.Value = 2;
                 Assert.Equal("1", host.TimeText);
                 Assert.Equal(95, series.XValues[0], 6);
+
+                // Profile variables, also those on sections, are listed under their own root.
+                Func<TreeNode, IEnumerable<string>> names = null;
+                names = n => n.Nodes.Cast<TreeNode>().SelectMany(c => c.Tag is string ? names(c) : new[] { c.Text });
+                Assert.Equal(new[] { "PT [bara]" }, names(host.Tree.Nodes[0]));
+                Assert.Equal(new[] { "TM (C)", "PT (bara)" }, names(host.Tree.Nodes[1]));
             }
         }
 
@@ -170,6 +176,8 @@ namespace O4W.Tests
                     return new PlotHost("", "", arrange);
                 return new PlotHost(
                     "VAR " + TrendPt + "\n0 100\n600 104\n1200 109\n1800 112\n2400 111\n3000 110\n3600 110\n",
+                    @"VAR PT\WELL_tubing\PIPE-1\\Pressure\PT:BRANCH:WELL_tubing\bara\Pa\SECTION" + "\n" +
+                    "TIME 0\n0 250 0\n2000 110 2000\n" +
                     "VAR " + ProfileTm + "\n" +
                     "TIME 0\n0 80 0\n1000 60 1000\n2000 30 2000\n" +
                     "TIME 1800\n0 90 0\n1000 70 1000\n2000 40 2000\n" +
